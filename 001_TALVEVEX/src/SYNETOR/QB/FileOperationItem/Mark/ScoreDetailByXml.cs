@@ -1,7 +1,5 @@
 using System.Xml.Linq;
 using TALVEVEX.DorsaLin.DorsaLinRule;
-using TALVEVEX.DorsaLin.QuestMark;
-using TALVEVEX.DorsaLin.Welsavio12QuestMarkRule;
 using TALVEVEX.DorsaLin.Welsavio12Quest;
 using System.IO;
 using System.Security;
