@@ -3,7 +3,6 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
     using TALVEVEX.DorsaLin.Log;
     using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.ExcelParseParam;
     using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
-    using TALVEVEX.DorsaLin.MsOffice.QuestOperate;
     using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
     using SYNETOR.QB.FileOperationItem.Mark.Interface.CommonData;
     using System;
