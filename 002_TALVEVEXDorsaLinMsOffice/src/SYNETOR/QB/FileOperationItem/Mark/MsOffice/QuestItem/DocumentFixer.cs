@@ -1,6 +1,5 @@
 using Ionic.Zip;
 using Spire.Xls;
-using Spire.Xls.Core.Spreadsheet.Collections;
 using System;
 using System.IO;
 using System.Linq;
@@ -162,14 +161,13 @@ namespace SYNETOR.QB.FileOperationItem.Mark.MsOffice.QuestItem
                             //大于最大行数的，删除多余行
                             if (rowCount > maxHeight)
                             {
-                                // Deletion starts at index maxHeight, so the kept count depends on
-                                // whether Spire counts rows from 0 or 1.
-                                sheet.DeleteRow(maxHeight, rowCount - maxHeight);
+                                // Rows count from 1, so deletion starts after row maxHeight.
+                                sheet.DeleteRow(maxHeight + 1, rowCount - maxHeight);
                             }
 
                             if (colCount > maxWidth)
                             {
-                                sheet.DeleteColumn(maxWidth, colCount - maxWidth);
+                                sheet.DeleteColumn(maxWidth + 1, colCount - maxWidth);
                             }
                         }
                         // Saving through Spire overwrites the original file in the 2007 format.
