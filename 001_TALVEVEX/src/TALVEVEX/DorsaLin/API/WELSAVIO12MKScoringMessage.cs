@@ -77,7 +77,7 @@ namespace TALVEVEX.DorsaLin.API
             {
                 XmlNode Entry = objDOM.CreateElement("Entry");
                 XmlNode Content = objDOM.CreateElement("Content");
-                Content.InnerText = string.Format("<![CDATA[{0}]]>", item); //反转义xml
+                Content.AppendChild(objDOM.CreateCDataSection(item));
                 Entry.AppendChild(Content);
 
                 Entries.AppendChild(Entry);
