@@ -11,13 +11,13 @@ namespace WELSAVIO.Base.Util
     public class AliOss
     {
         public static readonly AliOss Instance = new AliOss();
-        private readonly Uri endpoint = new Uri("https://oss-cn-qingdao.aliyuncs.com");
+        private readonly Uri endpoint = new Uri(AppConfig.Get("ossEndpoint", null));
 
         // 您的AccessKeyId。
         private const string accessKeyId = "<ACCESS_KEY_ID>";
         // 您的AccessKeySecret。
         private const string accessKeySecret = "<ACCESS_KEY_SECRET>";
-        private const string bucketName = "example-bucket";
+        private static readonly string bucketName = AppConfig.Get("ossBucket", null);
         private OssClient _ossClient;
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace WELSAVIO.Base.Util
             using (var fs = File.Open(file, FileMode.Open, FileAccess.Read, FileShare.Read)) {
                 UploadStream(objectKey, fs);
             }
-            return endpoint.Scheme + "://example-bucket."+endpoint.Host + (endpoint.Port!=80 && endpoint.Port!=443?":"+endpoint.Port:"") + "/" + objectKey;
+            return endpoint.Scheme + "://" + bucketName + "."+endpoint.Host + (endpoint.Port!=80 && endpoint.Port!=443?":"+endpoint.Port:"") + "/" + objectKey;
         }
 
         private PutObjectResult UploadStream(string objectKey, Stream content) {

@@ -18,12 +18,12 @@ namespace WELSAVIO.Base.Util
 
 
         /// <summary>
-        /// DWM exists from major version 6 on. Earlier systems have no dwmapi.dll, and calling it
-        /// there would throw.
+        /// DWM exists on Windows from major version 6 on. Earlier systems and other platforms have no
+        /// dwmapi.dll, and calling it there would throw.
         /// </summary>
         private static bool IsSupportDwm()
         {
-            return Environment.OSVersion.Version.Major >= 6;
+            return Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 6;
         }
 
         /// <summary>
