@@ -76,7 +76,8 @@ namespace WELSAVIO.Base.Util
         /// event starts the chain.
         /// </summary>
         private void OnEvent(EventNode next) {
-
+            // Mono raises the watcher's events on several threads at once.
+            lock (EventNodes) {
             if (!EventNodes.ContainsKey(next.FilePath)) {
                 EventNodes.Add(next.FilePath,next);
                 return;
@@ -85,6 +86,7 @@ namespace WELSAVIO.Base.Util
             now.Next = next;
             next.Prev = now;
             EventNodes[next.FilePath] = next;
+            }
         }
 
 

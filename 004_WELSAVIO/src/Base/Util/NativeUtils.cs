@@ -1,15 +1,16 @@
-using System.Windows.Forms;
+using System;
+using System.IO;
 
 namespace WELSAVIO.Base.Util
 {
     public class NativeUtils
     {
         /// <summary>
-        /// Connection string of the virtual file store, vfs.dat next to the executable.
+        /// Connection string of the virtual file store, vfs.dat in the program's folder.
         /// </summary>
         public static string GetConnectString()
         {
-            return "Data Source=" + Application.StartupPath + "/vfs.dat";
+            return "Data Source=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vfs.dat");
         }
     }
 }
