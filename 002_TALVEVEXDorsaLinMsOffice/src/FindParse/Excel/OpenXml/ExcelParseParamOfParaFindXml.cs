@@ -202,7 +202,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
 
             if (cell != null)
             {
-                value = cell.InnerText;
+                value = cell.CellValue != null ? cell.CellValue.Text : cell.InnerText;
 
                 // If the Cell represents an integer number, you're done. 
                 // For dates, this code returns the serialized value that 
