@@ -14,7 +14,6 @@ using WELSAVIO.Base.Key;
 using WELSAVIO.Base.Util;
 using WELSAVIO.Business;
 using WELSAVIO.Business.Engine;
-using WELSAVIO.Business.Exam;
 
 namespace WELSAVIO.Base.Form
 {
@@ -405,6 +404,7 @@ namespace WELSAVIO.Base.Form
                 }
             }
 
+            RegisterGlobalHotKey(m);
             base.WndProc(ref m);
         }
 
