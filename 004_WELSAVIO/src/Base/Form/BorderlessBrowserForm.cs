@@ -74,7 +74,9 @@ namespace WELSAVIO.Base.Form
         protected override void OnSizeChanged(EventArgs e)
         {
             base.OnSizeChanged(e);
+            // Minimizing is no change of its own: coming back from it counts from the state before.
             var state = WindowState;
+            if (state == FormWindowState.Minimized) return;
             if (state == _lastState)
             {
                 if (state == FormWindowState.Normal) _normalBounds = Bounds;
@@ -87,7 +89,7 @@ namespace WELSAVIO.Base.Form
             {
                 OnWindowMaximized(before);
             }
-            else if (state == FormWindowState.Normal)
+            else
             {
                 OnWindowRestore2Normal(before);
             }

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using CefSharp;
 using CefSharp.WinForms;
-using WELSAVIO.Base.JSB;
 
 namespace WELSAVIO.Base.Form
 {

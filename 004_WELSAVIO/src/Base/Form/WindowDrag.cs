@@ -26,11 +26,10 @@ namespace WELSAVIO.Base.Form
 
         public void OnDraggableRegionsChanged(IWebBrowser browserControl, IBrowser browser, IList<DraggableRegion> regions)
         {
-            Region region = null;
-            foreach (var r in regions ?? new List<DraggableRegion>())
+            var region = new Region(Rectangle.Empty);
+            foreach (var r in regions)
             {
                 var rect = new Rectangle(r.X, r.Y, r.Width, r.Height);
-                if (region == null) region = new Region(Rectangle.Empty);
                 if (r.Draggable) region.Union(rect);
                 else region.Exclude(rect);
             }
