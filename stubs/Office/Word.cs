@@ -191,7 +191,7 @@ namespace Microsoft.Office.Interop.Word
         float SpaceAfter { get; }
         float SpaceBefore { get; }
         dynamic Style { get; }
-        dynamic get_Style(object unused = null);
+        dynamic get_Style(object unused = null); // called as get_Style(); a parameterless method would clash with the Style getter
     }
 
     public interface Axis
@@ -687,6 +687,25 @@ namespace Microsoft.Office.Interop.Word
         WrapFormat WrapFormat { get; }
         int Count { get; }
         InlineShape ConvertToInlineShape();
+        MsoAutoShapeType AutoShapeType { get; }
+        CanvasShapes CanvasItems { get; }
+        FillFormat Fill { get; }
+        float Height { get; }
+        float Left { get; }
+        float LeftRelative { get; }
+        LineFormat Line { get; }
+        int LockAnchor { get; }
+        string Name { get; }
+        ReflectionFormat Reflection { get; }
+        WdRelativeHorizontalPosition RelativeHorizontalPosition { get; }
+        WdRelativeVerticalPosition RelativeVerticalPosition { get; }
+        ShadowFormat Shadow { get; }
+        SoftEdgeFormat SoftEdge { get; }
+        TextFrame TextFrame { get; }
+        ThreeDFormat ThreeD { get; }
+        float Top { get; }
+        float TopRelative { get; }
+        float Width { get; }
     }
 
     public interface Shapes : IEnumerable
@@ -782,6 +801,13 @@ namespace Microsoft.Office.Interop.Word
     {
         int HasText { get; }
         Range TextRange { get; }
+        float MarginBottom { get; }
+        float MarginLeft { get; }
+        float MarginRight { get; }
+        float MarginTop { get; }
+        int PathFormat { get; }
+        int VerticalAnchor { get; }
+        int WarpFormat { get; }
     }
 
     public interface View
@@ -879,6 +905,17 @@ namespace Microsoft.Office.Interop.Word
         int CountBy { get; }
         float DistanceFromText { get; }
         int StartingNumber { get; }
+    }
+
+    public interface CanvasShapes : IEnumerable
+    {
+        int Count { get; }
+        ShapeRange Range(object Index);
+    }
+
+    public interface SoftEdgeFormat
+    {
+        float Radius { get; }
     }
 
     public enum WdBorderType { wdBorderTop = -1, wdBorderLeft = -2, wdBorderBottom = -3, wdBorderRight = -4, wdBorderHorizontal = -5, wdBorderVertical = -6, wdBorderDiagonalDown = -7, wdBorderDiagonalUp = -8 }
