@@ -69,6 +69,13 @@ namespace Microsoft.Office.Interop.Excel
     {
         Walls BackWall { get; }
         ChartArea ChartArea { get; }
+        dynamic ChartStyle { get; }
+        dynamic ChartTitle { get; }
+        dynamic ChartType { get; }
+        bool HasDataTable { get; }
+        bool HasLegend { get; }
+        bool HasTitle { get; }
+        dynamic PlotBy { get; }
         string Name { get; }
         PlotArea PlotArea { get; }
         Tab Tab { get; }
@@ -84,6 +91,7 @@ namespace Microsoft.Office.Interop.Excel
 
     public interface PivotField
     {
+        string Name { get; }
         string SourceName { get; }
     }
 
@@ -95,6 +103,7 @@ namespace Microsoft.Office.Interop.Excel
 
     public interface PivotTable
     {
+        string Name { get; }
         dynamic get_ColumnFields(object Index);
         dynamic get_DataFields(object Index);
         dynamic get_RowFields(object Index);

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
@@ -6,6 +7,7 @@ using Xunit;
 
 namespace Tests.Excel
 {
+    [Collection("Excel")]
     public class DocumentFixerTests
     {
         [Fact]
@@ -15,12 +17,15 @@ namespace Tests.Excel
             {
                 var data = ws.Worksheet.GetFirstChild<SheetData>();
                 data.RemoveAllChildren();
-                for (int r = 1; r <= 2003; r++)
+                foreach (int r in new[] { 1, 2000, 2003 })
                 {
                     data.Append(new Row(Enumerable.Range(1, 52).Select(c => ExcelBook.Num(ExcelBook.Col(c) + r, r * 100 + c))) { RowIndex = (uint)r });
                 }
                 // styles.xml over 4 MB
-                wb.AddNewPart<WorkbookStylesPart>().Stylesheet = new Stylesheet(new CellFormats(Enumerable.Range(0, 80000).Select(i => new CellFormat { FontId = 0, FillId = 0, BorderId = 0, NumberFormatId = 0 })));
+                using (var writer = new StreamWriter(wb.AddNewPart<WorkbookStylesPart>().GetStream()))
+                {
+                    writer.Write("<styleSheet xmlns='http://schemas.openxmlformats.org/spreadsheetml/2006/main'><cellXfs>" + string.Concat(Enumerable.Repeat("<xf numFmtId='0' fontId='0' fillId='0' borderId='0'/>", 90000)) + "</cellXfs></styleSheet>");
+                }
             });
 
             Assert.True(DocumentFixer.FixExcel(path));
@@ -28,7 +33,7 @@ namespace Tests.Excel
             using (var doc = SpreadsheetDocument.Open(path, false))
             {
                 var rows = doc.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<Row>().ToList();
-                Assert.Equal(2000, rows.Count);
+                Assert.Equal(new uint[] { 1, 2000 }, rows.Select(r => r.RowIndex.Value));
                 Cell last = rows.Last().Elements<Cell>().Last();
                 Assert.Equal(50, rows.Last().Elements<Cell>().Count());
                 Assert.Equal("AX2000", last.CellReference.Value);

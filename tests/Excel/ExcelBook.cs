@@ -4,9 +4,18 @@ using System.Linq;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
+using System.Xml;
+using TALVEVEX.DorsaLin.DorsaLinRule;
+using TALVEVEX.DorsaLin.ScoringRule;
 
 namespace Tests.Excel
 {
+    /// <summary>The Excel tests run on their own, after the parallel ones, so as not to hold up others' timed waits.</summary>
+    [Xunit.CollectionDefinition("Excel", DisableParallelization = true)]
+    public class ExcelCollection
+    {
+    }
+
     /// <summary>Builds small workbooks: one sheet "成绩" with a class/name/score table.</summary>
     static class ExcelBook
     {
@@ -15,6 +24,19 @@ namespace Tests.Excel
             string n = "";
             for (; c > 0; c = (c - 1) / 26) n = (char)('A' + (c - 1) % 26) + n;
             return n;
+        }
+
+        /// <summary>Marks the workbook as parsed by XML: parser, rule, score point, score and details.</summary>
+        public static (double score, string details) Mark(ParseScoringRuleBase parser, string markRuleGroup, string path)
+        {
+            var xml = new XmlDocument();
+            xml.LoadXml(markRuleGroup);
+            parser.ParseType = 2;
+            var point = new ScorePointDefineOfMsOffice { ScoringRule = parser.PaseSrXml(xml.DocumentElement) };
+            using (var doc = SpreadsheetDocument.Open(path, false))
+            {
+                return (point.GetScore(doc, path), point.GetScoreDetails());
+            }
         }
 
         public static Cell Text(string r, string s) => new Cell { CellReference = r, DataType = CellValues.InlineString, InlineString = new InlineString(new Text(s)) };

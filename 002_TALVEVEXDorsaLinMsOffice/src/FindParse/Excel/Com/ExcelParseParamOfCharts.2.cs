@@ -6,7 +6,7 @@ using Microsoft.Office.Core;
 
 namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com
 {
-    public class ExcelParseParamOfCharts: AbstracExcelParseParamOfCharts
+    public partial class ExcelParseParamOfCharts: AbstracExcelParseParamOfCharts
     {
         /// <summary>
         /// Builds a '|'-separated report of the chart element's fill and line settings, one field

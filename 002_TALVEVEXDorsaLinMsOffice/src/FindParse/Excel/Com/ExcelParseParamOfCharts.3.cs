@@ -14,8 +14,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com
         private string GetChartCustomProperties(Chart chartObj)
         {
             string str = "";
-            // The out text is not used; a null result leaves the output empty.
-            dynamic chartObject = GetChartObject(chartObj, out str);
+            // The ref text is not used; a null result leaves the output empty.
+            dynamic chartObject = GetChartObject(chartObj, ref str);
             string rstvalue = "";
             if (chartObject != null)
             {

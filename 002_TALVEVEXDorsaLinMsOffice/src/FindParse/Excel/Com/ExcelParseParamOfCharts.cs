@@ -3,6 +3,9 @@ using System.Linq;
 using System.Text;
 using Microsoft.Office.Interop.Excel;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.ExcelParseParam;
+using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
+using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
+using SYNETOR.QB.FileOperationItem.Mark.Interface.CommonData;
 
 namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com
 {
@@ -13,6 +16,77 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com
     /// </summary>
     public partial class ExcelParseParamOfCharts : AbstracExcelParseParamOfCharts
     {
+        /// <summary>
+        /// 获取图表相关的考生答案：图表为SheetName工作表中的第FndChartIndex个图表，系列为第Find_SeriesIndex个
+        /// </summary>
+        public override IKsAnswer GetKsAnswer(object obj, string scoringResourcePath)
+        {
+            _Workbook book = obj as _Workbook;
+            if (book == null)
+            {
+                throw new IllegalMarkParamException("ExcelParseParamOfCharts", "不是要求的MSExcel._Workbook类型！");
+            }
+            ExcelChartsEnu chartsEnu = ExcelChartsEnu.NotSupport;
+            try
+            {
+                chartsEnu = (ExcelChartsEnu)Enum.Parse(typeof(ExcelChartsEnu), this.OpvbKey.PropKey, true);
+            }
+            catch (Exception)
+            {
+                chartsEnu = ExcelChartsEnu.NotSupport;
+            }
+            KsAnswerOfString ksAnswer = new KsAnswerOfString();
+            if (chartsEnu == ExcelChartsEnu.NotSupport)
+            {
+                ksAnswer.ErrInfo = "不支持的属性类型！";
+                return ksAnswer;
+            }
+            Worksheet sheet = ExcelComSheets.Find(book, SheetName, SheetNameAlias);
+            if (sheet == null)
+            {
+                ksAnswer.ErrInfo = "参数指定的sheet:'" + SheetName + "'不存在！";
+                return ksAnswer;
+            }
+            dynamic chartObjects = ((dynamic)sheet).ChartObjects();
+            bool hasChart = FndChartIndex > 0 && chartObjects.Count >= FndChartIndex;
+            if (chartsEnu == ExcelChartsEnu.HasChart)
+            {
+                ksAnswer.KsAnswerTxt = hasChart ? "true" : "false";
+                return ksAnswer;
+            }
+            if (!hasChart)
+            {
+                ksAnswer.ErrInfo = "没有找到第" + FndChartIndex + "个Chart";
+                return ksAnswer;
+            }
+            Excel.Chart chart = chartObjects.Item(FndChartIndex).Chart;
+            object value = null;
+            switch (chartsEnu)
+            {
+                case ExcelChartsEnu.ChartType: value = chart.ChartType; break;
+                case ExcelChartsEnu.GetChartName: value = chartObjects.Item(FndChartIndex).Name; break;
+                case ExcelChartsEnu.HasChartTitle: value = chart.HasTitle; break;
+                case ExcelChartsEnu.GetChartTitle: value = chart.HasTitle ? chart.ChartTitle.Text : ""; break;
+                case ExcelChartsEnu.GetHasLegend: value = chart.HasLegend; break;
+                case ExcelChartsEnu.GetPlotBy: value = chart.PlotBy; break;
+                case ExcelChartsEnu.GetChartStyle: value = chart.ChartStyle; break;
+                case ExcelChartsEnu.GetHasDataTable: value = chart.HasDataTable; break;
+                case ExcelChartsEnu.SeriesName: value = chart.SeriesCollection(Find_SeriesIndex).Name; break;
+                case ExcelChartsEnu.SeriesChartType: value = chart.SeriesCollection(Find_SeriesIndex).ChartType; break;
+                case ExcelChartsEnu.SeriesFormula: value = chart.SeriesCollection(Find_SeriesIndex).Formula; break;
+                case ExcelChartsEnu.SeriesValue: value = GetSeriesValues(chart.SeriesCollection(Find_SeriesIndex)); break;
+                case ExcelChartsEnu.SeriesXValues: value = GetSeriesXValues(chart.SeriesCollection(Find_SeriesIndex)); break;
+                case ExcelChartsEnu.ChartFill: value = GetChartFill(chart); break;
+                case ExcelChartsEnu.ChartFormat: value = GetChartFormat(chart); break;
+                case ExcelChartsEnu.ChartCustomProperties: value = GetChartCustomProperties(chart); break;
+                default:
+                    ksAnswer.ErrInfo = "不支持的属性类型！";
+                    return ksAnswer;
+            }
+            ksAnswer.KsAnswerTxt = Convert.ToString(value);
+            return ksAnswer;
+        }
+
         /// <summary>
         /// 获取图表的Y值
         /// </summary>

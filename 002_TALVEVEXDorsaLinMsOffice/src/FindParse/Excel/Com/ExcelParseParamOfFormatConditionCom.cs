@@ -1,5 +1,4 @@
 using SYNETOR.QB.FileOperationItem.Mark.Interface.CommonData;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.ExcelOptDocument;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.ExcelParseParam;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
 using MSExcel = Microsoft.Office.Interop.Excel;
@@ -127,5 +126,29 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com
             touAnswer.KsAnswerTxt = sb.ToString();
             return touAnswer;
         }//end method
+
+        /// <summary>
+        /// 读取一个条件格式（FormatCondition、Databar、ColorScale或IconSetCondition）的指定属性
+        /// </summary>
+        private string GetFcPropValue(dynamic fc, FormatConditionEnu formatConditionEnu)
+        {
+            switch (formatConditionEnu)
+            {
+                case FormatConditionEnu.FormatConditionsFormula: return fc.Formula1.ToString();
+                case FormatConditionEnu.FormatConditionsInteriorColor: return fc.Interior.Color.ToString();
+                case FormatConditionEnu.FormatConditionsInteriorTintAndShade: return fc.Interior.TintAndShade.ToString();
+                case FormatConditionEnu.FormatConditionsColor: return fc.Font.Color.ToString();
+                case FormatConditionEnu.FormatConditionsBold: return fc.Font.Bold.ToString();
+                case FormatConditionEnu.FormatConditionsRank: return fc.Rank.ToString();
+                case FormatConditionEnu.FormatConditionsRange: return ((string)fc.AppliesTo.Address).Replace("$", "");
+                case FormatConditionEnu.FormatConditionsBarFillType: return fc.BarFillType.ToString();
+                case FormatConditionEnu.FormatConditionsBarColor: return fc.BarColor.Color.ToString();
+                case FormatConditionEnu.FormatConditionsColorScaleType: return fc.ColorScaleCriteria.Count.ToString();
+                case FormatConditionEnu.FormatConditionsIconSetType: return fc.IconSet.ID.ToString();
+                case FormatConditionEnu.FormatConditionsBorderColor: return fc.Borders.Color.ToString();
+                case FormatConditionEnu.FormatConditionsShowValue: return fc.ShowValue.ToString();
+                default: return string.Empty;
+            }
+        }
     }//end class
 }//end namespace

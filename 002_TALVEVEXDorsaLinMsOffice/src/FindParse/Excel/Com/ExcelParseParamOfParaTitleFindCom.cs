@@ -1,9 +1,6 @@
 using TALVEVEX.DorsaLin.CommonUtils;
-using TALVEVEX.DorsaLin.CommonUtils.Xml;
-using TALVEVEX.DorsaLin.CommonUtils.Xml.XmlIView;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.ExcelParseParam;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
-using TALVEVEX.DorsaLin.DorsaLinRule.ExtensionConfigFormat;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using System;
 using System.Linq;

@@ -5,6 +5,7 @@ using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using SYNETOR.QB.FileOperationItem.Mark.Interface.CommonData;
 namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com
@@ -16,6 +17,87 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com
     {
 
         private TALVEVEX.DorsaLin.Log.ILogger log = TALVEVEX.DorsaLin.Log.LoggerClient.GetLogger("TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com.ExcelParseParamOfPivotTableCom");
+
+        /// <summary>
+        /// 获取透视表相关的考生答案：透视表为SheetName工作表中名为Range或第PivotTablesNum个透视表
+        /// </summary>
+        public override IKsAnswer GetKsAnswer(object obj, string scoringResourcePath)
+        {
+            _Workbook book = obj as _Workbook;
+            if (book == null)
+            {
+                throw new IllegalMarkParamException("ExcelParseParamOfPivotTableCom", "不是要求的MSExcel._Workbook类型！");
+            }
+            ExcelPivoTableEnu pivotEnu = ExcelPivoTableEnu.NotSupport;
+            try
+            {
+                pivotEnu = (ExcelPivoTableEnu)Enum.Parse(typeof(ExcelPivoTableEnu), this.OpvbKey.PropKey, true);
+            }
+            catch (Exception)
+            {
+                pivotEnu = ExcelPivoTableEnu.NotSupport;
+            }
+            KsAnswerOfString ksAnswer = new KsAnswerOfString();
+            if (pivotEnu == ExcelPivoTableEnu.NotSupport)
+            {
+                ksAnswer.ErrInfo = "不支持的属性类型！";
+                return ksAnswer;
+            }
+            Worksheet sheet = ExcelComSheets.Find(book, SheetName, SheetNameAlias);
+            if (sheet == null)
+            {
+                ksAnswer.ErrInfo = "参数指定的sheet:'" + SheetName + "'不存在！";
+                return ksAnswer;
+            }
+            PivotTable pivotTable = this.GetPivotTable(sheet, this.PivotTablesNum);
+            if (pivotEnu == ExcelPivoTableEnu.HasPivotTable)
+            {
+                ksAnswer.KsAnswerTxt = pivotTable != null ? "true" : "false";
+                return ksAnswer;
+            }
+            if (pivotTable == null)
+            {
+                ksAnswer.ErrInfo = "在指定的sheet'" + sheet.Name + "'中未找到透视表";
+                return ksAnswer;
+            }
+            dynamic p = pivotTable;
+            object value = null;
+            switch (pivotEnu)
+            {
+                //各区域的字段名，以“|”连接
+                case ExcelPivoTableEnu.PivoTableRow: value = string.Join("|", this.GetDataRange(pivotTable, "行")["行"].Select(f => f.Name)); break;
+                case ExcelPivoTableEnu.PivoTableCol: value = string.Join("|", this.GetDataRange(pivotTable, "列")["列"].Select(f => f.Name)); break;
+                case ExcelPivoTableEnu.PivoTableData: value = string.Join("|", this.GetDataRange(pivotTable, "值")["值"].Select(f => f.Name)); break;
+                case ExcelPivoTableEnu.DataFieldFunction: value = string.Join("|", this.GetDataRange(pivotTable, "汇总方式")["汇总方式"].Select(f => ((dynamic)f).Function.ToString())); break;
+                //ExcelFieldName是否在该区域的字段中
+                case ExcelPivoTableEnu.IsExistRowField: value = this.GetDataRange(pivotTable, "行")["行"].Any(f => f.Name == this.ExcelFieldName); break;
+                case ExcelPivoTableEnu.IsExistColField: value = this.GetDataRange(pivotTable, "列")["列"].Any(f => f.Name == this.ExcelFieldName); break;
+                case ExcelPivoTableEnu.IsExistDataField: value = this.GetDataRange(pivotTable, "值")["值"].Any(f => f.Name == this.ExcelFieldName); break;
+                case ExcelPivoTableEnu.PivotTableStyle: value = p.TableStyle2.Name; break;
+                case ExcelPivoTableEnu.ShowDrillIndicators: value = p.ShowDrillIndicators; break;
+                case ExcelPivoTableEnu.PivotRange: value = ((string)p.TableRange1.Address).Replace("$", ""); break;
+                default:
+                    ksAnswer.ErrInfo = "不支持的属性类型！";
+                    return ksAnswer;
+            }
+            ksAnswer.KsAnswerTxt = Convert.ToString(value);
+            return ksAnswer;
+        }
+
+        /// <summary>
+        /// 按名称（Range参数）获取工作表中的透视表，找不到时返回null
+        /// </summary>
+        private PivotTable GetPivotTable(Microsoft.Office.Interop.Excel.Worksheet sheet)
+        {
+            foreach (PivotTable pivotTable in (PivotTables)sheet.PivotTables(Type.Missing))
+            {
+                if (pivotTable.Name.Trim().Equals(this.Range.Trim(), StringComparison.OrdinalIgnoreCase))
+                {
+                    return pivotTable;
+                }
+            }
+            return null;
+        }
 
         /// <summary>
         /// 获取指定的透视表

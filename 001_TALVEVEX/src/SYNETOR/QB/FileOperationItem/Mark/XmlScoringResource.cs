@@ -69,5 +69,29 @@ namespace SYNETOR.QB.FileOperationItem.Mark
         public const string IgnoreAllBlanks = "IgnoreAllBlanks";
         public const string FullScore = "FullScore";
         public const string LogicOper = "LogicOper";
+
+        // Excel：工作表、单元格范围、图表、表和透视表的查找参数
+        public const string SheetName = "SheetName";
+        public const string SheetNameAlias = "SheetNameAlias";
+        public const string SheetNum = "SheetNum";
+        public const string SheetIndex = "SheetIndex";
+        public const string Range = "Range";
+        public const string Cell = "Cell";
+        public const string FindParams = "FindParams";
+        public const string FindResult = "FindResult";
+        public const string FindContent = "FindContent";
+        public const string FormatString = "FormatString";
+        public const string BorderType = "BorderType";
+        public const string Find_FormatConditionsIndex = "Find_FormatConditionsIndex";
+        public const string FndChartIndex = "FndChartIndex";
+        public const string Find_SeriesIndex = "Find_SeriesIndex";
+        public const string SeriesName = "SeriesName";
+        public const string SortIndexNum = "SortIndexNum";
+        public const string FndTableIndex = "FndTableIndex";
+        public const string PivotTablesNum = "PivotTablesNum";
+        public const string FilterIndexNum = "FilterIndexNum";
+        public const string ExcelFieldName = "ExcelFieldName";
+        public const string ExcelFieldType = "ExcelFieldType";
+        public const string SourceName = "SourceName";
     }
 }
