@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text;
-using SYNETOR.QB.FileOperationItem.Mark.Interface.ScoringMark.OperationResult;
 using SYNETOR.QB.FileOperationItem.Mark.Interface.CommonData;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
@@ -12,9 +11,6 @@ using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
 using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParseParam;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.ExcelParseParam;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Xml.XmlParseParam;
-using TALVEVEX.DorsaLin.CommonUtils.XmlSchemaValidation;
 using OfficeMath = DocumentFormat.OpenXml.Math.OfficeMath;
 using Theme = DocumentFormat.OpenXml.Drawing.Theme;
 

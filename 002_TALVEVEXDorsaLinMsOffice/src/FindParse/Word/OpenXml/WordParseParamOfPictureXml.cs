@@ -1,7 +1,5 @@
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
-using SYNETOR.QB.FileOperationItem.Mark.Interface.Helper;
-using SYNETOR.QB.FileOperationItem.Mark.Interface.OpVbKeyHelper;
 using System;
 using System.Linq;
 using SYNETOR.QB.FileOperationItem.Mark.Interface.CommonData;
@@ -13,7 +11,6 @@ using DocumentFormat.OpenXml.Drawing.Pictures;
 using DocumentFormat.OpenXml.Vml;
 using DocumentFormat.OpenXml.Office2010.Drawing;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParseParam;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParse;
 using Paragraph = DocumentFormat.OpenXml.Wordprocessing.Paragraph;
 using Picture = DocumentFormat.OpenXml.Drawing.Pictures.Picture;
 using NonVisualDrawingProperties = DocumentFormat.OpenXml.Drawing.Pictures.NonVisualDrawingProperties;

@@ -3,8 +3,6 @@ using DocumentFormat.OpenXml.Drawing;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 using SYNETOR.QB.FileOperationItem.Mark.Interface.CommonData;
-using SYNETOR.QB.FileOperationItem.Mark.Interface.OpVbKeyHelper;
-using SYNETOR.QB.FileOperationItem.Mark.Interface.Store;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using System;
 using System.Linq;
@@ -12,10 +10,7 @@ using DocumentFormat.OpenXml.Office2013.Drawing;
 using System.IO;
 using System.Drawing;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParseParam;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParse;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
-using TALVEVEX.DorsaLin.MsOffice.ScoreAlgorithm.QuestUtils.PerQuestTypeScorings.WordProcessingxo;
-using TALVEVEX.DorsaLin.DorsaLinRule.DorsaLinRule;
 
 namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
 {

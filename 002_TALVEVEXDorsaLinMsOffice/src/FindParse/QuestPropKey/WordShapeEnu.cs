@@ -1,0 +1,8 @@
+namespace TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey
+{
+    public enum WordShapeEnu
+    {
+        NotSupport = 0,
+        ShapeAttr
+    }
+}

@@ -1,0 +1,7 @@
+namespace TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey
+{
+    public enum WordTableSelectRowColEnum
+    {
+        NotSupport = 0
+    }
+}
