@@ -973,9 +973,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
             for (countp = 0; countp < count; countp++)
             {
                 st = sts.Elements<Style>().ElementAtOrDefault(countp);//获取指定样式
-                // The style is chosen by matching its id to StyleType. When several flagged styles
+                // The style is chosen by matching its type to StyleType. When several flagged styles
                 // match, the last one wins.
-                if (((string)st.StyleId.ToString()).Equals(StyleType))//判断是不是指定类型
+                if (st.Type != null && st.Type.Value.ToString().Equals(StyleType))//判断是不是指定类型
                 {
                     if (st.Default != null)
                     {
