@@ -4,16 +4,8 @@ using System.Text;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Word;
 using TALVEVEX.DorsaLin.MsOffice;
-using TALVEVEX.DorsaLin.Util;
 using SYNETOR.QB.FileOperationItem.Mark;
-using TALVEVEX.DorsaLin.MsOffice.Interface;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParseParam;
-using TALVEVEX.DorsaLin.MsOffice.Constant;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OxmlOperate;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Char;
-using MarkLibraries.Addition;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.ExcelParsePath;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com;
 
 namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
 {
@@ -32,6 +24,28 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                 string log = String.Format("XlAxisType={0} XlAxisGroup={1} AxisTitle={2};   ", axisType.ToString(), ag.ToString(), aX.AxisTitle.Text);
                 sb.Append(log);
             }
+        }
+        /// <summary>
+        /// 取文档中第chartNum个图表，先数内嵌图表，再接着数浮动图表；没有时返回null
+        /// </summary>
+        private Chart GetChart(_Document doc, int chartNum)
+        {
+            int chartCount = 0;
+            foreach (dynamic inlineShape in doc.InlineShapes)
+            {
+                if ((WdInlineShapeType)inlineShape.Type == WdInlineShapeType.wdInlineShapeChart && ++chartCount == chartNum)
+                {
+                    return inlineShape.Chart;
+                }
+            }
+            foreach (dynamic shape in doc.Shapes)
+            {
+                if ((MsoShapeType)shape.Type == MsoShapeType.msoChart && ++chartCount == chartNum)
+                {
+                    return shape.Chart;
+                }
+            }
+            return null;
         }
         private object GetChartObject(Chart chartObj, ref string type)
         {

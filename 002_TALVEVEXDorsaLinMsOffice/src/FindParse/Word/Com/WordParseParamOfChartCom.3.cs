@@ -1,10 +1,11 @@
 using System;
 using System.Linq;
-using Office = Microsoft.Office.Core;
 using O2010 = Microsoft.Office.Interop.Word;
 
 namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
 {
+    using Office = Microsoft.Office.Core;
+
     public partial class WordParseParamOfChartCom : TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParseParam.AbstractWordParseParamOfChart
     {
         /// <summary>

@@ -4,7 +4,6 @@ using System.Linq;
 using TALVEVEX.DorsaLin;
 using Word = Microsoft.Office.Interop.Word;
 using System.Reflection;
-using TALVEVEX.DorsaLin.Model.Define.DefineTools;
 
 namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
 {
@@ -27,7 +26,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                     {
                         // Any start angle above zero counts as set, so an angle of exactly zero
                         // reads as False.
-                        str += string.Format("第一扇区起始角度:{0}|", (string)(chartObj[Type.Missing](SeriesIndex).FirstSliceAngle > 0).ToString());
+                        str += string.Format("第一扇区起始角度:{0}|", (string)(chartObj.ChartGroups(SeriesIndex).FirstSliceAngle > 0).ToString());
                     }
                     if (Define1.Contains("饼图分离程度"))
                     {
@@ -59,7 +58,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                 {
                     if (Define1.Contains("第一扇区起始角度"))
                     {
-                        str += string.Format("第一扇区起始角度:{0}|", (string)chartObj[Type.Missing](SeriesIndex).FirstSliceAngle.ToString());
+                        str += string.Format("第一扇区起始角度:{0}|", (string)chartObj.ChartGroups(SeriesIndex).FirstSliceAngle.ToString());
                     }
                     if (Define1.Contains("饼图分离程度"))
                     {

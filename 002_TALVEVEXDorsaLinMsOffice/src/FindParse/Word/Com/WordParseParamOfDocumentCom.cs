@@ -9,6 +9,8 @@ using TALVEVEX.DorsaLin.Log;
 using Microsoft.Office.Core;
 using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParseParam;
+using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
+using SYNETOR.QB.FileOperationItem.Mark.Interface.CommonData;
 
 namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
 {
@@ -20,6 +22,57 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
         private ILogger log = LoggerClient.GetLogger("WordParseParamOfDocumentCom");
 
         private const string PAGENUM = "PageNum";
+
+        public override IKsAnswer GetKsAnswer(object obj, string scoringResourcePath)
+        {
+            Microsoft.Office.Interop.Word._Document doc = obj as Microsoft.Office.Interop.Word._Document;
+            if (doc == null)
+            {
+                throw new IllegalMarkParamException("WordParseParamOfDocumentCom", "不是要求的MSWord._Document类型");
+            }
+            WordDocumentEnum propEnum = WordDocumentEnum.NotSupport;
+            try
+            {
+                propEnum = (WordDocumentEnum)Enum.Parse(typeof(WordDocumentEnum), OpvbKey.PropKey, true);
+            }
+            catch (Exception)
+            {
+                propEnum = WordDocumentEnum.NotSupport;
+            }
+            KsAnswerOfString ksResult = new KsAnswerOfString();
+            if (propEnum == WordDocumentEnum.PageFind)
+            {
+                // 在第PageIndex页（-1为任意页）查找文字
+                object findText = Find;
+                string msg;
+                ksResult.KsAnswerTxt = FindTextOfAllDoc(doc, ref findText, PageIndex, out msg) ? "true" : "false";
+                ksResult.KsAnswerDescription = msg;
+            }
+            else if (propEnum == WordDocumentEnum.ParaTitleFind || propEnum == WordDocumentEnum.ParaTitleOnlyFind)
+            {
+                // 在指定段落范围（Para小于0为全文）中查找文字，忽略空格、大小写，Find中以#分隔的各部分都须存在
+                Microsoft.Office.Interop.Word.Range range = GetRange(doc, ref ksResult);
+                if (range != null)
+                {
+                    ksResult.KsAnswerTxt = IsContains(range.Text, Find) ? "true" : "false";
+                }
+            }
+            else if (propEnum == WordDocumentEnum.SdtAliasLst)
+            {
+                // 文档及文本框中内容控件的标题
+                List<Microsoft.Office.Interop.Word.ContentControl> ctls = new List<Microsoft.Office.Interop.Word.ContentControl>();
+                foreach (Microsoft.Office.Interop.Word.ContentControl ctl in ((dynamic)doc).ContentControls)
+                {
+                    ctls.Add(ctl);
+                }
+                ksResult.KsAnswerTxt = string.Join("|", GetContentControl(doc.Shapes, ctls).Select(c => c.Title));
+            }
+            else
+            {
+                ksResult.ErrInfo = "不支持的属性类型！";
+            }
+            return ksResult;
+        }
 
         private bool IsExistFile(string paramFilePath, string paramFileName)
         {

@@ -1,11 +1,8 @@
 using System;
 using System.Linq;
 using SYNETOR.QB.FileOperationItem.Mark;
-using TALVEVEX.QB.FileOperationItemMark.FindParse;
-using TALVEVEX.QB.FileOperationItemMark.FindParse.Excel.ExcelParseParam;
 using Microsoft.Office.Interop.Word;
 using Microsoft.Office.Core;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParam;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParseParam;
 
 namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com

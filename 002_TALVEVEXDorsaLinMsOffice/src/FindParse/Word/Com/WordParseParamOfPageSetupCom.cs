@@ -1237,5 +1237,20 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
             ksAns.KsAnswerTxt = sourValueTem.ToString();
             ksAns.KsAnswerDescription = " (单位:厘米) ";
         }
+
+        /// <summary>
+        /// 页眉页脚的属性：按Define1中列出的属性名返回"名称:值"，以"|"分隔
+        /// </summary>
+        private string GetHeaderOrFooterProperties(Range rng)
+        {
+            string str = "";
+            if (Define1.Contains("文字")) str += string.Format("文字:{0}|", rng.Text);
+            if (Define1.Contains("字体")) str += string.Format("字体:{0}|", rng.Font.Name);
+            if (Define1.Contains("字号")) str += string.Format("字号:{0}|", rng.Font.Size);
+            if (Define1.Contains("加粗")) str += string.Format("加粗:{0}|", rng.Font.Bold * -1);
+            if (Define1.Contains("颜色")) str += string.Format("颜色:{0}|", rng.Font.TextColor.RGB);
+            if (Define1.Contains("对齐")) str += string.Format("对齐:{0}|", rng.ParagraphFormat.Alignment);
+            return str.Trim('|');
+        }
     }
 }

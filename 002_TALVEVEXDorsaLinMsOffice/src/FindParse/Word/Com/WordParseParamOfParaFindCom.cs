@@ -1311,6 +1311,147 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
         }
 
         /// <summary>
+        /// 在指定段落（para小于1时为全文）中查找第Count处find文字，读取其属性。
+        /// 找不到时，页码、节号和水平位置返回"0"，IsExists返回"false"，其余属性给出错误信息
+        /// </summary>
+        private string WordParaFind(Com._Document doc, int para, string find, WordParaFindEnum key, out string errMsg)
+        {
+            errMsg = string.Empty;
+            Com.Range scope = para > 0 ? doc.Paragraphs[para].Range : doc.Range(Type.Missing, Type.Missing);
+            string text = StringFilter(scope.Text ?? "");
+            int pos = -1;
+            for (int i = 0; i < Math.Max(Count, 1); i++)
+            {
+                pos = text.IndexOf(find ?? "", pos + 1);
+                if (pos < 0) break;
+            }
+            if (pos < 0)
+            {
+                if (key == WordParaFindEnum.IsExists) return "false";
+                if (key == WordParaFindEnum.PageNumber || key == WordParaFindEnum.SectionNumber || key == WordParaFindEnum.HorizontalPositionRelativeToPage) return "0";
+                errMsg = string.Format("未找到第{0}处'{1}'", Count, find);
+                return string.Empty;
+            }
+            dynamic r = doc.Range(scope.Start + pos, scope.Start + pos + find.Length);
+            dynamic pf = r.ParagraphFormat;
+            dynamic font = r.Font;
+            Func<dynamic, string> flag = v => v == -1 ? "true" : "false";
+            switch (key)
+            {
+                case WordParaFindEnum.IsExists: return "true";
+                case WordParaFindEnum.Font: return string.IsNullOrEmpty(font.Name) ? font.NameFarEast : font.Name;
+                case WordParaFindEnum.Font_Xw: return font.NameAscii;
+                case WordParaFindEnum.FontColor: return font.Color.ToString();
+                case WordParaFindEnum.FontColorFromScheme: return font.TextColor.ObjectThemeColor.ToString();
+                case WordParaFindEnum.FontRBGColorFromScheme: return font.TextColor.RGB.ToString();
+                case WordParaFindEnum.Points: return font.Size.ToString();
+                case WordParaFindEnum.ColorIndex: return font.ColorIndex.ToString();
+                case WordParaFindEnum.Bold: return flag(font.Bold);
+                case WordParaFindEnum.Italic: return flag(font.Italic);
+                case WordParaFindEnum.Underline: return font.Underline.ToString();
+                case WordParaFindEnum.UnderlineColor: return font.UnderlineColor.ToString();
+                case WordParaFindEnum.FormulaSuperscript: return flag(font.Superscript);
+                case WordParaFindEnum.FormulaSubscript: return flag(font.Subscript);
+                case WordParaFindEnum.FontScaling: return font.Scaling.ToString();
+                case WordParaFindEnum.FontSpacing: return font.Spacing.ToString();
+                case WordParaFindEnum.FontPosition: return font.Position.ToString();
+                case WordParaFindEnum.CharAccent: return font.EmphasisMark.ToString();
+                case WordParaFindEnum.TextShadowStyle: return font.TextShadow.Style.ToString();
+                case WordParaFindEnum.TextShadowType: return font.TextShadow.Type.ToString();
+                case WordParaFindEnum.TextShadowForeColor: return font.TextShadow.ForeColor.RGB.ToString();
+                case WordParaFindEnum.TextShadowOffset: return font.TextShadow.OffsetX + "," + font.TextShadow.OffsetY;
+                case WordParaFindEnum.TextShadowInfo: return GetCustomAttr(r, "阴影");
+                case WordParaFindEnum.FillTextEffect: return GetCustomAttr(r, "文本填充");
+                case WordParaFindEnum.AllTextEffect: return GetCustomAttr(r, string.IsNullOrEmpty(Define1) ? "恰当的文本效果" : Define1);
+                case WordParaFindEnum.TextGlowStyle: return font.Glow.Radius + "," + font.Glow.Color.RGB;
+                case WordParaFindEnum.FindCustomAttr: return GetCustomAttr(r, Define1);
+                case WordParaFindEnum.FindParaContent: return FindParaContentAttr(r, Define1);
+                case WordParaFindEnum.HighlightColor: return r.HighlightColorIndex.ToString();
+                case WordParaFindEnum.TwoLinesInOne: return r.TwoLinesInOne.ToString();
+                case WordParaFindEnum.FitTextWidth: return r.FitTextWidth.ToString();
+                case WordParaFindEnum.FitTextWidth_Character: return Math.Round(r.FitTextWidth / font.Size, 1).ToString();
+                case WordParaFindEnum.Orientation: return r.Orientation.ToString();
+                case WordParaFindEnum.Shading_Color: return r.Shading.BackgroundPatternColor.ToString();
+                case WordParaFindEnum.Shading_ColorIndex: return r.Shading.BackgroundPatternColorIndex.ToString();
+                case WordParaFindEnum.Shading_Texture: return r.Shading.Texture.ToString();
+                case WordParaFindEnum.ShadingForegroundPattern_Color: return r.Shading.ForegroundPatternColor.ToString();
+                case WordParaFindEnum.ShadingForegroundPattern_ColorIndex: return r.Shading.ForegroundPatternColorIndex.ToString();
+                case WordParaFindEnum.BorderOutsideColor: return r.Borders.OutsideColor.ToString();
+                case WordParaFindEnum.BorderLineWidth: return r.Borders.OutsideLineWidth.ToString();
+                case WordParaFindEnum.BorderLineStyle: return r.Borders.OutsideLineStyle.ToString();
+                case WordParaFindEnum.BorderShadowFlag: return flag(r.Borders.Shadow);
+                case WordParaFindEnum.IsBorderBottomVisible: return flag(pf.Borders[Com.WdBorderType.wdBorderBottom].Visible);
+                case WordParaFindEnum.FindHyperlinkAddress: return r.Hyperlinks.Count > 0 ? r.Hyperlinks[1].Address : string.Empty;
+                case WordParaFindEnum.FindBeforeAfterCharacter: return doc.Range(Math.Max(r.Start - 1, 0), r.Start).Text + "|" + doc.Range(r.End, r.End + 1).Text;
+                case WordParaFindEnum.FindBreaksColumns: return r.Paragraphs[1].Range.Text.Contains("\x0e").ToString().ToLower();
+                case WordParaFindEnum.PageNumber: return r.Information[Com.WdInformation.wdActiveEndPageNumber].ToString();
+                case WordParaFindEnum.AdjustedPageNumber: return r.Information[Com.WdInformation.wdActiveEndAdjustedPageNumber].ToString();
+                case WordParaFindEnum.IsTextExistOfPage: return (r.Information[Com.WdInformation.wdActiveEndPageNumber].ToString() == Define1).ToString().ToLower();
+                case WordParaFindEnum.SectionNumber: return r.Information[Com.WdInformation.wdActiveEndSectionNumber].ToString();
+                case WordParaFindEnum.HorizontalPositionRelativeToPage: return r.Information[Com.WdInformation.wdHorizontalPositionRelativeToPage].ToString();
+                case WordParaFindEnum.VerticalPositionRelativeToPage: return r.Information[Com.WdInformation.wdVerticalPositionRelativeToPage].ToString();
+                case WordParaFindEnum.IsTextAndCanvasAtTheSamePage:
+                    foreach (dynamic shape in doc.Shapes)
+                    {
+                        if (shape.Type == (int)MsoShapeType.msoCanvas && shape.Anchor.Information[Com.WdInformation.wdActiveEndPageNumber] == r.Information[Com.WdInformation.wdActiveEndPageNumber]) return "true";
+                    }
+                    return "false";
+                case WordParaFindEnum.PaperOrientation: return r.PageSetup.Orientation.ToString();
+                case WordParaFindEnum.FindColumns: return r.PageSetup.TextColumns.Count.ToString();
+                case WordParaFindEnum.FindColumnsEvenlySpaced: return flag(r.PageSetup.TextColumns.EvenlySpaced);
+                case WordParaFindEnum.FindColumnsSpacing: return r.PageSetup.TextColumns.Spacing.ToString();
+                case WordParaFindEnum.FindColumnWidth: return r.PageSetup.TextColumns.Width.ToString();
+                case WordParaFindEnum.FindColumnWidthOrder: return r.PageSetup.TextColumns[Convert.ToInt32(Define1)].Width.ToString();
+                case WordParaFindEnum.ColLine: return flag(r.PageSetup.TextColumns.LineBetween);
+                case WordParaFindEnum.FootnoteNumberStyle: return ((dynamic)doc.Footnotes).NumberStyle.ToString();
+                case WordParaFindEnum.ParaStyle: return ((dynamic)pf.Style).NameLocal;
+                case WordParaFindEnum.ParaStyleDescription: return ((dynamic)pf.Style).Description;
+                case WordParaFindEnum.Alignment: return pf.Alignment.ToString();
+                case WordParaFindEnum.OutlineLevel: return pf.OutlineLevel.ToString();
+                case WordParaFindEnum.LineUnitBefore: return pf.LineUnitBefore.ToString();
+                case WordParaFindEnum.LineUnitAfter: return pf.LineUnitAfter.ToString();
+                case WordParaFindEnum.LineSpacingRule: return pf.LineSpacingRule.ToString();
+                case WordParaFindEnum.LineSpacingRule_1: return (pf.LineSpacing / 12).ToString();
+                case WordParaFindEnum.LineSpacingRule_2: return pf.LineSpacing.ToString();
+                case WordParaFindEnum.SpaceBefore: return pf.SpaceBefore.ToString();
+                case WordParaFindEnum.SpaceAfter: return pf.SpaceAfter.ToString();
+                case WordParaFindEnum.SpaceBeforeAuto: return flag(pf.SpaceBeforeAuto);
+                case WordParaFindEnum.SpaceAfterAuto: return flag(pf.SpaceAfterAuto);
+                case WordParaFindEnum.CharacterFirstIndent: return pf.CharacterUnitFirstLineIndent.ToString();
+                case WordParaFindEnum.CharacterLeftIndent: return pf.CharacterUnitLeftIndent.ToString();
+                case WordParaFindEnum.CharacterRightIndent: return pf.CharacterUnitRightIndent.ToString();
+                case WordParaFindEnum.CharacterRealLeftIndent: return pf.LeftIndent.ToString();
+                case WordParaFindEnum.KeepWithNext: return flag(pf.KeepWithNext);
+                case WordParaFindEnum.KeepTogether: return flag(pf.KeepTogether);
+                case WordParaFindEnum.PageBreakBefore: return flag(pf.PageBreakBefore);
+                case WordParaFindEnum.WidowControl: return flag(pf.WidowControl);
+                case WordParaFindEnum.HalfWidthPunctuationOnTopOfLine: return flag(pf.HalfWidthPunctuationOnTopOfLine);
+                case WordParaFindEnum.AddSpaceBetweenFarEastAndAlpha: return flag(pf.AddSpaceBetweenFarEastAndAlpha);
+                case WordParaFindEnum.AddSpaceBetweenFarEastAndDigit: return flag(pf.AddSpaceBetweenFarEastAndDigit);
+                case WordParaFindEnum.TabStop_AllDescription:
+                case WordParaFindEnum.CustomTab:
+                case WordParaFindEnum.CustomTabIsSame:
+                    // 每个制表位为"位置,对齐方式,前导符"；CustomTabIsSame判断各制表位的对齐方式和前导符是否相同
+                    List<string> tabs = new List<string>();
+                    foreach (dynamic tab in pf.TabStops)
+                    {
+                        tabs.Add(string.Format("{0},{1},{2}", tab.Position, tab.Alignment, tab.Leader));
+                    }
+                    if (key == WordParaFindEnum.CustomTabIsSame) return (tabs.Select(t => t.Substring(t.IndexOf(','))).Distinct().Count() == 1).ToString().ToLower();
+                    return string.Join("|", tabs);
+                case WordParaFindEnum.ParaNumberStyle: return r.ListFormat.ListType.ToString();
+                case WordParaFindEnum.ParaNumberText: return r.ListFormat.ListString;
+                case WordParaFindEnum.ParaNumberToInt: return r.ListFormat.ListValue.ToString();
+                case WordParaFindEnum.ParaNumber_ListLevels: return r.ListFormat.ListLevelNumber.ToString();
+                case WordParaFindEnum.ParaNumberFontSize: return r.ListFormat.ListTemplate.ListLevels[r.ListFormat.ListLevelNumber].Font.Size.ToString();
+                case WordParaFindEnum.ParaNumber_TrailingCharacter: return r.ListFormat.ListTemplate.ListLevels[r.ListFormat.ListLevelNumber].TrailingCharacter.ToString();
+                default:
+                    errMsg = "不支持的属性";
+                    return string.Empty;
+            }
+        }
+
+        /// <summary>
         /// 将文本中的不间断连字符替换为普通连字符
         /// </summary>
         /// <param name="str"></param>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Office.Interop.Word;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Uti;
 using Word = Microsoft.Office.Interop.Word;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using SYNETOR.QB.FileOperationItem.Mark.Interface.CommonData;
@@ -238,6 +237,15 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
             }
             return res.Trim(new char[] { '|' });
         }
+        /// <summary>
+        /// 读取单个图形（或组合中的子图形）的属性，结果以"|"追加到答案中；isret为true时直接返回该答案
+        /// </summary>
+        private KsAnswerOfString GetRes(TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey.WordShapeEnu key, ShapeRange shape, KsAnswerOfString ksa, ref bool isret, object doc)
+        {
+            ksa.KsAnswerTxt += GetShapeAttr(shape, this.Define3) + "|";
+            return ksa;
+        }
+
         /// <summary>
         /// 根据图形大小,查找文档中符合大小的图形;
         /// </summary>

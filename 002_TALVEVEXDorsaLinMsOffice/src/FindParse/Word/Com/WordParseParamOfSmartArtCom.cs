@@ -72,6 +72,65 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
         }
 
         /// <summary>
+        /// 读取第SmartArtNum个SmartArt（先数内嵌图形，再数浮动图形）的属性；节点为第SmartArtNodeNum个顶层节点
+        /// </summary>
+        private string GetSmartArtPropVal(Document doc, WordSmartArtEnum sme, out string err)
+        {
+            err = string.Empty;
+            dynamic shape = null;
+            int n = 0;
+            foreach (dynamic s in doc.InlineShapes)
+            {
+                if (shape == null && s.HasSmartArt == (int)MsoTriState.msoTrue && ++n == SmartArtNum) shape = s;
+            }
+            foreach (dynamic s in doc.Shapes)
+            {
+                if (shape == null && s.HasSmartArt == (int)MsoTriState.msoTrue && ++n == SmartArtNum) shape = s;
+            }
+            if (sme == WordSmartArtEnum.IsExistsSmartArt) return (shape != null).ToString().ToLower();
+            if (shape == null)
+            {
+                err = string.Format("第{0}个SmartArt不存在！", SmartArtNum);
+                return string.Empty;
+            }
+            dynamic sa = shape.SmartArt;
+            if (sme == WordSmartArtEnum.SmartArtLayout) return sa.Layout.Name;
+            if (sme == WordSmartArtEnum.SmartArtQuickStyle) return sa.QuickStyle.Name;
+            if (sme == WordSmartArtEnum.SmartArtColor) return sa.Color.Name;
+            if (sme == WordSmartArtEnum.SmartArtNodeCount) return sa.Nodes.Count.ToString();
+            if (sme == WordSmartArtEnum.SmartArtCustomAttr) return SmartArtAttr(shape);
+            if (sme == WordSmartArtEnum.SmartArtNodeCustomAttr) return NodeAttr(sa, ref err);
+            if (sme == WordSmartArtEnum.SmartArtNodeTextCustomAttr) return NodeTextAttr(sa, ref err);
+            if (sme == WordSmartArtEnum.SmartArtShapeCustomAttr) return ShapeCustomAttr(shape);
+            if (sme == WordSmartArtEnum.WrapFormat) return ((WdWrapType)shape.WrapFormat.Type).ToString();
+            if (sa.Nodes.Count < SmartArtNodeNum)
+            {
+                err = "要找的节点不存在！";
+                return string.Empty;
+            }
+            dynamic node = sa.Nodes[SmartArtNodeNum];
+            if (sme == WordSmartArtEnum.SmartArtSubNodeCount) return node.Nodes.Count.ToString();
+            dynamic font = node.TextFrame2.TextRange.Font;
+            if (sme == WordSmartArtEnum.SmartArtNodeText) return node.TextFrame2.TextRange.Text;
+            if (sme == WordSmartArtEnum.SmartArtNodeFontSize) return font.Size.ToString();
+            if (sme == WordSmartArtEnum.SmartArtNodeFontBold) return (font.Bold == (int)MsoTriState.msoTrue).ToString();
+            if (sme == WordSmartArtEnum.SmartArtNodeFontName) return font.NameFarEast;
+            // 子节点：含有Find文字的第一个子节点，Find为空时为第一个子节点
+            foreach (dynamic sub in node.Nodes)
+            {
+                dynamic range = sub.TextFrame2.TextRange;
+                if (string.IsNullOrEmpty(Find) || range.Text.Contains(Find))
+                {
+                    if (sme == WordSmartArtEnum.SmartArtSubNodeFontSize) return range.Font.Size.ToString();
+                    if (sme == WordSmartArtEnum.SmartArtSubNodeFontName) return range.Font.NameFarEast;
+                    return range.Font.Fill.ForeColor.RGB.ToString();
+                }
+            }
+            err = string.Format("第{0}个节点下没有子节点'{1}'", SmartArtNodeNum, Find);
+            return string.Empty;
+        }
+
+        /// <summary>
         /// smartArt属性
         /// </summary>
         private string SmartArtAttr(dynamic shape)

@@ -11,6 +11,7 @@ using TALVEVEX.DorsaLin.MsOffice.MsOfficeCommon;
 using TALVEVEX.DorsaLin.Log;
 using Microsoft.Office.Interop.Word;
 using Microsoft.Office.Core;
+using ShapeRange = Microsoft.Office.Interop.Word.ShapeRange;
 
 namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
 {
@@ -113,6 +114,24 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                 return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// 在第frameNum个图形的文本框中查找并读取属性；frameNum小于1时依次查找各图形，取第一个有结果的
+        /// </summary>
+        private string WordParaFind(_Document doc, int frameNum, string find, int para, WordTextFrameFindEnum wpf, out string errMsg)
+        {
+            if (frameNum > 0)
+            {
+                return ShapeFind(doc.Shapes.Range(frameNum), find, para, wpf, out errMsg);
+            }
+            string s = string.Empty;
+            errMsg = string.Empty;
+            for (int i = 1; i <= doc.Shapes.Count && string.IsNullOrEmpty(s) && string.IsNullOrEmpty(errMsg); i++)
+            {
+                s = ShapeFind(doc.Shapes.Range(i), find, para, wpf, out errMsg);
+            }
+            return s;
         }
 
         /// <summary>

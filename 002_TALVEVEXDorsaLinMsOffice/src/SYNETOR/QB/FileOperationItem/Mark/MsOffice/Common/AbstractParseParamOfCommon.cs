@@ -1,5 +1,4 @@
 using TALVEVEX.DorsaLin.DorsaLinRule.BaseClass;
-using SYNETOR.QB.FileOperationItem.Mark.MsOffice.Interface;
 
 
 namespace SYNETOR.QB.FileOperationItem.Mark.MsOffice.Common
