@@ -57,7 +57,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
 	            {
 	                if (oneShape.Type == Microsoft.Office.Core.MsoShapeType.msoGroup)
 	                {
-	                    foreach (var oneGroupItem in oneShape.GroupItems)
+	                    foreach (Microsoft.Office.Interop.Word.Shape oneGroupItem in oneShape.GroupItems)
 	                    {
 	                        Microsoft.Office.Core.MsoShapeType sharpType = (Microsoft.Office.Core.MsoShapeType)oneGroupItem.Type;
 	                        ksAnswerObj.KsAnswerTxt += string.Format("{0}|", sharpType.ToString());
@@ -86,7 +86,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
 	            {
 	                if (oneShape.Type == Microsoft.Office.Core.MsoShapeType.msoGroup)
 	                {
-	                    foreach (var oneGroupItem in oneShape.GroupItems)
+	                    foreach (Microsoft.Office.Interop.Word.Shape oneGroupItem in oneShape.GroupItems)
 	                    {
 	                        Microsoft.Office.Core.MsoShapeType sharpType = (Microsoft.Office.Core.MsoShapeType)oneGroupItem.Type;
 	                        if (this.Define2.ToUpper().Contains(sharpType.ToString().ToUpper() + "|"))
@@ -128,7 +128,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
 	            {
 	                if (oneShape.Type == Microsoft.Office.Core.MsoShapeType.msoGroup)
 	                {
-	                    foreach (var oneGroupItem in oneShape.GroupItems)
+	                    foreach (Microsoft.Office.Interop.Word.Shape oneGroupItem in oneShape.GroupItems)
 	                    {
 	                        Microsoft.Office.Core.MsoShapeType sharpType = (Microsoft.Office.Core.MsoShapeType)oneGroupItem.Type;
 	                        if (this.Define1.ToUpper().Contains(sharpType.ToString().ToUpper() + "|"))
@@ -223,7 +223,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
 	                {
 	                    if (oneShape.Type == Microsoft.Office.Core.MsoShapeType.msoGroup)
 	                    {
-	                        foreach (var oneGroupItem in oneShape.GroupItems)
+	                        foreach (Microsoft.Office.Interop.Word.Shape oneGroupItem in oneShape.GroupItems)
 	                        {
 	                            Microsoft.Office.Core.MsoShapeType sharpType = (Microsoft.Office.Core.MsoShapeType)oneGroupItem.Type;
 	                            if (this.Define1.ToUpper().Contains(sharpType.ToString().ToUpper()))
