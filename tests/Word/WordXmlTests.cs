@@ -3,7 +3,9 @@ using System.IO;
 using System.Xml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
+using SYNETOR.QB.FileOperationItem.Mark.MsOffice.Common;
 using TALVEVEX.DorsaLin.MsOffice.QuestXmlParse.Word;
+using TALVEVEX.DorsaLin.ScoringRule;
 using Xunit;
 using static Tests.Word.WordDocs;
 
@@ -103,6 +105,15 @@ namespace Tests.Word
             });
             Check("100*80;", 1, Mark(new ParseScoringOfSmartArt(), "<R SmartArtNum='1' PropKey='SmartArtTexture' StdAnswer='100*80;' FullScore='1'/>", doc));
             Check("第2个SmartArt不存在！", 0, Mark(new ParseScoringOfSmartArt(), "<R SmartArtNum='2' PropKey='SmartArtTexture' StdAnswer='100*80;' FullScore='1'/>", doc));
+        }
+
+        [Fact]
+        public void CommonRuleScoresPropertyChainWithoutError()
+        {
+            var xml = new XmlDocument();
+            xml.LoadXml("<R Define1='Length' PropKey='Chain' StdAnswer='5' FullScore='2'/>");
+            var point = new ScorePointDefineOfMsOffice { ScoringRule = new ParseScoringOfCommon().PaseSrXml(xml.DocumentElement) };
+            Assert.Equal(2, point.GetScore("hello", null));
         }
 
         [Fact]
