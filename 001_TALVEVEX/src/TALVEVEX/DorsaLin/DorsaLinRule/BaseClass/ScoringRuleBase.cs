@@ -42,7 +42,7 @@ namespace TALVEVEX.DorsaLin.DorsaLinRule.BaseClass
             StringOperatorParams oper = SrOperator as StringOperatorParams ?? new StringOperatorParams();
             string ksText = ksAnswer == null ? null : ksAnswer.GetKsAnswerInfo();
             CompareResultInfo result;
-            if (ksAnswer is KsAnswerOfString && ((KsAnswerOfString)ksAnswer).ErrInfo != null)
+            if (ksAnswer is KsAnswerOfString && !string.IsNullOrEmpty(((KsAnswerOfString)ksAnswer).ErrInfo))
             {
                 result = new CompareResultInfo() { Result = false, CompareDetails = ((KsAnswerOfString)ksAnswer).ErrInfo };
             }

@@ -16,7 +16,7 @@ namespace TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer
         public string KsAnswerDescription { get; set; }
 
         /// <summary>
-        /// 查找答案时的错误信息，为null表示正常
+        /// 查找答案时的错误信息，为空表示正常
         /// </summary>
         public string ErrInfo { get; set; }
 
@@ -32,7 +32,7 @@ namespace TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer
 
         public string GetKsAnswerInfo()
         {
-            return ErrInfo ?? KsAnswerTxt;
+            return string.IsNullOrEmpty(ErrInfo) ? KsAnswerTxt : ErrInfo;
         }
     }
 }

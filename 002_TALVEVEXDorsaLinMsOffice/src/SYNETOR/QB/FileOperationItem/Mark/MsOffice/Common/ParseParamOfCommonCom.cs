@@ -65,7 +65,7 @@ namespace SYNETOR.QB.FileOperationItem.Mark.MsOffice.Common
             string error = string.Empty;
             string memo = string.Empty;
             string key = GetObjPropertyChain(obj, this.Define1, this.Define2, ref memo, ref error);
-            mKsAnswer.ErrInfo = string.IsNullOrEmpty(error) ? null : error;
+            mKsAnswer.ErrInfo = error;
             mKsAnswer.Memo = memo;
             //返回一个字符串
             if (!string.IsNullOrEmpty(this.Define2))
