@@ -5,7 +5,7 @@ namespace WELSAVIO.Business.Engine
     /// <summary>
     /// The exercise engine as the pages of a window see it ("EEngine").
     /// </summary>
-    public class EEngineWrapper
+    public partial class EEngineWrapper
     {
         private readonly WebForm _webForm;
 

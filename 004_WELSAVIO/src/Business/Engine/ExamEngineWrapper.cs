@@ -5,7 +5,7 @@ namespace WELSAVIO.Business.Engine
     /// <summary>
     /// The exam engine as the pages of a window see it ("TEngine").
     /// </summary>
-    public class ExamEngineWrapper
+    public partial class ExamEngineWrapper
     {
         private readonly WebForm _webForm;
 
