@@ -1412,6 +1412,8 @@ namespace WELSAVIO.Base.JSB
         /// <returns></returns>
         public String GetPhysicalMemorySize()
         {
+            // WMI exists only on Windows; elsewhere the size is unknown, as when it cannot be read.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return "0";
             ManagementObjectSearcher mos = new ManagementObjectSearcher();
             mos.Query = new SelectQuery("Win32_PhysicalMemory ", "", new string[] { "Capacity" });
 

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
 using QRCoder;
@@ -17,15 +16,24 @@ namespace WELSAVIO.Base.Util
         {
             using (var generator = new QRCodeGenerator())
             using (var data = generator.CreateQrCode(content, QRCodeGenerator.ECCLevel.M))
-            using (var modules = new QRCode(data).GetGraphic(1))
             using (var image = new Bitmap(width, height))
             using (var png = new MemoryStream())
             {
+                var modules = data.ModuleMatrix;
+                var count = modules.Count;
                 using (var g = Graphics.FromImage(image))
                 {
-                    g.InterpolationMode = InterpolationMode.NearestNeighbor;
-                    g.PixelOffsetMode = PixelOffsetMode.Half;
-                    g.DrawImage(modules, 0, 0, width, height);
+                    g.Clear(Color.White);
+                    for (var y = 0; y < count; y++)
+                    {
+                        for (var x = 0; x < count; x++)
+                        {
+                            if (!modules[y][x]) continue;
+                            int left = x * width / count, top = y * height / count;
+                            g.FillRectangle(Brushes.Black, left, top, (x + 1) * width / count - left,
+                                (y + 1) * height / count - top);
+                        }
+                    }
                 }
                 image.Save(png, ImageFormat.Png);
                 return new DataURL(Convert.ToBase64String(png.ToArray()), "image/png");
