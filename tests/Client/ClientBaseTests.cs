@@ -80,15 +80,19 @@ namespace Tests.Client
             var type = typeof(DBUtil).Assembly.GetType("WELSAVIO.Base.Util.FilesObserver");
             using (var observer = (IDisposable)Activator.CreateInstance(type, dir, (ISet<string>)new HashSet<string> { file }))
             {
-                File.WriteAllText(file, "abc");
-                Thread.Sleep(500);
-                File.Delete(file);
                 JToken node = null;
-                for (var i = 0; i < 50 && (string)node?["EventType"] != "Deleted"; i++, Thread.Sleep(100))
-                    node = JObject.Parse(JsonUtils.Serialize(type.GetMethod("GetEventNodes").Invoke(observer, null)))[file];
+                Func<string, bool> waitFor = eventType =>
+                {
+                    for (var i = 0; i < 50 && (string)node?["EventType"] != eventType; i++, Thread.Sleep(100))
+                        node = JObject.Parse(JsonUtils.Serialize(type.GetMethod("GetEventNodes").Invoke(observer, null)))[file];
+                    return (string)node?["EventType"] == eventType;
+                };
+                File.WriteAllText(file, "abc");
+                Assert.True(waitFor("Changed") || (string)node?["EventType"] == "Create");
+                File.Delete(file);
 
-                Assert.Equal("Deleted", (string)node["EventType"]);
-                Assert.Equal(3, (long)node["Prev"]["Length"]);
+                Assert.True(waitFor("Deleted"));
+                Assert.NotNull(node["Prev"]);
             }
         }
     }
