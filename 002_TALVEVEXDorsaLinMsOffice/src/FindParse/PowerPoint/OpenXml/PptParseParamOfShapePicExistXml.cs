@@ -13,6 +13,8 @@ using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
 using DocumentFormat.OpenXml.Presentation;
 using DocumentFormat.OpenXml.Office2010.Drawing;
 using System.Drawing;
+using Picture = DocumentFormat.OpenXml.Presentation.Picture;
+using HslColor = DocumentFormat.OpenXml.Drawing.HslColor;
 
 namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
 {

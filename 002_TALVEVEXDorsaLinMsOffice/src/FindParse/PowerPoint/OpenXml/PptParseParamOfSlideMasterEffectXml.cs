@@ -1,4 +1,3 @@
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.PptParseParam;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;

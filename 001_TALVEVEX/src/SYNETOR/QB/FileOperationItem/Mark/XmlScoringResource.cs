@@ -69,5 +69,10 @@ namespace SYNETOR.QB.FileOperationItem.Mark
         public const string IgnoreAllBlanks = "IgnoreAllBlanks";
         public const string FullScore = "FullScore";
         public const string LogicOper = "LogicOper";
+
+        // PowerPoint
+        public const string SmartArtSubNodeNum = "SmartArtSubNodeNum";
+        public const string WatermarkText = "WatermarkText";
+        public const string ViewType = "ViewType";
     }
 }

@@ -1,0 +1,43 @@
+namespace TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey
+{
+    public enum PptShapeEnum
+    {
+        NotSupport = 0,
+        ShapeLeft,
+        ShapeTop,
+        ShapeHeight,
+        ShapeWidth,
+        ShapeStyle,
+        AutoShapeType,
+        GrpItemShapeType,
+        Line_Weight,
+        Shape_Fill_TextureType,
+        Shape_Fill_PresetTextured,
+        Shape_Text,
+        Shape_Text_All,
+        ShapeGradientTypeByFind,
+        ShapeFill_BackColorByFind,
+        AutoShapeTypeByFind,
+        Shape_Fill_PresetTexturedByFind,
+        Shape_FillType,
+        ShapeHoriCenter,
+        ShapeVertCenter,
+        ShapeStyleByFindTxt,
+        ShapeLeftByFindTxt,
+        ShapeTopByFindTxt,
+        ShapeWidthByFindTxt,
+        ShapeHeightByFindTxt,
+        ShapeFillBackColorByFindTxt,
+        ShapeFillType,
+        Shape_Reflection,
+        Shape_Rotation,
+        Shape_LineStyle,
+        Shape_DashStyle,
+        Shape_LineForeColor,
+        Shape_LineWeight,
+        Shape_AutoShapeType,
+        ShapeHyperlinkSoundEffectName,
+        GetShapePropValsByShpType,
+        ShapePropValsByText
+    }
+}

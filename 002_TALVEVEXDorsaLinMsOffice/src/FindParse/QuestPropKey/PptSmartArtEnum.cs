@@ -1,0 +1,42 @@
+namespace TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey
+{
+    public enum PptSmartArtEnum
+    {
+        NotSupport = 0,
+        SmartArtNum,
+        HasSmartArt,
+        SmartArtLayout,
+        SmartArtFillType,
+        SmartArtNodeText,
+        SmartArtSubNodeText,
+        IsExistSmartArtNodeText,
+        GetSaSubNodeCount,
+        SmartArtNodeShapeStyle,
+        SmartArtNodePresetTextEffect,
+        SmartArtNodeTextFontName,
+        HasSmartArtNodeText,
+        SmartArtNodeTextFontPropVals,
+        SmartArtNodeHyperlink,
+        SmartArtNode,
+        SmartArtAnimationEffect,
+        SmartArtEffectType,
+        SmartArtAnimateStart,
+        SmartArtAnimateCustom,
+        SmartArtQuickStyle,
+        SmartArtColorName,
+        SmartArtEffectOptions_VanishingPoint,
+        SmartArtEffectOptions_Sequence,
+        SmartArtNodeAnimateDuration,
+        SmartArtSoundEffect,
+        SmartArtNodeShapeAttr,
+        SmartArtShapeGroup,
+        SmartArthlinkClick,
+        SmartArthlinkClickUri,
+        SmartArtEffectOptions_Sequence_Xml,
+        SmartArtTexture,
+        SmartArtPicNum,
+        SmartArtBgTexture,
+        SmartArtNodeIsAssistantByText,
+        SmartArtNodeLayoutByText
+    }
+}

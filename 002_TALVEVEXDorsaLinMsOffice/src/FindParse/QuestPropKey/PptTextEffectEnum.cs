@@ -1,0 +1,43 @@
+namespace TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey
+{
+    public enum PptTextEffectEnum
+    {
+        NotSupport = 0,
+        IsExists,
+        ShapeName,
+        ShapeTextEffectText,
+        PresetShape,
+        PresetTextEffect,
+        ShapeWidth,
+        ShapeHeight,
+        ShapeLeft,
+        ShapeTop,
+        ShapeAnimDuration,
+        ShapeAnimDelay,
+        ShapeAnimEffect,
+        ShapeAutoType,
+        ShapeAnimTriggerType,
+        ShapeAnimTimingRepeatCount,
+        ShapeAnimTimingRepeatDuration,
+        ShapeTextShadowStyle,
+        ShapeTextShadowType,
+        ShapeGlowColorObjTheme,
+        ShapeGlowRadius,
+        ShapeThreeD_Preset3DFmt,
+        ShapeThreeD_RotationX,
+        ShapeThreeD_RotationZ,
+        ShapeAnimEffect_Options,
+        FindWordArtStyle,
+        FindShapeStyle,
+        ShapeIsExistAnimateByShapeName,
+        ShapeAnimateStartByShapeName,
+        ShapeHyperlink,
+        ShapeAllHyperlinks,
+        ShapeByName_Height,
+        ShapeByName_Width,
+        ShapeByName_Top,
+        ShapeByName_Left,
+        ShapeByName_LineColor,
+        ShapeNumbers
+    }
+}
