@@ -93,7 +93,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                     string chartAnim = "";
                     // Build information for charts lives in the slide's timing tree, under
                     // bldGraphic elements.
-                    if (slidePart.Slide.Descendants<Timing>().FirstOrDefault().Descendants<BuildGraphics>() != null)
+                    if (slidePart.Slide.Descendants<Timing>().FirstOrDefault()?.Descendants<BuildGraphics>() != null)
                     {
                         int num = 0;
                         foreach (var bc in slidePart.Slide.Descendants<Timing>().FirstOrDefault().Descendants<BuildGraphics>())
