@@ -7,7 +7,7 @@ using Microsoft.Office.Core;
 using Microsoft.Office.Interop.PowerPoint;
 using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.Log;
-using TALVEVEX.DorsaLin.MsOffice.FindParse;
+using QuestPropKey = TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
 
 
 namespace TALVEVEX.DorsaLin.MsOffice

@@ -193,6 +193,8 @@ namespace Microsoft.Office.Core
         ReflectionFormat Reflection { get; }
         ShadowFormat Shadow { get; }
         float Spacing { get; }
+        float Size { get; }
+        MsoTriState Bold { get; }
     }
 
     public interface ParagraphFormat2

@@ -996,12 +996,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
 
                 // PageSetup reports the size in points; it is converted to centimetres before
                 // output.
-                float width = MsOfficeConvert.PToCm(objPres.PageSetup.SlideWidth);
+                double width = MsOfficeConvert.PToCm(objPres.PageSetup.SlideWidth);
                 ksAnswer.KsAnswerTxt = width.ToString();
             }
             else if (keyPptBody == PptBodyEnum.SlideHeight)
             {
-                float height = MsOfficeConvert.PToCm(objPres.PageSetup.SlideHeight);
+                double height = MsOfficeConvert.PToCm(objPres.PageSetup.SlideHeight);
                 ksAnswer.KsAnswerTxt = height.ToString();
             }
             else if (keyPptBody == PptBodyEnum.SlideOrientation)

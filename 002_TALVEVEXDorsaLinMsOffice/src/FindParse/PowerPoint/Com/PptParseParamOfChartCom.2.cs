@@ -4,7 +4,7 @@ using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.PptParseParam;
 
 namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
 {
-    public class PptParseParamOfChartCom: AbstractPptParseParamOfChart
+    public partial class PptParseParamOfChartCom: AbstractPptParseParamOfChart
     {
         /// <summary>
         /// Reports one fill property, chosen by Define2, of the wall or floor named by Define1.

@@ -1,9 +1,7 @@
 using SYNETOR.QB.FileOperationItem.Mark.CommonUtils;
-using TALVEVEX.DorsaLin.CommonTraversal;
 using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.PptParseParam;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.TextBox;
 using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using System;
 using System.Linq;

@@ -7,8 +7,6 @@ using PPT = Microsoft.Office.Interop.PowerPoint;
 using MSO = Microsoft.Office.Core;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.PptParseParam;
 using System.Drawing;
-using TALVEVEX.DorsaLin.DorsaLinRule.ConstPara.PowerPoint;
-using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer.PowerPoint;
 
 #endregion
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using TALVEVEX.DorsaLin.Log;
-using TALVEVEX.DorsaLin.Utility;
 using Microsoft.Office.Interop.PowerPoint;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.PptParseParam;
 

@@ -24,7 +24,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
         /// keys return an answer carrying only ErrInfo, and branches that find nothing return the
         /// empty KsAnswerOfString reached at the end.
         /// </summary>
-        public override KsAnswer.IKsAnswer GetKsAnswer(object obj, string scoringResourcePath)
+        public override IKsAnswer GetKsAnswer(object obj, string scoringResourcePath)
         {
             _Presentation objPres = obj as _Presentation;
 

@@ -1,3 +1,4 @@
+using TALVEVEX.DorsaLin.MsOffice;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint;
 using TALVEVEX.DorsaLin.MsOffice.MsOfficeCommon;
 using TALVEVEX.DorsaLin.DorsaLinRule;

@@ -1,0 +1,34 @@
+using SYNETOR.QB.FileOperationItem.Mark;
+using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint;
+using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.PptParseParam;
+using TALVEVEX.DorsaLin.DorsaLinRule;
+using System.Xml;
+
+namespace TALVEVEX.DorsaLin.MsOffice.QuestXmlParse.Ppt
+{
+    /// <summary>
+    /// Maps a slide master rule onto a parameter chosen by parse type; no slide number is read.
+    /// </summary>
+    public class ParseScoringOfPptSlideMasterEffect : ParseScoringRuleBase
+    {
+        protected override IFindParseParam ParseFindParam(XmlElement xe)
+        {
+            AbstractPptParseParamOfSlideMasterEffect paramEntity = PptParseTypeFactory.GetParserOfPptSlideMasterEffectByType(this.ParseType);
+
+            paramEntity.ShapeNum = OfficeParseUtils.SetFindParam(xe.GetAttribute(XmlScoringResource.ShapeNum));
+            paramEntity.WatermarkText = xe.GetAttribute(XmlScoringResource.WatermarkText);
+            paramEntity.Count = OfficeParseUtils.SetFindParam(xe.GetAttribute(XmlScoringResource.Count));
+            paramEntity.Define1 = xe.GetAttribute(XmlScoringResource.Define1);
+            paramEntity.Define2 = xe.GetAttribute(XmlScoringResource.Define2);
+            paramEntity.Define3 = xe.GetAttribute(XmlScoringResource.Define3);
+            paramEntity.Define4 = xe.GetAttribute(XmlScoringResource.Define4);
+            paramEntity.Define5 = xe.GetAttribute(XmlScoringResource.Define5);
+            paramEntity.Define6 = xe.GetAttribute(XmlScoringResource.Define6);
+            paramEntity.Define7 = xe.GetAttribute(XmlScoringResource.Define7);
+            paramEntity.Define8 = xe.GetAttribute(XmlScoringResource.Define8);
+            paramEntity.OpvbKey = this.SetStdAnswer(xe);
+
+            return paramEntity;
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using SYNETOR.QB.FileOperationItem.Mark;
+using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint;
+using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.PptParseParam;
+using TALVEVEX.DorsaLin.DorsaLinRule;
+using System.Xml;
+
+namespace TALVEVEX.DorsaLin.MsOffice.QuestXmlParse.Ppt
+{
+    /// <summary>
+    /// Maps a slide table rule onto a parameter chosen by parse type, locating a table cell on a slide.
+    /// </summary>
+    public class ParseScoringOfPptTable : ParseScoringRuleBase
+    {
+        protected override IFindParseParam ParseFindParam(XmlElement xe)
+        {
+            AbstractPptParseParamOfTable paramEntity = PptParseTypeFactory.GetParserOfPptTableByType(this.ParseType);
+
+            paramEntity.SlideNum = OfficeParseUtils.SetFindParam(xe.GetAttribute(XmlScoringResource.SlideNum));
+            paramEntity.TableNum = OfficeParseUtils.SetFindParam(xe.GetAttribute(XmlScoringResource.TableNo));
+            paramEntity.Row = OfficeParseUtils.SetFindParam(xe.GetAttribute(XmlScoringResource.Row));
+            paramEntity.Col = OfficeParseUtils.SetFindParam(xe.GetAttribute(XmlScoringResource.Col));
+            paramEntity.Count = OfficeParseUtils.SetFindParam(xe.GetAttribute(XmlScoringResource.Count));
+            paramEntity.CellsType = OfficeParseUtils.SetFindParam(xe.GetAttribute(XmlScoringResource.CellsType));
+            paramEntity.LinkedExcelName = xe.GetAttribute(XmlScoringResource.LinkedExcelName);
+            paramEntity.Define1 = xe.GetAttribute(XmlScoringResource.Define1);
+            paramEntity.Define2 = xe.GetAttribute(XmlScoringResource.Define2);
+            paramEntity.Define3 = xe.GetAttribute(XmlScoringResource.Define3);
+            paramEntity.Define4 = xe.GetAttribute(XmlScoringResource.Define4);
+            paramEntity.Define5 = xe.GetAttribute(XmlScoringResource.Define5);
+            paramEntity.Define6 = xe.GetAttribute(XmlScoringResource.Define6);
+            paramEntity.Define7 = xe.GetAttribute(XmlScoringResource.Define7);
+            paramEntity.Define8 = xe.GetAttribute(XmlScoringResource.Define8);
+            paramEntity.OpvbKey = this.SetStdAnswer(xe);
+
+            return paramEntity;
+        }
+    }
+}
