@@ -17,7 +17,7 @@ namespace Tests.Ppt
         public static string Sp(int id, string text, string spPr = "<p:spPr/>") =>
             $"<p:sp><p:nvSpPr><p:cNvPr id='{id}' name='S{id}'/><p:cNvSpPr/><p:nvPr/></p:nvSpPr>{spPr}<p:txBody><a:bodyPr/><a:p><a:r><a:rPr lang='en-US' sz='2400'/><a:t>{text}</a:t></a:r></a:p></p:txBody></p:sp>";
 
-        /// <summary>Each slide is the inner XML of p:sld (p:cSld is added when missing); masterTree goes into the master's shape tree.</summary>
+        /// <summary>Each slide is the inner XML of p:sld (p:cSld is added when missing); masterTree goes into the shape trees of the master and its layout.</summary>
         public static string Build(string masterTree, Action<SlidePart> addParts, params string[] slides)
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pptx");
@@ -31,7 +31,7 @@ namespace Tests.Ppt
                 master.AddPart(theme);
                 Feed(theme, "<a:theme " + Ns + " name='Theme1'><a:themeElements><a:clrScheme name='C'/><a:fontScheme name='Fonts1'/><a:fmtScheme/></a:themeElements></a:theme>");
                 Feed(master, $"<p:sldMaster {Ns}><p:cSld><p:spTree>{masterTree}</p:spTree></p:cSld><p:sldLayoutIdLst><p:sldLayoutId id='2147483649' r:id='rIdL'/></p:sldLayoutIdLst><p:txStyles><p:titleStyle/><p:bodyStyle/><p:otherStyle/></p:txStyles></p:sldMaster>");
-                Feed(layout, $"<p:sldLayout {Ns}><p:cSld><p:spTree/></p:cSld></p:sldLayout>");
+                Feed(layout, $"<p:sldLayout {Ns}><p:cSld><p:spTree>{masterTree}</p:spTree></p:cSld></p:sldLayout>");
                 var ids = new StringBuilder();
                 for (int i = 0; i < slides.Length; i++)
                 {

@@ -89,6 +89,15 @@ namespace Tests.Ppt
         }
 
         [Fact]
+        public void SlideMasterEffect_OutlineOfLayoutParagraphWithoutLevel()
+        {
+            string title = "<p:sp><p:nvSpPr><p:cNvPr id='2' name='T'/><p:cNvSpPr/><p:nvPr><p:ph type='title'/></p:nvPr></p:nvSpPr><p:spPr/><p:txBody><a:bodyPr/>"
+                + "<a:p><a:pPr algn='ctr'/><a:r><a:rPr><a:ln><a:solidFill><a:srgbClr val='FF0000'/></a:solidFill></a:ln></a:rPr><a:t>Title</a:t></a:r></a:p></p:txBody></p:sp>";
+            double score = Mark(new ParseScoringOfPptSlideMasterEffect(), "PropKey='OutLineSolidColor' Define1='title' StdAnswer='FF0000|'", Build(title, null, Sp(3, "a")), out string details);
+            AssertMark(1, "FF0000|", score, details);
+        }
+
+        [Fact]
         public void ShapePicExist_PicSize()
         {
             string path = Build("", s =>

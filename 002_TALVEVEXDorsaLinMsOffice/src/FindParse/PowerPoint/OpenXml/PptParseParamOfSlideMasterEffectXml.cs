@@ -129,11 +129,11 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                             foreach (var paragraph in textBody.Descendants<Paragraph>())
                                             {
                                                 var paragraphText = paragraph.InnerText.ToUpper();
-                                                var level = (paragraph.ParagraphProperties == null ? "-1" : paragraph.ParagraphProperties.Level.ToString()); //默认为-1
+                                                var level = (paragraph.ParagraphProperties == null || paragraph.ParagraphProperties.Level == null ? "-1" : paragraph.ParagraphProperties.Level.ToString()); //默认为-1
                                                 // Both tests are substring matches on upper-cased
                                                 // text. An empty Define2 or Define3 therefore
                                                 // matches every paragraph. A paragraph without
-                                                // properties uses level "-1", which a Define2 of "1"
+                                                // properties or level uses level "-1", which a Define2 of "1"
                                                 // also matches.
                                                 if (level.Contains(formatDefine2) && paragraphText.Contains(Define3.ToUpper()))
                                                 {
@@ -215,7 +215,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                             foreach (var paragraph in textBody.Descendants<Paragraph>())
                                             {
                                                 var paragraphText = paragraph.InnerText.ToUpper();
-                                                var level = (paragraph.ParagraphProperties == null ? "-1" : paragraph.ParagraphProperties.Level.ToString()); //默认为-1
+                                                var level = (paragraph.ParagraphProperties == null || paragraph.ParagraphProperties.Level == null ? "-1" : paragraph.ParagraphProperties.Level.ToString()); //默认为-1
                                                 if (level.Contains(formatDefine2) && paragraphText.Contains(Define3.ToUpper()))
                                                 {
                                                     string myFormat1Str = "false"; // 分类为：solidFill, noFill, MasterDefault
