@@ -53,16 +53,28 @@ namespace Tests.Ppt
             AssertMark(0, "考生未设置动画效果选项！", Mark(new ParseScoringOfPptChart(), rule, Create(Sp(2, "a")), out details), details);
         }
 
+        static string SmartArt(string point, string link = null) => Build("", s =>
+        {
+            var data = s.AddNewPart<DiagramDataPart>();
+            if (link != null) data.AddHyperlinkRelationship(new System.Uri(link), true, "rIdH");
+            using (var w = new StreamWriter(data.GetStream()))
+                w.Write("<dgm:dataModel xmlns:dgm='http://schemas.openxmlformats.org/drawingml/2006/diagram' xmlns:a='http://schemas.openxmlformats.org/drawingml/2006/main' xmlns:r='http://schemas.openxmlformats.org/officeDocument/2006/relationships'><dgm:ptLst>" + point + "</dgm:ptLst></dgm:dataModel>");
+        }, Sp(2, "a"));
+
         [Fact]
         public void SmartArt_AssistantNode()
         {
-            string path = Build("", s =>
-            {
-                using (var w = new StreamWriter(s.AddNewPart<DiagramDataPart>().GetStream()))
-                    w.Write("<dgm:dataModel xmlns:dgm='http://schemas.openxmlformats.org/drawingml/2006/diagram' xmlns:a='http://schemas.openxmlformats.org/drawingml/2006/main'><dgm:ptLst><dgm:pt modelId='{1}' type='asst'><dgm:t><a:bodyPr/><a:p><a:r><a:t>Helper</a:t></a:r></a:p></dgm:t></dgm:pt></dgm:ptLst></dgm:dataModel>");
-            }, Sp(2, "a"));
+            string path = SmartArt("<dgm:pt modelId='{1}' type='asst'><dgm:t><a:bodyPr/><a:p><a:r><a:t>Helper</a:t></a:r></a:p></dgm:t></dgm:pt>");
             double score = Mark(new ParseScoringOfPptSmartArt(), "PropKey='SmartArtNodeIsAssistantByText' SlideNum='1' Find='helper' StdAnswer='asst'", path, out string details);
             AssertMark(1, "asst", score, details);
+        }
+
+        [Fact]
+        public void SmartArt_WebHyperlinkOfNode()
+        {
+            string path = SmartArt("<dgm:pt modelId='{1}'><dgm:t><a:bodyPr/><a:p><a:r><a:rPr><a:hlinkClick r:id='rIdH'/></a:rPr><a:t>Site</a:t></a:r></a:p></dgm:t></dgm:pt>", "http://example.com/a");
+            double score = Mark(new ParseScoringOfPptSmartArt(), "PropKey='SmartArthlinkClickUri' SlideNum='1' Find='site' StdAnswer='http://example.com/a'", path, out string details);
+            AssertMark(1, "http://example.com/a", score, details);
         }
 
         [Fact]

@@ -108,11 +108,11 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                             }
                                             else if (actionType == PptSmartArtEnum.SmartArthlinkClickUri)
                                             {
-                                                // Returns the target the relationship id points to,
-                                                // looked up through the data part that owns the
-                                                // point.
+                                                // Returns the target the relationship id points to (a
+                                                // web address or a part), looked up through the data
+                                                // part that owns the point.
                                                 var rId = item.DataModelRoot.PointList.ChildElements[i].Descendants<HyperlinkOnClick>().FirstOrDefault().Id.Value.ToString();
-                                                ksanswer.KsAnswerTxt = item.GetPartById(rId).Uri.ToString();
+                                                ksanswer.KsAnswerTxt = (item.HyperlinkRelationships.FirstOrDefault(h => h.Id == rId)?.Uri ?? item.GetPartById(rId).Uri).ToString();
                                             }
                                             return ksanswer;
                                         }
