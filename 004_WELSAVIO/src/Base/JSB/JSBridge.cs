@@ -17,8 +17,8 @@ using SYNETOR.Infrastructure.IO;
 using SYNETOR.Infrastructure.IO.Compression;
 using SYNETOR.Infrastructure.Json;
 using SYNETOR.Infrastructure.OS;
-using SYNETOR.Infrastructure.SupportFunction;
 using SYNETOR.Infrastructure.TSF;
+using SYNETOR.QB.FileOperationItem.Mark.CommonUtils;
 using log4net;
 using WELSAVIO.Base.Form;
 using WELSAVIO.Base.Util;
@@ -26,7 +26,6 @@ using WELSAVIO.Base.Util.FS;
 using WELSAVIO.Business;
 using WELSAVIO.Business.Engine;
 using WELSAVIO.Business.Exam;
-using WELSAVIO.Business.HTML;
 using WELSAVIO.Infrastructure.Basic;
 using Application = System.Windows.Forms.Application;
 using Control = System.Windows.Forms.Control;
@@ -1413,6 +1412,8 @@ namespace WELSAVIO.Base.JSB
         /// <returns></returns>
         public String GetPhysicalMemorySize()
         {
+            // WMI exists only on Windows; elsewhere the size is unknown, as when it cannot be read.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return "0";
             ManagementObjectSearcher mos = new ManagementObjectSearcher();
             mos.Query = new SelectQuery("Win32_PhysicalMemory ", "", new string[] { "Capacity" });
 

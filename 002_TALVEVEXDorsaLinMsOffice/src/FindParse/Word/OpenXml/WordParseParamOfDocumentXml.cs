@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text;
-using SYNETOR.QB.FileOperationItem.Mark.Interface.ScoringMark.OperationResult;
 using SYNETOR.QB.FileOperationItem.Mark.Interface.CommonData;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
@@ -12,9 +11,6 @@ using TALVEVEX.DorsaLin.DorsaLinRule.KsAnswer;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.QuestPropKey;
 using TALVEVEX.DorsaLin.CommonUtils;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.WordParseParam;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.ExcelParseParam;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Xml.XmlParseParam;
-using TALVEVEX.DorsaLin.CommonUtils.XmlSchemaValidation;
 using OfficeMath = DocumentFormat.OpenXml.Math.OfficeMath;
 using Theme = DocumentFormat.OpenXml.Drawing.Theme;
 
@@ -977,9 +973,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
             for (countp = 0; countp < count; countp++)
             {
                 st = sts.Elements<Style>().ElementAtOrDefault(countp);//获取指定样式
-                // The style is chosen by matching its id to StyleType. When several flagged styles
+                // The style is chosen by matching its type to StyleType. When several flagged styles
                 // match, the last one wins.
-                if (((string)st.StyleId.ToString()).Equals(StyleType))//判断是不是指定类型
+                if (st.Type != null && st.Type.Value.ToString().Equals(StyleType))//判断是不是指定类型
                 {
                     if (st.Default != null)
                     {
