@@ -8,11 +8,7 @@ using static Tests.Ppt.PptDoc;
 
 namespace Tests.Ppt
 {
-    [CollectionDefinition("Ppt", DisableParallelization = true)]
-    public class PptCollection { }
-
-    /// <summary>One rule per PowerPoint rule type read by Open XML, marked on a presentation built here (run apart: file-watching tests are timing-sensitive).</summary>
-    [Collection("Ppt")]
+    /// <summary>One rule per PowerPoint rule type read by Open XML, marked on a presentation built here.</summary>
     public class PptXmlTests
     {
         const string Anim = "<p:cSld><p:spTree>{0}</p:spTree></p:cSld><p:timing><p:tnLst><p:par><p:cTn id='1'><p:childTnLst>"
