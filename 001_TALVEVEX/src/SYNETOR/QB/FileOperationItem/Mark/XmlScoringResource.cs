@@ -93,5 +93,10 @@ namespace SYNETOR.QB.FileOperationItem.Mark
         public const string ExcelFieldName = "ExcelFieldName";
         public const string ExcelFieldType = "ExcelFieldType";
         public const string SourceName = "SourceName";
+
+        // PowerPoint
+        public const string SmartArtSubNodeNum = "SmartArtSubNodeNum";
+        public const string WatermarkText = "WatermarkText";
+        public const string ViewType = "ViewType";
     }
 }
