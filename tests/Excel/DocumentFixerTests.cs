@@ -7,7 +7,6 @@ using Xunit;
 
 namespace Tests.Excel
 {
-    [Collection("Excel")]
     public class DocumentFixerTests
     {
         [Fact]

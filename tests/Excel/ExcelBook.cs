@@ -10,12 +10,6 @@ using TALVEVEX.DorsaLin.ScoringRule;
 
 namespace Tests.Excel
 {
-    /// <summary>The Excel tests run on their own, after the parallel ones, so as not to hold up others' timed waits.</summary>
-    [Xunit.CollectionDefinition("Excel", DisableParallelization = true)]
-    public class ExcelCollection
-    {
-    }
-
     /// <summary>Builds small workbooks: one sheet "成绩" with a class/name/score table.</summary>
     static class ExcelBook
     {

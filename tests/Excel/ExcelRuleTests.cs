@@ -9,7 +9,6 @@ using Xunit;
 
 namespace Tests.Excel
 {
-    [Collection("Excel")]
     public class ExcelRuleTests
     {
         static void AssertFull((double score, string details) result)
