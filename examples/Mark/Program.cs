@@ -25,15 +25,23 @@ namespace Mark
                 Console.Error.WriteLine("usage: Mark <mark-file.xml> <answer-folder> [<resource-folder>]");
                 return 2;
             }
-            var markFile = new XmlDocument();
-            markFile.Load(args[0]);
-            var quest = new OfficeParseQuestScoreXml().ParseXml(markFile);
-            string resourceFolder = args.Length > 2 ? args[2] : Path.GetDirectoryName(Path.GetFullPath(args[0]));
-            FileOperationMarkResult result = quest.Mark(args[1], resourceFolder, new FileOperationMarkOption(), new ConsoleProgress(), new CancellationTokenSource());
-            Console.WriteLine("Score: " + result.Score);
-            Console.WriteLine("Return code: " + result.RcEnu);
-            Console.WriteLine(ScoreDetailFormat.ScoreDetailFormatString(result.MarkDetails));
-            return 0;
+            try
+            {
+                var markFile = new XmlDocument();
+                markFile.Load(args[0]);
+                var quest = new OfficeParseQuestScoreXml().ParseXml(markFile);
+                string resourceFolder = args.Length > 2 ? args[2] : Path.GetDirectoryName(Path.GetFullPath(args[0]));
+                FileOperationMarkResult result = quest.Mark(args[1], resourceFolder, new FileOperationMarkOption(), new ConsoleProgress(), new CancellationTokenSource());
+                Console.WriteLine("Score: " + result.Score);
+                Console.WriteLine("Return code: " + result.RcEnu);
+                Console.WriteLine(ScoreDetailFormat.ScoreDetailFormatString(result.MarkDetails));
+                return 0;
+            }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine("Marking failed: " + ex.GetType().Name + ": " + ex.Message);
+                return 1;
+            }
         }
     }
 }

@@ -8,7 +8,6 @@ using MsOfficeCommon=TALVEVEX.DorsaLin.MsOffice.MsOfficeCommon;
 using SYNETOR.QB.FileOperationItem.Mark.Interface.CommonData;
 using TALVEVEX.DorsaLin.ScoringRule;
 using TALVEVEX.DorsaLin.MsOffice.QuestItem;
-using TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.ParseParam;
 using TALVEVEX.DorsaLin.CommonUtils;
 
 namespace TALVEVEX.DorsaLin.MsOffice.QuestXmlParse

@@ -1,6 +1,7 @@
 using SYNETOR.QB.FileOperationItem.Mark;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint;
 using TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com;
+using TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Office;
 using TALVEVEX.DorsaLin.DorsaLinRule;
 using System;
 using System.Xml;

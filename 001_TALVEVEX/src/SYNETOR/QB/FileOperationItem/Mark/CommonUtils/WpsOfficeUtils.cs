@@ -371,7 +371,9 @@ namespace SYNETOR.QB.FileOperationItem.Mark.CommonUtils
             [Description("WPS2013")]
             WPS2013 = 2,
             [Description("WPS2019")]
-            WPS2019 = 3
+            WPS2019 = 3,
+            [Description("任意版本")]
+            AnyOffice = 4
         }
     }
 }
