@@ -120,6 +120,12 @@ namespace Tests.ClientWindows
             {
                 Assert.Equal(new Size(120, 100), image.Size);
             }
+
+            var markFile = Path.Combine(_dir, "mark.xml");
+            File.WriteAllText(markFile, "<QuestItem><Group FileName='a.docx' OfficeType='1' ParseType='2'>" +
+                "<Point WepType='ParaFind'><MarkRuleGroup Para='1' FullScore='2'/></Point>" +
+                "<Point WepType='ParaFind'><MarkRuleGroup LogicOper='Or'><R Para='1' FullScore='1.5'/><R Para='2' FullScore='2.5'/></MarkRuleGroup></Point></Group></QuestItem>");
+            Assert.Equal(4.5, _jsb.ParseMarkFileFullScore(markFile, "Word"));
         }
 
         [Fact]
