@@ -3,7 +3,8 @@ using WELSAVIO.Base.Form;
 namespace WELSAVIO.Business.Engine
 {
     /// <summary>
-    /// The exercise engine as the pages of a window see it ("EEngine").
+    /// The exercise engine as the pages of a window see it ("EEngine"). There is no exercise engine in this
+    /// code; the directories are those of the running exam.
     /// </summary>
     public class EEngineWrapper
     {
@@ -13,5 +14,9 @@ namespace WELSAVIO.Business.Engine
         {
             _webForm = webForm;
         }
+
+        public string GetKsDirectory() => new ExamEngineWrapper(_webForm).GetKsDirectory();
+
+        public string GetActiveItemPaperResourceDirectory() => new ExamEngineWrapper(_webForm).GetActiveItemPaperResourceDirectory();
     }
 }

@@ -1,24 +1,18 @@
 using Aliyun.OSS;
 using SYNETOR.Infrastructure;
-using SYNETOR.Infrastructure.AspNet.Args;
 using SYNETOR.Infrastructure.IO;
 using SYNETOR.Infrastructure.Json;
-using SYNETOR.Infrastructure.OSS;
 using SYNETOR.Infrastructure.SupportFunction;
-using SYNETOR.Infrastructure.WebForm;
 using SYNETOR.QB.DomainModel;
 using SYNETOR.QB.DomainModel.BLL;
 using SYNETOR.QB.DomainModel.Entity;
 using SYNETOR.QB.DomainModel.ViewModel;
-using WELSAVIO.Base.App;
 using WELSAVIO.Base.Form;
 using WELSAVIO.Base.JSB;
 using WELSAVIO.Base.Util;
 using WELSAVIO.Base.Util.FS;
 using WELSAVIO.Business.Entity;
 using Newtonsoft.Json.Linq;
-using QB.FileOperationItem.Mark.Protocal;
-using QB.FileOperationItem.Mark.Protocal.Convert;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,7 +22,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using static SYNETOR.QB.DomainModel.Entity.Paper;
-using ConvertUtil = SYNETOR.QB.DomainModel.Entity.ConvertUtil;
 
 namespace WELSAVIO.Business.Exam
 {
