@@ -9,6 +9,7 @@ using Xunit;
 
 namespace Tests.ClientWindows
 {
+    [Collection("Windows")]
     public class LauncherTests
     {
         [Fact]

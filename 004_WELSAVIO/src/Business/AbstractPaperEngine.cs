@@ -116,7 +116,7 @@ namespace WELSAVIO.Business
         public bool IsEnabledTimer() => PaperTimer != null;
 
         // 试题资源放在程序目录下：原始资源在 Original 中，各题的资源在 Item\试卷编号\试题编号 中
-        private static string ResourceRoot => Path.Combine(Application.StartupPath, "PaperResource");
+        private static string ResourceRoot => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PaperResource");
 
         public string GetOriginalResourceDirectory() => Path.Combine(ResourceRoot, "Original");
 

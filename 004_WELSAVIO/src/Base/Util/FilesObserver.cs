@@ -186,8 +186,10 @@ namespace WELSAVIO.Base.Util
         /// full paths exactly, and untouched targets never reach IsCheating.
         /// </summary>
         public Dictionary<string, EventNode> GetEventNodes() {
+            lock (EventNodes) {
             return _targetFiles.Where(targetFile => EventNodes.ContainsKey(targetFile))
                 .ToDictionary(targetFile => targetFile, targetFile => EventNodes[targetFile]);
+            }
         }
 
         public void Dispose()

@@ -1,6 +1,6 @@
+using System;
 using System.IO;
 using System.Net;
-using System.Windows.Forms;
 
 namespace WELSAVIO.Base.Util.FS
 {
@@ -13,7 +13,7 @@ namespace WELSAVIO.Base.Util.FS
         /// <summary>
         /// 考生目录的根目录，每个考生在其下按准考证号有自己的目录
         /// </summary>
-        public static string KsFileDirectory { get; } = Path.Combine(Application.StartupPath, "KsFiles");
+        public static string KsFileDirectory { get; } = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "KsFiles");
 
         public static void Sync(string url, Stream outputStream)
         {
