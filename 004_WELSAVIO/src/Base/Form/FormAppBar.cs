@@ -119,9 +119,10 @@ namespace WELSAVIO.Base.Form
             _buttons.Controls.Add(control);
         }
 
-        // 计时器在其他线程中刷新
+        // 计时器在其他线程中刷新；已关闭的AppBar不再刷新
         private void RunOnUiThread(Action action)
         {
+            if (IsDisposed) return;
             if (InvokeRequired) BeginInvoke(action);
             else action();
         }
