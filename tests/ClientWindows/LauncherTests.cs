@@ -9,6 +9,7 @@ using Xunit;
 
 namespace Tests.ClientWindows
 {
+    [Collection("Client windows")]
     public class LauncherTests
     {
         [Fact]

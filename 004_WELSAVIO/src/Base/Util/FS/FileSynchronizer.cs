@@ -10,7 +10,7 @@ namespace WELSAVIO.Base.Util.FS
         /// setting "ksFileDirectory", else "KS" in the application folder.
         /// </summary>
         public static string KsFileDirectory =>
-            AppConfig.Get("ksFileDirectory", Path.Combine(System.Windows.Forms.Application.StartupPath, "KS"));
+            AppConfig.Get("ksFileDirectory", Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "KS"));
 
         /// <summary>
         /// Copies the remote resource (http, https or file URL) into output. A missing resource or
