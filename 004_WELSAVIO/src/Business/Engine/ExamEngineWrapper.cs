@@ -32,10 +32,6 @@ namespace WELSAVIO.Business.Engine
 
         public void HandleTimeAdded(int timeToAdd) => Engine.HandleTimeAdded(timeToAdd);
 
-        public string GetPaper() => JsonUtils.Serialize(Engine.Paper);
-
-        public void ActiveItem(string sid) => Engine.ActiveItem = Engine.Paper.Items.First(item => item.Sid == sid);
-
         public void SetReply(string sid, string reply) => Engine.Paper.Items.First(item => item.Sid == sid).Reply = reply;
 
         public string GetKsDirectory() => Engine.GetKsDirectory();
