@@ -33,11 +33,9 @@ namespace TALVEVEX.DorsaLin.DorsaLinRule.StdAnswer
     /// </summary>
     public class KeyPairListStdAnswer : IStdAnswer
     {
-        public List<KeyValuePair<string, string>> StdAnswerLst { get; set; } = new List<KeyValuePair<string, string>>();
-
         public string GetStdAnswerToString()
         {
-            return string.Join("|", StdAnswerLst);
+            return string.Empty;
         }
     }
 }
