@@ -1,11 +1,13 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading;
 using System.Xml;
 using System.Xml.Linq;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
+using Ionic.Zip;
 using SYNETOR.QB.FileOperationItem.Mark;
 using SYNETOR.QB.FileOperationItem.Mark.Interface;
 using SYNETOR.QB.FileOperationItem.Mark.Interface.CommonData;
@@ -81,6 +83,27 @@ namespace Tests.Marking
             Assert.Equal(0, result.Score);
             var flags = XElement.Parse(result.MarkDetails).Elements("File").Select(f => (string)f.Attribute("Flag")).ToArray();
             Assert.Equal(new[] { FileFlag.SuperLarge, FileFlag.SizeZero, FileFlag.NotExist }, flags);
+        }
+
+        [Fact]
+        public void WordFileWithBrokenHyperlinkIsMarkedOnARepairedCopy()
+        {
+            string dir = AnswerFolder();
+            string docx = Path.Combine(dir, "a.docx");
+            using (var zip = ZipFile.Read(docx))
+            {
+                zip.UpdateEntry("word/_rels/document.xml.rels", "<Relationships xmlns='http://schemas.openxmlformats.org/package/2006/relationships'>" +
+                    "<Relationship Id='rIdBad' Type='http://schemas.openxmlformats.org/officeDocument/2006/relationships/hyperlink' " +
+                    "Target='http://exa mple.com:abc/%%%[' TargetMode='External'/></Relationships>", Encoding.UTF8);
+                zip.Save();
+            }
+            byte[] original = File.ReadAllBytes(docx);
+
+            var result = Mark(Read(MarkFile), dir);
+
+            Assert.Equal(ReturnCodeEnum.Succeed, result.RcEnu);
+            Assert.Equal(5, result.Score);
+            Assert.Equal(original, File.ReadAllBytes(docx));
         }
 
         [Fact]

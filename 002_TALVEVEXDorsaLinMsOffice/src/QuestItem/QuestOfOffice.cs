@@ -334,14 +334,15 @@ namespace TALVEVEX.DorsaLin.MsOffice.QuestItem
         {
             try
             {
-                // The answer file is opened read-only. On an "Invalid Hyperlink" failure, a copy
-                // in the temp folder is repaired and opened for writing, so only the copy changes
-                // and the returned part belongs to the copy.
+                // The answer file is opened read-only. On an invalid hyperlink failure ("Invalid
+                // Hyperlink" from older SDKs, "A malformed URI was found" from 2.x), a copy in the
+                // temp folder is repaired and opened for writing, so only the copy changes and the
+                // returned part belongs to the copy.
                 this.wordDocument = WordprocessingDocument.Open(fileFullName, false);
             }
             catch (Exception ex)
             {
-                if (ex.Message.Contains("Invalid Hyperlink"))
+                if (ex.Message.Contains("Invalid Hyperlink") || ex.Message.Contains("A malformed URI was found"))
                 {
                     //文档中存在不合法的超链接地址 尝试修复
                     string tempPath = CopyFile(fileFullName, fileFullName);
@@ -895,7 +896,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.QuestItem
                     // the next group. For "命令失败" and extension errors the path is also added to
                     // upadateExtFile, so a later group naming the same path is skipped. Any other
                     // failure stops all grading with a ScoringFileErrorException.
-                    if (ex.Message.Contains("Invalid Hyperlink"))
+                    if (ex.Message.Contains("Invalid Hyperlink") || ex.Message.Contains("A malformed URI was found"))
                     {
                         sdx.ModifyFileFlag(xeFileFlag, ex.Message, "InvalidHyperlink");
                         log.Error( "文件'" + curAnswerFileFullName + "'打开时发生异常，详细信息如下：" +  ex.Message);
