@@ -172,6 +172,14 @@ namespace Tests.ClientWindows
 
                 Assert.Equal(0, (int) JObject.Parse(_jsb.UploadFileToOSS("jsb/up.txt", file))["Code"]);
                 Assert.Equal("upload 上传", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "oss/example-bucket/jsb/up.txt")));
+
+                // The local upload server keeps a file under its own (non-ASCII) name and serves it back.
+                _jsb.StartFileUploadServer();
+                var named = Path.Combine(_dir, "上传 one.txt");
+                File.WriteAllText(named, "upload 上传");
+                var address = (string) JArray.Parse(_jsb.PostForm("http://127.0.0.1:8090/", null, null, new JObject { ["f1"] = named }.ToString())).Single();
+                Assert.EndsWith(Uri.EscapeDataString("上传 one.txt"), address);
+                Assert.Equal(File.ReadAllBytes(named), File.ReadAllBytes(_jsb.SyncRemoteRes(address, Path.Combine(_dir, "back.txt"))));
             }
             finally
             {

@@ -91,7 +91,9 @@ namespace WELSAVIO.Base.Util
                 var headerEnd = text.IndexOf("\r\n\r\n", start);
                 if (next < 0 || headerEnd < 0 || headerEnd > next) break;
                 var header = Encoding.UTF8.GetString(Latin1.GetBytes(text.Substring(start, headerEnd - start)));
-                var name = Regex.Match(header, "filename=\"?([^\";\r\n]+)").Groups[1].Value;
+                // A non-ASCII name comes encoded in filename*= (RFC 5987), which is taken before filename=.
+                var encoded = Regex.Match(header, "filename\\*=[^']*'[^']*'([^;\r\n]+)").Groups[1].Value;
+                var name = encoded != "" ? Uri.UnescapeDataString(encoded) : Regex.Match(header, "filename=\"?([^\";\r\n]+)").Groups[1].Value;
                 if (name != "")
                 {
                     name = Path.GetFileName(name);
