@@ -10,6 +10,7 @@ namespace WELSAVIO
         [STAThread]
         private static void Main()
         {
+            log4net.Config.XmlConfigurator.Configure();
             Application.EnableVisualStyles();
             // The launcher window is named "Login": going back to it closes every other window.
             Application.Run(WebForm.CreateLocalFileBaseApplicationPath(WebForm.DefaultTitle, Pages.Instance.Launcher(),
