@@ -167,8 +167,12 @@ namespace SYNETOR.QB.FileOperationItem.Mark.CommonUtils
         /// <returns></returns>
         public static object[] BuildObjParamByLstParam(string strParam)
         {
-            // Without a comma the whole text is one parameter; with commas empty pieces are
-            // dropped, so "a,,b" yields two arguments.
+            // Empty text gives no parameters; without a comma the whole text is one parameter;
+            // with commas empty pieces are dropped, so "a,,b" yields two arguments.
+            if (strParam.Length == 0)
+            {
+                return new object[0];
+            }
             int indexSplitter = strParam.IndexOf(PARAMS_SPLITTER);
             if (indexSplitter == -1)
             {
@@ -203,10 +207,9 @@ namespace SYNETOR.QB.FileOperationItem.Mark.CommonUtils
             }
             else
             {
-                // Type is chosen by substring anywhere in the whole token, so "int" is tested
-                // before "string"; a value such as "string:print" contains "int" and goes to
-                // Convert.ToInt32.
-                if (strParam.Contains(INTNAME))
+                // The int type is recognised only in the text before the first colon, so a value
+                // such as "string:print" stays a string.
+                if (strParam.Substring(0, indexDtSplitter).Contains(INTNAME))
                 {
                     // "int:5" gives 5; text after the first colon must parse as Int32 or Convert
                     // throws FormatException.
