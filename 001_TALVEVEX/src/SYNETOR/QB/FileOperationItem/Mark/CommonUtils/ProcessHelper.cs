@@ -77,6 +77,8 @@ namespace SYNETOR.QB.FileOperationItem.Mark.CommonUtils
                 setProcessProperty(process);
             }
             process.Start();
+            var standardOutputTask = process.StandardOutput.ReadToEndAsync();
+            var standardErrorTask = process.StandardError.ReadToEndAsync();
 
             // Input lines are written after Start, because the redirected StandardInput only
             // exists once the process is running.
@@ -87,6 +89,7 @@ namespace SYNETOR.QB.FileOperationItem.Mark.CommonUtils
                     process.StandardInput.WriteLine(inputLine);
                 }
             }
+            process.StandardInput.Close();
 
             var isTimeout = false;
             // Zero or negative waitSeconds waits with no time limit.
@@ -110,15 +113,14 @@ namespace SYNETOR.QB.FileOperationItem.Mark.CommonUtils
             else
             {
                 var exitCode = process.ExitCode;
-                // Only one stream is read after exit, so a process that fills the other pipe's
-                // buffer can block before exiting.
+                // Both streams are read while the process runs; only one is returned.
                 if (exitCode == 0)
                 {
-                    returns = new ProcessReturns(exitCode, StringHelper.ConvertToWinNewLine(process.StandardOutput.ReadToEnd()));
+                    returns = new ProcessReturns(exitCode, StringHelper.ConvertToWinNewLine(standardOutputTask.Result));
                 }
                 else
                 {
-                    returns = new ProcessReturns(exitCode, StringHelper.ConvertToWinNewLine(process.StandardError.ReadToEnd()));
+                    returns = new ProcessReturns(exitCode, StringHelper.ConvertToWinNewLine(standardErrorTask.Result));
                 }
             }
 
