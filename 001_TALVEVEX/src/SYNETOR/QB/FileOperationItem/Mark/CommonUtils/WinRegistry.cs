@@ -124,9 +124,9 @@ namespace SYNETOR.QB.FileOperationItem.Mark.CommonUtils
                 RegistryKey pkey = null;
                 try
                 {
-                    // Opened writable although only read, so reading needs write access to the
+                    // Opened read-only, so reading needs only read access to the
                     // key.
-                    pkey = root.OpenSubKey(subKey, true);
+                    pkey = root.OpenSubKey(subKey, false);
                     if (pkey == null)
                     {
                         return null;
