@@ -236,11 +236,11 @@ namespace SYNETOR.QB.FileOperationItem.Mark.CommonUtils
             {
                 WinRegistry.SetStringValue(@"HKEY_CURRENT_USER\Software\Kingsoft\Office\6.0\" + typeString + @"\RecentFiles","count",allFiles.Length.ToString(),true);
                 WinRegistry.SetStringValue(@"HKEY_CURRENT_USER\Software\Kingsoft\Office\6.0\" + typeString + @"\RecentFiles","maximum","100",true);
-                var i = 1;
+                var i = 0;
                 Array.ForEach(allFiles, x =>
                     {
-                        // i starts at 1 and is pre-incremented, so entries are numbered from 2
-                        // upward while count holds the file total.
+                        // i starts at 0 and is pre-incremented, so entries are numbered from 1
+                        // up to the file total held in count.
                         var path = @"HKEY_CURRENT_USER\Software\Kingsoft\Office\6.0\" + typeString + @"\RecentFiles\" +(++i);
                         WinRegistry.SetStringValue(path,"path",x,true);
                         WinRegistry.SetStringValue(path, "readonly", "0",true);
