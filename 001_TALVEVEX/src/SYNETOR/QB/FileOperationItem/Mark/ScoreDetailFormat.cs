@@ -54,7 +54,7 @@ namespace SYNETOR.QB.FileOperationItem.Mark
                         {
 
                             string fileName = sonNode.Attribute(TwoLevelNode.FileName).Value.ToString();
-                            string ParseType = sonNode.Attribute(TwoLevelNode.ParseType).Value.ToString();
+                            string ParseType = (string)sonNode.Attribute(TwoLevelNode.ParseType) ?? string.Empty;
 
                             sbResult.AppendLine();
                             sbResult.AppendLine("******************开始评分文件：'" + fileName + "',解析方式：'" + ParseType + "'");
