@@ -138,7 +138,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com
                     dyn_Row = findOK.Substring(0, 1) + (this.FindNum + 1).ToString();
                 }
                 //直接定位目标单元格
-                Microsoft.Office.Interop.Excel.Range findRg = wsht.Range[dyn_Row];
+                Microsoft.Office.Interop.Excel.Range findRg = string.IsNullOrEmpty(dyn_Row) ? null : wsht.Range[dyn_Row];
                 if (findRg != null)
                 {
                     if (p_type == ExcelParaTitleFindEnu.Find_Value)
