@@ -136,10 +136,11 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com
                         if ((SheetNameAlias > 0) && workbook.Sheets.Count >= SheetNameAlias)
                         {
                             //在此之前，已确保sheetNameAlias大于0即下标从1开始的（WorkOrChartSheetTabEnu枚举按1开始）
+                            tempI = Convert.ToInt32(SheetNameAlias);
                             if (workbook.Sheets[SheetNameAlias] is Worksheet)
                             {
-                                // A sheet found by position leaves tempI at Sheets.Count, so
-                                // WookbookNum reports the last position instead of SheetNameAlias.
+                                // A sheet found by position sets tempI to SheetNameAlias, so
+                                // WookbookNum reports that position.
                                 writeSheet = (Worksheet)workbook.Sheets[SheetNameAlias];
                             }
                             else if (workbook.Sheets[SheetNameAlias] is Chart)
