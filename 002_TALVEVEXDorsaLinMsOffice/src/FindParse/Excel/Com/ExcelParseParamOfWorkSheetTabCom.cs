@@ -192,8 +192,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.Com
                // 处理“WorkSheetTabEnu.DisplayHeadings ”
                else if (workSheetTabEnum == WorkSheetTabEnu.DisplayHeadings)
                {
-                   // Headings are read from the first window without activating the target sheet,
-                   // so they reflect whichever sheet is active at that moment.
+                   // Headings are a window setting of the active sheet, so the target sheet is
+                   // activated before reading window 1.
+                   exist_sheet.Activate();
                    ksAnswerOfWST.KsAnswerTxt = _excelApp.Windows[1].DisplayHeadings.ToString();
                }
                // 处理“WorkSheetTabEnu.DisplayWorkbookTabs ”
