@@ -137,7 +137,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
                                 tColor = tsolidFill.SchemeColor.Val.Value.ToString().ToLower();
                                 tSchemeCorlor = Convert.ToInt32(tsolidFill.SchemeColor.Val.Value).ToString();
 
-                                if (tsolidFill.SchemeColor.Descendants<DF.Drawing.LuminanceModulation>().FirstOrDefault() != null)
+                                if (tsolidFill.SchemeColor.Descendants<DF.Drawing.LuminanceModulation>().FirstOrDefault() != null && tsolidFill.SchemeColor.Descendants<DF.Drawing.LuminanceOffset>().FirstOrDefault() == null)
                                 {
                                     // LuminanceModulation is in thousandths of a percent. A value
                                     // of 75000 gives 100 - 75 = 25, so the text reads "深色 25%".
@@ -147,11 +147,11 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
                                 }
                                 else if (tsolidFill.SchemeColor.Descendants<DF.Drawing.LuminanceOffset>().FirstOrDefault() != null)
                                 {
-                                    // The offset uses the same formula as the modulation. A value
-                                    // of 40000 gives 100 - 40 = 60. When both elements exist, only
-                                    // the modulation is reported.
+                                    // The offset is the lightening itself: a value of 40000 gives
+                                    // 40, so the text reads "淡色 40%". When both elements exist,
+                                    // only the offset is reported.
                                     Int32 itemplateColor = tsolidFill.SchemeColor.Descendants<DF.Drawing.LuminanceOffset>().FirstOrDefault().Val.Value;
-                                    itemplateColor = 100 - itemplateColor / 1000;
+                                    itemplateColor = itemplateColor / 1000;
                                     tLuminanceOffset = "淡色 " + itemplateColor.ToString() + "%";
                                 }
                                 tColor = TestExcelContentChange_xml("ThemeColorName1", wbPart, tColor);
