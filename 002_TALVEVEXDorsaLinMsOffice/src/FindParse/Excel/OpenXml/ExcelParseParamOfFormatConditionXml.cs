@@ -78,13 +78,13 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
                     }
                     else if (formatConditionEnu == FormatConditionEnu.FormatConditionsColor)
                     {
-                        ksAnswerOfString.KsAnswerTxt = differentialFormat.Font.Color.Rgb.Value;
+                        ksAnswerOfString.KsAnswerTxt = differentialFormat.Font?.Color?.Rgb?.Value;
                     }
                     else if (formatConditionEnu == FormatConditionEnu.FormatConditionsBold)
                     {
                         // A bold element with no val attribute means bold is on, so the answer is
                         // "true".
-                        ksAnswerOfString.KsAnswerTxt = ((differentialFormat.Font.Bold.Val == null) ? "true" : differentialFormat.Font.Bold.Val.Value.ToString());
+                        ksAnswerOfString.KsAnswerTxt = ((differentialFormat.Font?.Bold == null) ? "false" : ((differentialFormat.Font.Bold.Val == null) ? "true" : differentialFormat.Font.Bold.Val.Value.ToString()));
                     }
                     else if (formatConditionEnu == FormatConditionEnu.FormatConditionsInteriorColor)
                     {
