@@ -56,17 +56,18 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
                 }
             }
             this.sp = (WorksheetPart)this.wbPart.GetPartById(sheet.Id);
+            uint sheetIndex = (uint)this.wbPart.Workbook.Descendants<Sheet>().ToList().IndexOf(sheet);
             if (excelParaFontEnu == ExcelParaFontEnu.FilterDatabaseRange)
             {
                 // The filter range is stored as the built-in name "_xlnm._FilterDatabase"; a
-                // workbook without defined names is not handled here.
-                int count = this.wbPart.Workbook.DefinedNames.Count();
+                // workbook without defined names gives none.
+                int count = this.wbPart.Workbook.DefinedNames == null ? 0 : this.wbPart.Workbook.DefinedNames.Count();
                 string text = "";
                 for (int i = 0; i < count; i++)
                 {
                     DefinedName definedName = (DefinedName)this.wbPart.Workbook.DefinedNames.ElementAt(i);
                     string text2 = (string)definedName.Name;
-                    if (text2 == "_xlnm._FilterDatabase")
+                    if (text2 == "_xlnm._FilterDatabase" && (definedName.LocalSheetId == null || definedName.LocalSheetId.Value == sheetIndex))
                     {
                         text = definedName.Text;
                         // The loop index is reused as a scratch position, which is harmless only
@@ -98,7 +99,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
             }
             if (excelParaFontEnu == ExcelParaFontEnu.CriteriaRange)
             {
-                int count2 = this.wbPart.Workbook.DefinedNames.Count();
+                int count2 = this.wbPart.Workbook.DefinedNames == null ? 0 : this.wbPart.Workbook.DefinedNames.Count();
                 string text3 = "";
                 for (int j = 0; j < count2; j++)
                 {
@@ -106,7 +107,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
                     string text4 = (string)definedName2.Name;
                     // Advanced-filter criteria are stored as the built-in name "_xlnm.Criteria";
                     // if it is missing the answer is an empty string.
-                    if (text4 == "_xlnm.Criteria")
+                    if (text4 == "_xlnm.Criteria" && (definedName2.LocalSheetId == null || definedName2.LocalSheetId.Value == sheetIndex))
                     {
                         text3 = definedName2.Text;
                         j = text3.IndexOf("!");
