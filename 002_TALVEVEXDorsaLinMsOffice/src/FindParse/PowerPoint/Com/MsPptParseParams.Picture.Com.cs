@@ -58,9 +58,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
 
             int shapecnt = slide.Shapes.Count;
             log.Debug("考生作答指定的第" + SlideNum.ToString() + "个幻灯片的图形数量为：'" + shapecnt.ToString() + "'");
-            // This compares against all shapes, not pictures, so passing here does not ensure the
+            // This compares against all shapes, with group members counted one by one, not
+            // pictures, so passing here does not ensure the
             // picture search below finds the PicFrame-th picture.
-            if (PicFrame > shapecnt)
+            if (PicFrame > CountShapesWithGroupItems(slide))
             {
                 ksResult.ErrInfo = "未在指定的位置找到图形！";
                 log.Debug(ksResult.ErrInfo);
@@ -626,6 +627,16 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                 ksResult.KsAnswerTxt = ShapeAttr(shape, Define1);
             }
             #endregion
+        }
+
+        private int CountShapesWithGroupItems(Slide slide)
+        {
+            int cnt = 0;
+            foreach (Shape s in slide.Shapes)
+            {
+                cnt += (s.Type == MsoShapeType.msoGroup) ? s.GroupItems.Count : 1;
+            }
+            return cnt;
         }
 
         /// <summary>
