@@ -220,8 +220,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                         ksResult.KsAnswerTxt = _slide.TimeLine.MainSequence[i].EffectType.ToString();
 
                         // KsAnswerTxt already holds the effect type at this point. For an exit
-                        // effect both KsAnswerTxt and ErrInfo are returned set.
-                        if (_slide.TimeLine.MainSequence[i].Exit == MsoTriState.msoTrue)
+                        // effect asked for direction or rotation, both KsAnswerTxt and ErrInfo are
+                        // returned set.
+                        if (_slide.TimeLine.MainSequence[i].Exit == MsoTriState.msoTrue
+                            && propEnum != PptAnimationSettingEnum.AnimTriggerType && propEnum != PptAnimationSettingEnum.AnimSpeed)
                         {
                             ksResult.ErrInfo = "动画效果设置错误,未得到方向属性";
                             return ksResult;
