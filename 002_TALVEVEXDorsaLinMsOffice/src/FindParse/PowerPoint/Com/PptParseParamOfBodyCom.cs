@@ -277,9 +277,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
             else if (keyPptBody == PptBodyEnum.HyperlinkContent)
             {
                 int slideCount = objPres.Slides.Count;
-                // Only the upper bound is checked here. SlideNum is used as the 1-based index into
+                // SlideNum must lie between 1 and the slide count. SlideNum is used as the 1-based index into
                 // Slides.
-                if (slideCount < this.SlideNum)
+                if (slideCount < this.SlideNum || this.SlideNum <= 0)
                 {
                     ksAnswer.ErrInfo = "考生幻灯片个数小于指定的参数！";
                     log.Debug("考生幻灯片个数为:" + slideCount.ToString());
@@ -723,6 +723,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
 
                         for (int i = 1; i <= timeLinesnum; i++)
                         {
+                            tmpTxt = "";
                             // Text shapes are compared by their text, pictures by the token "Pic"
                             // and SmartArt by "SmartArt", so Define1 entries have to use those
                             // tokens for non-text items.
@@ -813,6 +814,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                                     isDecrease = false;
                                 if (lstShapeLeft[i] < preShape)
                                     isIncrese = false;
+                                preShape = lstShapeLeft[i];
                             }
                         }
 
