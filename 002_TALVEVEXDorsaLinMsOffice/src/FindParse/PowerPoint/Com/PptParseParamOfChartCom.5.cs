@@ -49,7 +49,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
             // Numeric text is rounded to two decimals with Math.Round's default to-even rule, so
             // 3.14159 gives "3.14" and 0.125 gives "0.12". Other items are appended unchanged.
             if (IsNumeric(item.ToString()))
-                sb.Append(Math.Round(double.Parse(item.ToString()), 2).ToString() + ",");
+                sb.Append(Math.Round(double.Parse(item.ToString()), 2).ToString(System.Globalization.CultureInfo.InvariantCulture) + ",");
             else
                 sb.Append(item.ToString() + ",");
         }
