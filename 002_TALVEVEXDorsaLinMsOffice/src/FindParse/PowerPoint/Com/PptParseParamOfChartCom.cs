@@ -113,7 +113,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com {
                                 ksaPpt看返回值.KsAnswerTxt = chart看类型.HasTitle.ToString();
                             }
                             else if (图表参数 == PptChartEnum.ChartTitle) {
-                                ksaPpt看返回值.KsAnswerTxt = chart看类型.ChartTitle.Text;
+                                if (chart看类型.HasTitle) {
+                                    ksaPpt看返回值.KsAnswerTxt = chart看类型.ChartTitle.Text;
+                                }
+                                else {
+                                    ksaPpt看返回值.ErrInfo = "未设置标题";
+                                }
                             }
                             else if (图表参数 == PptChartEnum.ChartTitleOverlay) {
                                 if (chart看类型.HasTitle) {
