@@ -131,9 +131,17 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                         else if (pptEnum == PptShapeEnum.Shape_Text_All)
                         {
                             StringBuilder sb = new StringBuilder();
-                            // Only the shape's group items are read here, one line per item that
-                            // has text. Each line ends with a newline from AppendLine. Text held
-                            // directly by an ungrouped shape is not collected.
+                            // For a group, the shape's group items are read, one line per item that
+                            // has text. Each line ends with a newline from AppendLine. An ungrouped
+                            // shape contributes its own text as a single line.
+                            if (shape.Type != MsoShapeType.msoGroup)
+                            {
+                                if (shape.HasTextFrame == MsoTriState.msoTrue && shape.TextFrame.HasText == MsoTriState.msoTrue)
+                                {
+                                    sb.AppendLine(shape.TextFrame.TextRange.Text);
+                                }
+                            }
+                            else
                             foreach (Shape item in shape.GroupItems)
                             {
                                 if (item.HasTextFrame == MsoTriState.msoTrue && item.TextFrame.HasText == MsoTriState.msoTrue)
