@@ -970,7 +970,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                                                 val = GetShapePropValue(oShape, pptEnum);
                                             }
                                         }
-                                        else if (oShape.Type == Microsoft.Office.Core.MsoShapeType.msoPlaceholder
+                                        if (oShape.Type == Microsoft.Office.Core.MsoShapeType.msoPlaceholder
                                             && oShape.PlaceholderFormat.Type == layoutPptShapeType2)
                                         {
                                             shapeTypeCount2++;
@@ -1380,8 +1380,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                 {
                     foreach (Shape curShape in oDesgin.SlideMaster.Shapes)
                     {
-                        if (curShape.Type == Microsoft.Office.Core.MsoShapeType.msoPicture|| (curShape.Type == Microsoft.Office.Core.MsoShapeType.msoPlaceholder
+                        if ((string.IsNullOrEmpty(this.Define1) || shapeType == Microsoft.Office.Core.MsoShapeType.msoPicture)
+                            ? (curShape.Type == Microsoft.Office.Core.MsoShapeType.msoPicture|| (curShape.Type == Microsoft.Office.Core.MsoShapeType.msoPlaceholder
                                       && curShape.PlaceholderFormat.Type == PpPlaceholderType.ppPlaceholderPicture))
+                            : curShape.Type == shapeType)
                         {                            
                             if("Name".Equals(this.Define3,StringComparison.OrdinalIgnoreCase))
                             {
