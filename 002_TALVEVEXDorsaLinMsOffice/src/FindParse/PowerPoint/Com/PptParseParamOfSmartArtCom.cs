@@ -596,7 +596,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                                 string ksResultText = string.Empty;
 
                                 // 文档内部链接位置
-                                if (myTextRange.ActionSettings[myAction].Hyperlink.SubAddress != null)
+                                if (!string.IsNullOrEmpty(myTextRange.ActionSettings[myAction].Hyperlink.SubAddress))
                                 {
                                     try
                                     {
@@ -828,7 +828,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
 
             // The trim removes the trailing separator. If no branch appended anything, KsAnswerTxt
             // may still be null here.
-            ksResult.KsAnswerTxt = ksResult.KsAnswerTxt.Trim('|');
+            if (ksResult.KsAnswerTxt != null)
+            {
+                ksResult.KsAnswerTxt = ksResult.KsAnswerTxt.Trim('|');
+            }
             return ksResult;
         }
 
