@@ -139,7 +139,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                                     // Visible is an MsoTriState, where msoTrue is -1 and msoFalse
                                     // is 0, so multiplying by -1 makes the answer text "1" for a
                                     // visible border and "0" for a hidden one.
-                                    ksAnswerObj.KsAnswerTxt = (doc.Cell(Row, Col).Borders[CellsType].Visible * -1).ToString();
+                                    ksAnswerObj.KsAnswerTxt = ((int)doc.Cell(Row, Col).Borders[CellsType].Visible * -1).ToString();
                                     return ksAnswerObj;
                                 }
                             }
@@ -215,16 +215,14 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                                                 }
                                                 else
                                                 {
-                                                    // A cell whose top bevel matches counts only toward
-                                                    // the top total, and its bottom bevel is not
-                                                    // compared. A cell counts toward the bottom total
-                                                    // only when its top bevel differs from the
-                                                    // reference.
+                                                    // The top and bottom bevels are compared on their
+                                                    // own, so a cell counts toward each total whose
+                                                    // reference bevel it matches.
                                                     if (topBevel.Equals(cell.Shape.TextFrame2.ThreeD.BevelTopType))
                                                     {
                                                         topNum++;
                                                     }
-                                                    else if (bottomBevel.Equals(cell.Shape.TextFrame2.ThreeD.BevelBottomType))
+                                                    if (bottomBevel.Equals(cell.Shape.TextFrame2.ThreeD.BevelBottomType))
                                                     {
                                                         bottomNum++;
                                                     }
