@@ -332,6 +332,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                                     {
                                         sb.Append(MsOfficeConvert.PToCm(o.Width) + ",");
                                     }
+                                    else if (paramEnum == PptTextEffectEnum.ShapeHeight)
+                                    {
+                                        sb.Append(MsOfficeConvert.PToCm(o.Height) + ",");
+                                    }
                                     else if (paramEnum == PptTextEffectEnum.ShapeLeft)
                                     {
                                         sb.Append(MsOfficeConvert.PToCm(o.Left) + ",");
@@ -351,6 +355,70 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                                     else if (paramEnum == PptTextEffectEnum.ShapeThreeD_Preset3DFmt)
                                     {
                                         sb.Append(o.ThreeD.PresetThreeDFormat + ",");
+                                    }
+                                    else if (paramEnum == PptTextEffectEnum.ShapeAutoType)
+                                    {
+                                        sb.Append(o.AutoShapeType + ",");
+                                    }
+                                    else if (paramEnum == PptTextEffectEnum.ShapeTextShadowStyle)
+                                    {
+                                        sb.Append(o.Shadow.Style + ",");
+                                    }
+                                    else if (paramEnum == PptTextEffectEnum.ShapeTextShadowType)
+                                    {
+                                        sb.Append(o.Shadow.Type + ",");
+                                    }
+                                    else if (paramEnum == PptTextEffectEnum.ShapeThreeD_RotationX)
+                                    {
+                                        sb.Append(o.ThreeD.RotationX + ",");
+                                    }
+                                    else if (paramEnum == PptTextEffectEnum.ShapeThreeD_RotationZ)
+                                    {
+                                        sb.Append(o.ThreeD.RotationZ + ",");
+                                    }
+                                    else
+                                    {//动画计时设置和动画效果设置
+                                        Effect shpAnim = slide.TimeLine.MainSequence.FindFirstAnimationFor(o);
+                                        if (shpAnim != null)
+                                        {
+                                            if (paramEnum == PptTextEffectEnum.ShapeAnimDuration)
+                                            {
+                                                sb.Append(shpAnim.Timing.Duration + ",");
+                                            }
+                                            else if (paramEnum == PptTextEffectEnum.ShapeAnimDelay)
+                                            {
+                                                sb.Append(shpAnim.Timing.TriggerDelayTime + ",");
+                                            }
+                                            else if (paramEnum == PptTextEffectEnum.ShapeAnimEffect)
+                                            {
+                                                sb.Append(shpAnim.EffectType + ",");
+                                            }
+                                            else if (paramEnum == PptTextEffectEnum.ShapeAnimTriggerType)
+                                            {
+                                                sb.Append(shpAnim.Timing.TriggerType + ",");
+                                            }
+                                            else if (paramEnum == PptTextEffectEnum.ShapeAnimTimingRepeatCount)
+                                            {
+                                                sb.Append(shpAnim.Timing.RepeatCount + ",");
+                                            }
+                                            else if (paramEnum == PptTextEffectEnum.ShapeAnimTimingRepeatDuration)
+                                            {
+                                                sb.Append(shpAnim.Timing.RepeatDuration + ",");
+                                            }
+                                            else if (paramEnum == PptTextEffectEnum.ShapeAnimEffect_Options)
+                                            {
+                                                string optStr = "";
+                                                if (this.Define1.Contains("序列"))
+                                                {
+                                                    optStr += string.Format("序列:{0}|", shpAnim.EffectInformation.TextUnitEffect.ToString());
+                                                }
+                                                if (this.Define1.Contains("方向"))
+                                                {
+                                                    optStr += string.Format("方向:{0}|", shpAnim.EffectParameters.Direction.ToString());
+                                                }
+                                                sb.Append(optStr.Trim('|') + ",");
+                                            }
+                                        }
                                     }
                                 }
                             }
