@@ -141,7 +141,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                             // A theme whose name equals Find is left out, ignoring case.
                             // Duplicates are dropped with a case-sensitive check, so "Office" and
                             // "office" count as two.
-                            if (!theme.Equals(this.Find, StringComparison.OrdinalIgnoreCase) && !ls.Contains(theme))
+                            if (theme != null && !theme.Equals(this.Find, StringComparison.OrdinalIgnoreCase) && !ls.Contains(theme))
                             {
                                 ls.Add(theme);
                             }
@@ -283,6 +283,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
             // root whatever prefix the file itself uses.
             mgr.AddNamespace("a", "http://schemas.openxmlformats.org/drawingml/2006/main");
             XmlNode node = xmlDoc.SelectSingleNode(nodePath, mgr);
+            if (node == null)
+            {
+                return null;
+            }
             return ((XmlElement)node).GetAttribute(attrName);
         }
     }
