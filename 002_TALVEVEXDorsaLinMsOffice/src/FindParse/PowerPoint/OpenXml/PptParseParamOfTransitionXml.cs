@@ -97,6 +97,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                             // the reported byte count is the stored image's
                                             // length, not a re-encoded size.
                                             zip[ExtensionUri].Extract(memStream);
+                                            memStream.Position = 0;
                                             using (System.Drawing.Image ig = System.Drawing.Image.FromStream((Stream)(memStream)))
                                             {
                                                 var widthStr = ig.Width.ToString();
