@@ -55,7 +55,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
             }
 
             // A series index below 1, including zero or negative, is clamped to 1 because COM
-            // collections here are 1-based. The GapWidth and data-label branches read SeriesIndex
+            // collections here are 1-based. The data-label branches read SeriesIndex
             // directly and do not get this clamp.
             int i_seriesIndex = this.SeriesIndex;
             if (i_seriesIndex < 1)
@@ -193,7 +193,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
             }
             else if (wce == WordChartEnu.GapWidth)
             {
-                Word.ChartGroup oGroup = oChart.ChartGroups(SeriesIndex);
+                Word.ChartGroup oGroup = oChart.ChartGroups(i_seriesIndex);
                 kfa.KsAnswerTxt = oGroup.GapWidth.ToString();
             }
             else if (wce == WordChartEnu.SeriesXValues)
