@@ -167,7 +167,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
             else
             {
                 int idxBegin = doc.Paragraphs[this.Para].Range.Start;
-                int idxEnd = doc.Paragraphs[Count].Range.End;
+                int idxEnd = doc.Paragraphs[Math.Min(Count, parasCnt)].Range.End;
                 rangeOfSection = doc.Range(idxBegin, idxEnd);
             }
             return rangeOfSection;
@@ -215,7 +215,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                     // the normalised field text; it passes when it occurs at least Count times,
                     // e.g. two matches with Count 2 give "True".
                     Regex rgx = new Regex(this.Find.ToUpper().Replace("\r\n", "").Replace(" ", ""));
-                    str += (rgx.Matches(resultStr).Count >= this.Count).ToString();
+                    str += (rgx.Matches(resultStr.ToUpper()).Count >= this.Count).ToString();
                 }
             }
             return str;
@@ -281,11 +281,11 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                         }
                         // Shapes anchored inside the text frame are searched for further content
                         // controls.
-                        GetContentControl(shapes[i].TextFrame.TextRange.ShapeRange, ctls, cnt++);
+                        GetContentControl(shapes[i].TextFrame.TextRange.ShapeRange, ctls, cnt + 1);
                     }
                     if ((Microsoft.Office.Core.MsoShapeType)shapes[i].Type == Microsoft.Office.Core.MsoShapeType.msoGroup)
                     {
-                        GetContentControl(shapes[i].GroupItems, ctls, cnt++);
+                        GetContentControl(shapes[i].GroupItems, ctls, cnt + 1);
                     }
                 }
             }
@@ -312,7 +312,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                         {
                             // Group members are collected with an empty filter, so all members are
                             // taken whatever their type; the group shape itself is never added.
-                            GetDocShapes(shapes[i].GroupItems, s, "", ++cnt);
+                            GetDocShapes(shapes[i].GroupItems, s, "", cnt + 1);
                         }
                         else
                         {
