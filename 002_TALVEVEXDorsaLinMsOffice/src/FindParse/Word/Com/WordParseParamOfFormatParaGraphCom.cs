@@ -225,8 +225,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                 else
                 {
                     // Same test as the averaging branch, done here by comparing the converted rule
-                    // with "5".
-                    if (Convert.ToString(doc.Paragraphs[Para].LineSpacingRule) == "5")
+                    // with 5.
+                    if (Convert.ToInt32(doc.Paragraphs[Para].LineSpacingRule) == 5)
                     {
                         tmp = doc.Paragraphs[Para].LineSpacing / 12;
                     }
