@@ -389,12 +389,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                                     // the document.
                                     Microsoft.Office.Interop.Word.Range range = doc.Range(oneShape.Range.End, System.Type.Missing);
                                     // Word collections are 1-based, so j = 1 is the rest of the
-                                    // picture's own paragraph. The loop stops before Count, and
-                                    // Define3 sets the most paragraphs to read.
-                                    for (int j = 1; j < range.Paragraphs.Count; j++) //跳过图片段落
+                                    // picture's own paragraph and is skipped. The loop runs up to
+                                    // Count, and Define3 sets the most paragraphs to read.
+                                    for (int j = 2; j <= range.Paragraphs.Count; j++) //跳过图片段落
                                     {
                                         // 检测行数
-                                        if (j > Convert.ToInt32(this.Define3))
+                                        if (j - 1 > Convert.ToInt32(this.Define3))
                                         {
                                             break;
                                         }
