@@ -668,6 +668,7 @@ namespace Microsoft.Office.Interop.Word
         PictureFormat PictureFormat { get; }
         ReflectionFormat Reflection { get; }
         WdRelativeHorizontalPosition RelativeHorizontalPosition { get; }
+        WdRelativeVerticalPosition RelativeVerticalPosition { get; }
         float Rotation { get; }
         TextEffectFormat TextEffect { get; }
         TextFrame TextFrame { get; }

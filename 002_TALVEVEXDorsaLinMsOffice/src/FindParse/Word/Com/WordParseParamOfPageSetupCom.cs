@@ -364,9 +364,13 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                 else if (wortPageSetupEnu == WordPageSetupEnum.WaterMarkText)
                 {
                     // The located section replaces SectionsNum for the rest of this object's use.
-                    // A location that is not found yields -1, which is then used as the section
-                    // index.
+                    // A location that is not found yields -1, and no section is read.
                     SectionsNum = GetSectionsOrPageNum(doc, 0);
+                    if (SectionsNum < 1)
+                    {
+                        ksAnsWord.ErrInfo = "未找到指定位置";
+                        return ksAnsWord;
+                    }
 
                     Section seciton = doc.Sections[SectionsNum];
                     StringBuilder waterMarkInfo = new StringBuilder();
@@ -890,6 +894,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
             {
                 return SectionsNum.ToString();
             }
+            if (SectionsNum < 1)
+            {
+                return "";
+            }
 
 
             string strResult = "";
@@ -972,7 +980,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                         {
                             if (Define2.Contains("相对垂直位置"))
                             {
-                                strResult += shape.RelativeHorizontalPosition.ToString()+"|";
+                                strResult += shape.RelativeVerticalPosition.ToString()+"|";
                             }
 
                             if (Define2.Contains("垂直翻转"))
