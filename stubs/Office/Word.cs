@@ -45,6 +45,7 @@ namespace Microsoft.Office.Interop.Word
         InlineShapes InlineShapes { get; }
         PageSetup PageSetup { get; }
         Paragraphs Paragraphs { get; }
+        Revisions Revisions { get; }
         Sections Sections { get; }
         Shapes Shapes { get; }
         Styles Styles { get; }
@@ -433,6 +434,7 @@ namespace Microsoft.Office.Interop.Word
     {
         Footnote this[int Index] { get; }
         int Count { get; }
+        int NumberStyle { get; }
         Range Separator { get; }
     }
 
@@ -864,6 +866,10 @@ namespace Microsoft.Office.Interop.Word
         int StartingNumber { get; }
     }
     public interface PlotArea { }
+    public interface Revisions
+    {
+        int Count { get; }
+    }
     public interface Reviewers
     {
         int Count { get; }

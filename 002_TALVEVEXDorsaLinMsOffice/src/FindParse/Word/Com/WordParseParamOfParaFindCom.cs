@@ -1156,7 +1156,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
             else if (wordParaFind == WordParaFindEnum.Footnotes_NumberStyle)
             {
                 //脚注的编号格式
-                retval.KsAnswerTxt = doc.Endnotes.NumberStyle.ToString();
+                retval.KsAnswerTxt = doc.Footnotes.NumberStyle.ToString();
                 return retval;
             }
             else if (wordParaFind == WordParaFindEnum.Endnotes_Separator)
@@ -1292,12 +1292,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                 if (Define1.Contains("修订数量"))
                 {
                     int reviwerCount = 0;
-                    // Reviewers are counted in every pane of the active window and summed, so a
-                    // split window adds the counts of both panes.
-                    for (int index = 1; index <= doc.ActiveWindow.Panes.Count; index++)
-                    {
-                        reviwerCount += doc.ActiveWindow.Panes[index].View.Reviewers.Count;
-                    }
+                    // The revisions of the whole document are counted once, independent of how
+                    // the window is split.
+                    reviwerCount = doc.Revisions.Count;
                     // The answer is a number followed by a fixed suffix, for example "3处修订".
                     strRetVar += string.Format("{0}处修订", reviwerCount);
                 }
@@ -1579,13 +1576,22 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
 
                 if (findOther.Contains("Table"))
                 {
-                    object unit = Com.WdGoToItem.wdGoToTable;
-                    object direction = Com.WdGoToDirection.wdGoToNext;
-                    object name = iPageFind;
-                    // The selection moves to the next table, using the page number as the GoTo
-                    // name. If no table ends up selected, the page is treated as having no table.
-                    doc.ActiveWindow.Selection.GoTo(ref unit, ref direction, Type.Missing, ref name);
-                    if (doc.ActiveWindow.Selection.Tables.Count == 0)
+                    int intTablePage = Convert.ToInt32(iPageFind);
+                    bool bTableFind = false;
+                    // A table counts when the page lies between the table's first and last page.
+                    // If no table covers the page, the page is treated as having no table.
+                    foreach (Com.Table table in doc.Tables)
+                    {
+                        object tableStart = table.Range.Start;
+                        int firstPage = doc.Range(ref tableStart, ref tableStart).get_Information(Com.WdInformation.wdActiveEndPageNumber);
+                        int lastPage = table.Range.get_Information(Com.WdInformation.wdActiveEndPageNumber);
+                        if (firstPage <= intTablePage && intTablePage <= lastPage)
+                        {
+                            bTableFind = true;
+                            break;
+                        }
+                    }
+                    if (!bTableFind)
                     {
                         retval.KsAnswerTxt = "false";
                         return retval;
