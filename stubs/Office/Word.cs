@@ -662,19 +662,19 @@ namespace Microsoft.Office.Interop.Word
         FillFormat Fill { get; }
         GroupShapes GroupItems { get; }
         float Height { get; }
-        float Left { get; }
+        float Left { get; set; }
         LinkFormat LinkFormat { get; }
         int LockAnchor { get; }
         MsoTriState LockAspectRatio { get; }
         string Name { get; }
         PictureFormat PictureFormat { get; }
         ReflectionFormat Reflection { get; }
-        WdRelativeHorizontalPosition RelativeHorizontalPosition { get; }
-        WdRelativeVerticalPosition RelativeVerticalPosition { get; }
+        WdRelativeHorizontalPosition RelativeHorizontalPosition { get; set; }
+        WdRelativeVerticalPosition RelativeVerticalPosition { get; set; }
         float Rotation { get; }
         TextEffectFormat TextEffect { get; }
         TextFrame TextFrame { get; }
-        float Top { get; }
+        float Top { get; set; }
         MsoShapeType Type { get; }
         MsoTriState VerticalFlip { get; }
         MsoTriState Visible { get; }

@@ -107,10 +107,11 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
             else
             {
                 int i = 1;
-                int j = n;
+                int j = doc.Shapes.Count;
                 if (ShapeNum > 0)
                 {
-                    i = j = ShapeNum;
+                    i = ShapeNum;
+                    j = Math.Min(ShapeNum, j);
                 }
                 for (int s = i; s <= j; s++)
                 {
@@ -275,12 +276,29 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                 // The wrap type is read before conversion because ConvertToInlineShape discards
                 // it; it is written back onto the re-created shape below.
                 var s1 = doc.Shapes.Range(s).WrapFormat.Type;
+                var rh = doc.Shapes.Range(s).RelativeHorizontalPosition;
+                var rv = doc.Shapes.Range(s).RelativeVerticalPosition;
+                var left = doc.Shapes.Range(s).Left;
+                var top = doc.Shapes.Range(s).Top;
                 // The size test runs on the inline form, so floating and inline shapes are
-                // measured through the same Width, Height and Scale properties.
-                var s2 = doc.Shapes.Range(s).ConvertToInlineShape();
+                // measured through the same Width, Height and Scale properties. Shapes that
+                // cannot be made inline are skipped.
+                InlineShape s2;
+                try
+                {
+                    s2 = doc.Shapes.Range(s).ConvertToInlineShape();
+                }
+                catch
+                {
+                    continue;
+                }
                 bool isSs = string.IsNullOrEmpty(size) || FindShapeBySize(s2, size);
                 var s3 = s2.ConvertToShape();
                 s3.WrapFormat.Type = s1;
+                s3.RelativeHorizontalPosition = rh;
+                s3.RelativeVerticalPosition = rv;
+                s3.Left = left;
+                s3.Top = top;
 
                 if (isSs)
                 {
