@@ -795,6 +795,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                     {
                         break;
                     }
+                    break;
                 }
                 return ksResult;
             }
