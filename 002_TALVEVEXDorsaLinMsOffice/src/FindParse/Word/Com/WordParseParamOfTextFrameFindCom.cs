@@ -210,10 +210,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                 object Nothing = System.Reflection.Missing.Value;
                 bool IsExists = false;
 
-                // find is used as a regular expression pattern here, while Word's Find below
-                // searches for it as text, so both agree only when find has no regex special
-                // characters.
-                Regex reg = new Regex(find);
+                // find is escaped before it is used as a regular expression pattern, so it is
+                // matched as plain text, as Word's Find below searches for it.
+                Regex reg = new Regex(Regex.Escape(find));
                 // realCount is the number of matches in the narrowed range; it drives both the
                 // existence test and which backward hit is treated as the wanted one.
                 int realCount = reg.Matches(range.Text).Count;
