@@ -836,7 +836,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                                     .FirstOrDefault()
                                     .Descendants<SdtCell>()
                                     .FirstOrDefault()
-                                    .Descendants<SdtId>()
+                                    ?.Descendants<SdtId>()
                                     .FirstOrDefault() != null)
                             {
                                 var etvl = element.Elements<Table>()
@@ -866,7 +866,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                                     .FirstOrDefault()
                                     .Descendants<SdtCell>()
                                     .FirstOrDefault()
-                                    .Descendants<SdtId>()
+                                    ?.Descendants<SdtId>()
                                     .FirstOrDefault() != null)
                             {
                                 var etvl = element.Elements<Table>()
