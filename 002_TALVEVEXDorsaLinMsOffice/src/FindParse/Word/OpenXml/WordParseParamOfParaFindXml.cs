@@ -72,7 +72,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 // paragraphs inside tables and other containers, so they count toward the index.
                 Paragraph vwdRange = document.Body.Descendants<Paragraph>().ElementAtOrDefault(this.Para - 1);
                 int i = 0;
-                for (; i < vwdRange.ChildElements.Count; ++i)
+                for (; vwdRange != null && i < vwdRange.ChildElements.Count; ++i)
                 {
                     string strTempText = vwdRange.ChildElements[i].InnerText;
                     // A child matches when its own non-blank text is contained in Find, not the
@@ -82,12 +82,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     {
                         // The first w:rPr beneath the matched child is used. For a container such
                         // as a hyperlink, that is its first run's properties.
-                        spanColor = vwdRange.ChildElements[i].Descendants<DocumentFormat.OpenXml.Wordprocessing.RunProperties>().First();
+                        spanColor = vwdRange.ChildElements[i].Descendants<DocumentFormat.OpenXml.Wordprocessing.RunProperties>().FirstOrDefault() ?? new DocumentFormat.OpenXml.Wordprocessing.RunProperties();
                         break;
                     }
                 }
                 // The loop only reaches the child count when no child matched.
-                if (i == vwdRange.ChildElements.Count)
+                if (vwdRange == null || i == vwdRange.ChildElements.Count)
                 {
                     retKsAnswer.KsAnswerTxt = "全文中没有" + this.Find + "信息";
                     return retKsAnswer;
@@ -108,12 +108,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                         }
                         else if (spanColor.FillTextEffect.SolidColorFillProperties.SchemeColor != null)
                         {
-                            if (spanColor.Color.ThemeColor.Value != DocumentFormat.OpenXml.Wordprocessing.ThemeColorValues.None)
+                            if (spanColor.Color == null || spanColor.Color.ThemeColor == null || spanColor.Color.ThemeColor.Value != DocumentFormat.OpenXml.Wordprocessing.ThemeColorValues.None)
                             {
                                 // Convert.ToInt32 on an SDK enum gives its declared integer, not
                                 // the XML name. The ThemeColorName2 table keys on that integer, so
                                 // it depends on the enum's declaration order.
-                                tTestColor_ThemeColor = Convert.ToInt32(spanColor.Color.ThemeColor.Value).ToString();
+                                tTestColor_ThemeColor = Convert.ToInt32(spanColor.FillTextEffect.SolidColorFillProperties.SchemeColor.Val.Value).ToString();
                             }
                             tTestColor = "纯色填充 - " + this.word_TestContentChange_xml("ThemeColorName2", vwdWordDoc, tTestColor_ThemeColor);
                             // ToString on the enum value yields its XML text, such as "accent1",
@@ -183,7 +183,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     else
                     {
                         tTestColor_ThemeColor = spanColor.Color.Val.Value;
-                        tTestColor = "纯色填充 - " + this.word_Get_tTestColor(tTestColor_ThemeColor);
+                        tTestColor = "纯色填充 - " + (tTestColor_ThemeColor == "auto" ? "自动" : this.word_Get_tTestColor(tTestColor_ThemeColor));
                     }
                 }
                 else
@@ -203,16 +203,16 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 DocumentFormat.OpenXml.Wordprocessing.RunProperties spanColor = null;
                 Paragraph vwdRange = document.Body.Descendants<Paragraph>().ElementAtOrDefault(this.Para - 1);
                 int i = 0;
-                for (; i < vwdRange.ChildElements.Count; ++i)
+                for (; vwdRange != null && i < vwdRange.ChildElements.Count; ++i)
                 {
                     string strTempText = vwdRange.ChildElements[i].InnerText;
                     if (!string.IsNullOrWhiteSpace(strTempText) && this.Find.Contains(strTempText))
                     {
-                        spanColor = vwdRange.ChildElements[i].Descendants<DocumentFormat.OpenXml.Wordprocessing.RunProperties>().First();
+                        spanColor = vwdRange.ChildElements[i].Descendants<DocumentFormat.OpenXml.Wordprocessing.RunProperties>().FirstOrDefault() ?? new DocumentFormat.OpenXml.Wordprocessing.RunProperties();
                         break;
                     }
                 }
-                if (i == vwdRange.ChildElements.Count)
+                if (vwdRange == null || i == vwdRange.ChildElements.Count)
                 {
                     retKsAnswer.KsAnswerTxt = "全文中没有" + this.Find + "信息";
                     return retKsAnswer;
@@ -288,12 +288,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 for (int d = i; d <= p; d++)
                 {
                     vwdRange = document.Body.Descendants<Paragraph>().ElementAtOrDefault(d);
-                    for (int j = 0; j < vwdRange.ChildElements.Count; ++j)
+                    for (int j = 0; vwdRange != null && j < vwdRange.ChildElements.Count; ++j)
                     {
                         string strTempText = vwdRange.ChildElements[j].InnerText;
                         if (!string.IsNullOrWhiteSpace(strTempText) && this.Find.Contains(strTempText))
                         {
-                            spanColor = vwdRange.ChildElements[j].Descendants<DocumentFormat.OpenXml.Wordprocessing.RunProperties>().First();
+                            spanColor = vwdRange.ChildElements[j].Descendants<DocumentFormat.OpenXml.Wordprocessing.RunProperties>().FirstOrDefault() ?? new DocumentFormat.OpenXml.Wordprocessing.RunProperties();
                             if (findEnum == WordParaFindEnum.FontSpacing)
                             {
                                 if (spanColor.Spacing != null)
@@ -304,7 +304,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             else if (findEnum == WordParaFindEnum.Points)
                             {
                                 // w:sz is in half-points, so 21 becomes "10.5".
-                                retKsAnswer.KsAnswerTxt = (Convert.ToDouble(spanColor.FontSize.Val.Value) / 2).ToString();
+                                if (spanColor.FontSize != null)
+                                {
+                                    retKsAnswer.KsAnswerTxt = (Convert.ToDouble(spanColor.FontSize.Val.Value) / 2).ToString();
+                                }
                             }
                             else if (findEnum == WordParaFindEnum.FontColor)
                             {
@@ -359,16 +362,16 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 DocumentFormat.OpenXml.Wordprocessing.RunProperties spanColor = null;
                 Paragraph vwdRange = document.Body.Descendants<Paragraph>().ElementAtOrDefault(this.Para - 1);
                 int i = 0;
-                for (; i < vwdRange.ChildElements.Count; ++i)
+                for (; vwdRange != null && i < vwdRange.ChildElements.Count; ++i)
                 {
                     string strTempText = vwdRange.ChildElements[i].InnerText;
                     if (!string.IsNullOrWhiteSpace(strTempText) && this.Find.Contains(strTempText))
                     {
-                        spanColor = vwdRange.ChildElements[i].Descendants<DocumentFormat.OpenXml.Wordprocessing.RunProperties>().First();
+                        spanColor = vwdRange.ChildElements[i].Descendants<DocumentFormat.OpenXml.Wordprocessing.RunProperties>().FirstOrDefault() ?? new DocumentFormat.OpenXml.Wordprocessing.RunProperties();
                         break;
                     }
                 }
-                if (i == vwdRange.ChildElements.Count)
+                if (vwdRange == null || i == vwdRange.ChildElements.Count)
                 {
                     retKsAnswer.KsAnswerTxt = "全文中没有" + this.Find + "信息";
                     return retKsAnswer;
@@ -383,16 +386,16 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 DocumentFormat.OpenXml.Wordprocessing.RunProperties spanColor = null;
                 Paragraph vwdRange = document.Body.Descendants<Paragraph>().ElementAtOrDefault(this.Para - 1);
                 int i = 0;
-                for (; i < vwdRange.ChildElements.Count; ++i)
+                for (; vwdRange != null && i < vwdRange.ChildElements.Count; ++i)
                 {
                     string strTempText = vwdRange.ChildElements[i].InnerText;
                     if (!string.IsNullOrWhiteSpace(strTempText) && this.Find.Contains(strTempText))
                     {
-                        spanColor = vwdRange.ChildElements[i].Descendants<DocumentFormat.OpenXml.Wordprocessing.RunProperties>().First();
+                        spanColor = vwdRange.ChildElements[i].Descendants<DocumentFormat.OpenXml.Wordprocessing.RunProperties>().FirstOrDefault() ?? new DocumentFormat.OpenXml.Wordprocessing.RunProperties();
                         break;
                     }
                 }
-                if (i == vwdRange.ChildElements.Count)
+                if (vwdRange == null || i == vwdRange.ChildElements.Count)
                 {
                     retKsAnswer.KsAnswerTxt = "全文中没有" + this.Find + "信息";
                     return retKsAnswer;
@@ -436,16 +439,16 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 DocumentFormat.OpenXml.Wordprocessing.RunProperties spanColor = null;
                 Paragraph vwdRange = document.Body.Descendants<Paragraph>().ElementAtOrDefault(this.Para - 1);
                 int i = 0;
-                for (; i < vwdRange.ChildElements.Count; ++i)
+                for (; vwdRange != null && i < vwdRange.ChildElements.Count; ++i)
                 {
                     string strTempText = vwdRange.ChildElements[i].InnerText;
                     if (!string.IsNullOrWhiteSpace(strTempText) && this.Find.Contains(strTempText))
                     {
-                        spanColor = vwdRange.ChildElements[i].Descendants<DocumentFormat.OpenXml.Wordprocessing.RunProperties>().First();
+                        spanColor = vwdRange.ChildElements[i].Descendants<DocumentFormat.OpenXml.Wordprocessing.RunProperties>().FirstOrDefault() ?? new DocumentFormat.OpenXml.Wordprocessing.RunProperties();
                         break;
                     }
                 }
-                if (i == vwdRange.ChildElements.Count)
+                if (vwdRange == null || i == vwdRange.ChildElements.Count)
                 {
                     retKsAnswer.KsAnswerTxt = "全文中没有" + this.Find + "信息";
                     return retKsAnswer;
@@ -477,16 +480,16 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 DocumentFormat.OpenXml.Wordprocessing.RunProperties spanColor = null;
                 Paragraph vwdRange = document.Body.Descendants<Paragraph>().ElementAtOrDefault(this.Para - 1);
                 int i = 0;
-                for (; i < vwdRange.ChildElements.Count; ++i)
+                for (; vwdRange != null && i < vwdRange.ChildElements.Count; ++i)
                 {
                     string strTempText = vwdRange.ChildElements[i].InnerText;
                     if (!string.IsNullOrWhiteSpace(strTempText) && this.Find.Contains(strTempText))
                     {
-                        spanColor = vwdRange.ChildElements[i].Descendants<DocumentFormat.OpenXml.Wordprocessing.RunProperties>().First();
+                        spanColor = vwdRange.ChildElements[i].Descendants<DocumentFormat.OpenXml.Wordprocessing.RunProperties>().FirstOrDefault() ?? new DocumentFormat.OpenXml.Wordprocessing.RunProperties();
                         break;
                     }
                 }
-                if (i == vwdRange.ChildElements.Count)
+                if (vwdRange == null || i == vwdRange.ChildElements.Count)
                 {
                     retKsAnswer.KsAnswerTxt = "全文中没有" + this.Find + "信息";
                     return retKsAnswer;
@@ -543,17 +546,17 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     // A specific Para ignores Count and uses that paragraph directly.
                     vwdRange = document.Body.Descendants<Paragraph>().ElementAtOrDefault(this.Para - 1);
                 }
-                for (; j < vwdRange.ChildElements.Count; ++j)
+                for (; vwdRange != null && j < vwdRange.ChildElements.Count; ++j)
                 {
                     string tTestContenttext = vwdRange.ChildElements[j].InnerText;
                     // Unlike the other branches, run text here is compared case-insensitively.
                     if (!string.IsNullOrWhiteSpace(tTestContenttext) && this.Find.ToUpper().Contains(tTestContenttext.ToUpper()))
                     {
-                        spanColor = vwdRange.ChildElements[j].Descendants<DocumentFormat.OpenXml.Wordprocessing.RunProperties>().First();
+                        spanColor = vwdRange.ChildElements[j].Descendants<DocumentFormat.OpenXml.Wordprocessing.RunProperties>().FirstOrDefault() ?? new DocumentFormat.OpenXml.Wordprocessing.RunProperties();
                         break;
                     }
                 }
-                if (j == vwdRange.ChildElements.Count)
+                if (vwdRange == null || j == vwdRange.ChildElements.Count)
                 {
                     // The message names "全文" for Para -1 and "段落N" otherwise.
                     retKsAnswer.KsAnswerTxt = (Para == -1 ? "全文" : "段落" + Para) + "中没有" + Find + "信息";
@@ -566,6 +569,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     // The first gradient fill under the outline supplies both the stop list and
                     // the shading type.
                     var level1 = spanColor.TextOutlineEffect.Descendants<DocumentFormat.OpenXml.Office2010.Word.GradientFillProperties>().FirstOrDefault();
+                    if (level1 == null)
+                    {
+                        return retKsAnswer;
+                    }
                     foreach (var gradientStop in level1.GradientStopList.Descendants<DocumentFormat.OpenXml.Office2010.Word.GradientStop>())
                     {
                         // Stops are appended with no separator between them. Two stops give text
@@ -676,7 +683,11 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                                         // For a HYPERLINK field, the first w:color under the
                                         // parent of the field code is read. That is the colour set
                                         // on the run holding the instruction text.
-                                        retKsAnswer.KsAnswerTxt = p2.Parent.Descendants<Color>().FirstOrDefault().Val.ToString();
+                                        var linkColor = p2.Parent.Descendants<Color>().FirstOrDefault();
+                                        if (linkColor != null)
+                                        {
+                                            retKsAnswer.KsAnswerTxt = linkColor.Val.ToString();
+                                        }
                                         break;
                                     }
                                 }
