@@ -170,7 +170,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
 
                         if (Define1.Contains("UpdateMode"))
                         {
-                            res += string.Format("UpdateMode：{0}|", oleObject.UpdateMode.Value.ToString());
+                            res += string.Format("UpdateMode：{0}|", oleObject.UpdateMode != null ? oleObject.UpdateMode.Value.ToString() : "");
                         }
                         if (Define1.Contains("大小"))
                         {
