@@ -357,7 +357,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     // presence check is the FirstOrDefault result on the next line.
                     if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<TopBorder>() != null)
                     {
-                        if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<TopBorder>().FirstOrDefault().Val != null)
+                        if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<TopBorder>().FirstOrDefault()?.Val != null)
                         {
                             // Val.ToString() gives the string form of the border type value, and
                             // that text becomes the answer.
@@ -372,7 +372,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     }
                     if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<RightBorder>() != null)
                     {
-                        if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<RightBorder>().FirstOrDefault().Val != null)
+                        if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<RightBorder>().FirstOrDefault()?.Val != null)
                         {
                             strRightBorderType = tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<RightBorder>().FirstOrDefault().Val.ToString();
                         }
@@ -383,7 +383,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     }
                     if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<BottomBorder>() != null)
                     {
-                        if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<BottomBorder>().FirstOrDefault().Val!= null)
+                        if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<BottomBorder>().FirstOrDefault()?.Val!= null)
                         {
                             strBottomBorderType = tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<BottomBorder>().FirstOrDefault().Val.ToString();
                         }
@@ -394,7 +394,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     }
                     if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<LeftBorder>() != null)
                     {
-                        if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<LeftBorder>().FirstOrDefault().Val!= null)
+                        if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<LeftBorder>().FirstOrDefault()?.Val!= null)
                         {
                             strLeftBorderType = tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<LeftBorder>().FirstOrDefault().Val.ToString();
                         }
@@ -431,7 +431,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 {
                     if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<TopBorder>() != null)
                     {
-                        if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<TopBorder>().FirstOrDefault().Size != null)
+                        if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<TopBorder>().FirstOrDefault()?.Size != null)
                         {
                             // The sz value is in eighths of a point, as OOXML defines it. For
                             // example, "4" is a 0.5 pt line. The raw number is reported without
@@ -445,7 +445,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     }
                     if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<RightBorder>() != null)
                     {
-                        if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<RightBorder>().FirstOrDefault().Size != null)
+                        if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<RightBorder>().FirstOrDefault()?.Size != null)
                         {
                             strRightBorderType = tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<RightBorder>().FirstOrDefault().Size.ToString();
                         }
@@ -456,7 +456,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     }
                     if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<BottomBorder>() != null)
                     {
-                        if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<BottomBorder>().FirstOrDefault().Size != null)
+                        if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<BottomBorder>().FirstOrDefault()?.Size != null)
                         {
                             strBottomBorderType = tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<BottomBorder>().FirstOrDefault().Size.ToString();
                         }
@@ -467,7 +467,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     }
                     if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<LeftBorder>() != null)
                     {
-                        if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<LeftBorder>().FirstOrDefault().Size != null)
+                        if (tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<LeftBorder>().FirstOrDefault()?.Size != null)
                         {
                             strLeftBorderType = tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<LeftBorder>().FirstOrDefault().Size.ToString();
                         }
@@ -514,7 +514,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     string colorHB;
                     if (insideHBorders != null)
                     {
-                        colorHB = insideHBorders.Color.Value;
+                        colorHB = insideHBorders.Color?.Value;
 
                         // The colour text for the inside lines is built the same way as for the
                         // outer sides: theme code, slot name, then shade and tint percentages.
@@ -592,14 +592,17 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     }
 
                     //////内边框垂直线颜色
+                    strTableBorderInside = "";
+                    strTableBorderInside1 = "";
+                    strTableBorderInside2 = "";
+                    strTableBorderInside3 = "";
                     var insideVBorders = tblProp.Descendants<TableProperties>().FirstOrDefault().Descendants<InsideVerticalBorder>().FirstOrDefault() ?? tblProp.Descendants<TableCellProperties>().FirstOrDefault().Descendants<InsideVerticalBorder>().FirstOrDefault();
                     if (insideVBorders != null)
                     {
                         if (insideVBorders.ThemeColor != null)
                         {
-                            // The strings from the horizontal pass are not reset. If insideV has
-                            // no ThemeColor, the horizontal line's colour text stays in place and
-                            // is reused here.
+                            // The strings from the horizontal pass are reset above, so a missing
+                            // ThemeColor on insideV leaves them empty.
                             strTableBorderInside1 = insideVBorders.ThemeColor.InnerText.ToString();
                             strTableBorderInside2 = Convert.ToInt32(insideVBorders.ThemeColor.Value).ToString();
                         }
@@ -736,7 +739,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             strTableBorderInside2 = "未设置内框线的垂直线。";
                         }
                     }
-                    else if (tblProp.Descendants<TableCellProperties>().FirstOrDefault().Descendants<BottomBorder>().FirstOrDefault() != null)
+                    else if (tblProp.Descendants<TableCellProperties>().FirstOrDefault().Descendants<RightBorder>().FirstOrDefault() != null)
                     {
                         var cellRightBorder = tblProp.Descendants<TableCellProperties>().FirstOrDefault().Descendants<RightBorder>().FirstOrDefault();
                         if (cellRightBorder != null)
@@ -809,7 +812,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             strTableBorderInside2 = "未设置内框线的垂直线。";
                         }
                     }
-                    else if (tblProp.Descendants<TableCellProperties>().FirstOrDefault().Descendants<BottomBorder>().FirstOrDefault()  != null)
+                    else if (tblProp.Descendants<TableCellProperties>().FirstOrDefault().Descendants<RightBorder>().FirstOrDefault()  != null)
                     {
                         var cellRightBorder = tblProp.Descendants<TableCellProperties>().FirstOrDefault().Descendants<RightBorder>().FirstOrDefault();
                         if (cellRightBorder != null)
