@@ -60,10 +60,13 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 var Alternate = mainPart.Document.Body.Descendants<DocumentFormat.OpenXml.AlternateContent>().FirstOrDefault(c => c.Descendants<DocumentFormat.OpenXml.Wordprocessing.Text>().FirstOrDefault(t => t.Text.Contains(this.Find)) != null);
                 if (Alternate != null)
                 {
-                    // If the matched box has no PresetTextWrap, this is null and the next line
-                    // throws.
+                    // If the matched box has no PresetTextWrap, this is null and the answer text
+                    // stays an empty string.
                     var a = Alternate.Descendants<DocumentFormat.OpenXml.Drawing.PresetTextWrap>().FirstOrDefault();
-                    findStr = a.Preset.InnerText;
+                    if (a != null)
+                    {
+                        findStr = a.Preset.InnerText;
+                    }
                 }
                 // When no text box matches, the answer text stays an empty string.
                 result.KsAnswerTxt = findStr;
