@@ -881,6 +881,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.QuestItem
                 catch (UriFormatException uriEx)
                 {
                     log.Error("UriFormatException异常，文档中可能包含不合法的URI。异常详细:" + uriEx.Message);
+                    sdx.ModifyFileFlag(xeFileFlag, uriEx.Message, "Error");
+                    rcEnu = ReturnCodeEnum.ExistsScoringExpFile;
                     continue;
                 }
                 catch (IllegalMarkParamException imEx0)
