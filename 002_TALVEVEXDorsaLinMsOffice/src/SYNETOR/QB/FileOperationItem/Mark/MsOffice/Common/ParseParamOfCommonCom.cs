@@ -254,6 +254,10 @@ namespace SYNETOR.QB.FileOperationItem.Mark.MsOffice.Common
                 default:
                     break;
             }
+            if (obj == null)
+            {
+                return string.Empty;
+            }
             //获取相关的属性值
             if (!string.IsNullOrEmpty(property))
             {
@@ -522,7 +526,7 @@ namespace SYNETOR.QB.FileOperationItem.Mark.MsOffice.Common
             bool isFind = false;
 
             // 判断原始数据中有多少个这  样的字符 
-            Regex r = new Regex(find.Replace("[", @"\[").Replace("]", @"\]").Replace("(", @"\(").Replace(")", @"\)"));
+            Regex r = new Regex(Regex.Escape(find.Replace("\\r", "\r")));
             string curRngTxt = rng.Text;
             if (this.Define3.Contains("忽略文档最后符号"))
             {
@@ -577,8 +581,7 @@ namespace SYNETOR.QB.FileOperationItem.Mark.MsOffice.Common
                     else
                     {
                         // A literal "\r" typed in the configuration is turned into a real
-                        // paragraph mark for Word's Find only. The regex count above uses the text
-                        // unchanged.
+                        // paragraph mark, for Word's Find and for the regex count above.
                         isFind = rng.Find.Execute(find.Replace("\\r", "\r"), missing, missing, missing,
                         missing, missing, missing, missing,
                         missing, missing, missing, missing,
