@@ -509,15 +509,17 @@ namespace SYNETOR.QB.FileOperationItem.Mark.MsOffice.Ext
                         KillProcess(objAppType);
                     }
                 }
-                // The XML packages are closed but the fields are not reset, so a later CloseApp
-                // calls Close on them again.
+                // The XML packages are closed and the fields reset, so a later CloseApp does not
+                // close them again.
                 if (wordDocument != null)
                 {
                     wordDocument.Close();
+                    wordDocument = null;
                 }
                 if (excelDocument != null)
                 {
                     excelDocument.Close();
+                    excelDocument = null;
                 }
             }
             catch (Exception ex)
