@@ -949,7 +949,12 @@ namespace WELSAVIO.Base.JSB
         /// <param name="cmd"></param>
         public void OpenProcess(string cmd)
         {
-            Process.Start(cmd);
+            // Only files under the application folder or the candidates' folder are started.
+            var fullPath = Path.GetFullPath(Path.Combine(Application.StartupPath, cmd));
+            var folders = new[] { Application.StartupPath, FileSynchronizer.KsFileDirectory };
+            if (!folders.Any(folder => fullPath.StartsWith(Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase)))
+                throw new UnauthorizedAccessException("Path is outside the application and candidates' directories");
+            Process.Start(fullPath);
         }
 
         /// <summary>
