@@ -62,7 +62,7 @@ namespace WELSAVIO.Base
                 else {
                     return new Response<T> {
                         IsSuccess = false,
-                        Message = parsed["message"].ToString()
+                        Message = parsed.TryGetValue("message", out var outerMessage) ? outerMessage?.ToString() : null
                     };
                 }
             }
