@@ -272,12 +272,12 @@ namespace WELSAVIO.Base.VFS
 
             public override void Write(byte[] buffer, int offset, int count)
             {
-                // The first Write truncates, wherever Position is. With "abcdef", Seek(3) then
-                // Write("x") leaves "x". Appending or patching in place is not possible.
+                // A first Write at position 0 truncates. With "abcdef", Seek(3) then
+                // Write("x") leaves "abcxef", so appending and patching past the start work.
                 if (IsFirstWritten)
                 {
-                    _realStream.Position = 0;
-                    _realStream.SetLength(0);
+                    if (_realStream.Position == 0)
+                        _realStream.SetLength(0);
                     IsFirstWritten = false;
                 }
                 _realStream.Write(buffer,offset,count);
