@@ -25,6 +25,12 @@ namespace Tests.Client
             Assert.Equal(5, vfs.Length(dir + "/a.txt"));
             Assert.Equal("hello", Encoding.UTF8.GetString(vfs.ReadAllBytes(dir + "/a.txt")));
             Assert.Throws<Exception>(() => vfs.WriteAllBytes(dir, new byte[0]));
+            using (var stream = new VFile(dir + "/a.txt").CreateStream())
+            {
+                stream.Seek(0, SeekOrigin.End);
+                stream.Write(Encoding.UTF8.GetBytes("!"), 0, 1);
+            }
+            Assert.Equal("hello!", Encoding.UTF8.GetString(vfs.ReadAllBytes(dir + "/a.txt")));
 
             Assert.True(new VFile(dir + "/a.txt").Delete());
             Assert.False(new SqliteVfs().Exists(dir));

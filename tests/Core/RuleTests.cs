@@ -86,6 +86,7 @@ namespace Tests.Core
             XElement file = sdx.CreateFileNode(root, "a.docx", 2);
             sdx.SetPrimaryNodeAttrVal(sdx.CreatePrimaryNode(file, point, 1), "细节一", "Normal", point.GetScore(null, null));
             sdx.ModifyFileFlag(sdx.CreateFileNode(root, "b.xlsx"), "作答文件'b.xlsx'不存在", FileFlag.NotExist);
+            sdx.SetPrimaryNodeAttrVal(sdx.CreatePrimaryNode(sdx.CreateFileNode(root, "c.pptx"), point, 1), "细节二", "Normal", 0);
             sdx.ModifyScore(root, 2);
 
             string text = ScoreDetailFormat.ScoreDetailFormatString("总分\n" + root);
@@ -93,6 +94,7 @@ namespace Tests.Core
             Assert.Contains("细节一", text);
             Assert.Contains("【正确】---得分为：2", text);
             Assert.Contains("作答文件'b.xlsx'不存在", text);
+            Assert.Contains("开始评分文件：'c.pptx',解析方式：''", text);
             Assert.Equal("not xml", ScoreDetailFormat.ScoreDetailFormatString("not xml"));
         }
 

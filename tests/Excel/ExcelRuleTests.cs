@@ -43,6 +43,8 @@ namespace Tests.Excel
         {
             string path = ExcelBook.Create((wb, ws) => wb.Workbook.Append(new DefinedNames(new DefinedName("成绩!$A$1:$C$5") { Name = "_xlnm._FilterDatabase", LocalSheetId = 0, Hidden = true })));
             AssertFull(ExcelBook.Mark(new ParseScoringOfExcelParaFont(), "<R FullScore='2' PropKey='FilterDatabaseRange' SheetName='成绩' StdAnswer='A1:C5'/>", path));
+            // A workbook without defined names has no criteria range.
+            AssertFull(ExcelBook.Mark(new ParseScoringOfExcelParaFont(), "<R FullScore='2' PropKey='CriteriaRange' SheetName='成绩' StdAnswer=''/>", ExcelBook.Create()));
         }
 
         [Fact]
@@ -61,17 +63,20 @@ namespace Tests.Excel
         [Fact]
         public void ChartsReadsTheSeriesThemeColour()
         {
-            string path = ExcelBook.Create((wb, ws) =>
-            {
-                Write(wb.AddNewPart<ThemePart>(), "<a:theme xmlns:a='http://schemas.openxmlformats.org/drawingml/2006/main' name='Office 主题'><a:themeElements/></a:theme>");
-                var drawing = ws.AddNewPart<DrawingsPart>();
-                drawing.WorksheetDrawing = new DocumentFormat.OpenXml.Drawing.Spreadsheet.WorksheetDrawing();
-                ws.Worksheet.Append(new Drawing { Id = ws.GetIdOfPart(drawing) });
-                Write(drawing.AddNewPart<ChartPart>(), "<c:chartSpace xmlns:c='http://schemas.openxmlformats.org/drawingml/2006/chart' xmlns:a='http://schemas.openxmlformats.org/drawingml/2006/main'><c:chart><c:plotArea><c:barChart><c:barDir val='col'/>" +
-                    "<c:ser><c:idx val='0'/><c:order val='0'/><c:spPr><a:solidFill><a:schemeClr val='accent1'><a:lumMod val='75000'/></a:schemeClr></a:solidFill></c:spPr></c:ser></c:barChart></c:plotArea></c:chart></c:chartSpace>");
-            });
-            AssertFull(ExcelBook.Mark(new ParseScoringOfExcelCharts(), "<R FullScore='2' PropKey='SeriesInteriorSolidThemeColor' SheetName='成绩' FndChartIndex='1' StdAnswer='蓝色 强调文字颜色 1,深色 25%'/>", path));
+            AssertFull(ExcelBook.Mark(new ParseScoringOfExcelCharts(), "<R FullScore='2' PropKey='SeriesInteriorSolidThemeColor' SheetName='成绩' FndChartIndex='1' StdAnswer='蓝色 强调文字颜色 1,深色 25%'/>", ChartBook("<a:lumMod val='75000'/>")));
+            // A lighter tint is stored as a modulation with an offset, and the offset is the tint.
+            AssertFull(ExcelBook.Mark(new ParseScoringOfExcelCharts(), "<R FullScore='2' PropKey='SeriesInteriorSolidThemeColor' SheetName='成绩' FndChartIndex='1' StdAnswer='蓝色 强调文字颜色 1,淡色 40%'/>", ChartBook("<a:lumMod val='60000'/><a:lumOff val='40000'/>")));
         }
+
+        static string ChartBook(string shade) => ExcelBook.Create((wb, ws) =>
+        {
+            Write(wb.AddNewPart<ThemePart>(), "<a:theme xmlns:a='http://schemas.openxmlformats.org/drawingml/2006/main' name='Office 主题'><a:themeElements/></a:theme>");
+            var drawing = ws.AddNewPart<DrawingsPart>();
+            drawing.WorksheetDrawing = new DocumentFormat.OpenXml.Drawing.Spreadsheet.WorksheetDrawing();
+            ws.Worksheet.Append(new Drawing { Id = ws.GetIdOfPart(drawing) });
+            Write(drawing.AddNewPart<ChartPart>(), "<c:chartSpace xmlns:c='http://schemas.openxmlformats.org/drawingml/2006/chart' xmlns:a='http://schemas.openxmlformats.org/drawingml/2006/main'><c:chart><c:plotArea><c:barChart><c:barDir val='col'/>" +
+                "<c:ser><c:idx val='0'/><c:order val='0'/><c:spPr><a:solidFill><a:schemeClr val='accent1'>" + shade + "</a:schemeClr></a:solidFill></c:spPr></c:ser></c:barChart></c:plotArea></c:chart></c:chartSpace>");
+        });
 
         static void Write(OpenXmlPart part, string xml)
         {

@@ -25,6 +25,9 @@ namespace Tests.Word
             var doc = Open("<w:p><w:r><w:t>前言</w:t></w:r></w:p><w:p><w:r><w:rPr><w:color w:val='FF0000'/><w:sz w:val='28'/></w:rPr><w:t>计算机</w:t></w:r><w:r><w:t>基础</w:t></w:r></w:p>");
             Check("14", 2, Mark(new ParseScoringOfParaFind(), "<R Para='2' Find='计算机' PropKey='Points' StdAnswer='14' FullScore='2'/>", doc));
             Check("FF0000", 0, Mark(new ParseScoringOfParaFind(), "<R Para='2' Find='计算机' PropKey='FontColor' StdAnswer='0000FF' FullScore='2'/>", doc));
+            // A run in the default format has no run properties; a paragraph past the end is not found.
+            Check("", 0, Mark(new ParseScoringOfParaFind(), "<R Para='2' Find='基础' PropKey='Points' StdAnswer='14' FullScore='2'/>", doc));
+            Check("全文中没有基础信息", 0, Mark(new ParseScoringOfParaFind(), "<R Para='9' Find='基础' PropKey='FillTextEffect' StdAnswer='无' FullScore='2'/>", doc));
         }
 
         const string TextBox = "<w:p><w:r><mc:AlternateContent><mc:Choice Requires='wps'><w:drawing><wp:anchor simplePos='0' relativeHeight='1' behindDoc='0' locked='0' layoutInCell='1' allowOverlap='1'>" +
@@ -37,6 +40,9 @@ namespace Tests.Word
         public void TextFrameFindReadsTextWarp()
         {
             Check("textArchUp", 1, Mark(new ParseScoringOfTextFrameFind(), "<R Find='第一' PropKey='PresetTextWrap' StdAnswer='textArchUp' FullScore='1'/>", Open(TextBox)));
+            // A plain text box has no text warp.
+            Check("", 0, Mark(new ParseScoringOfTextFrameFind(), "<R Find='第一' PropKey='PresetTextWrap' StdAnswer='textArchUp' FullScore='1'/>",
+                Open(TextBox.Replace("<a:prstTxWarp prst='textArchUp'><a:avLst/></a:prstTxWarp>", ""))));
         }
 
         [Fact]
