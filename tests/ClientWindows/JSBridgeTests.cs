@@ -64,7 +64,7 @@ namespace Tests.ClientWindows
             _jsb.Resize(800, 600);
             Assert.Equal(800 << 16 | 600, _jsb.ViewPortSize());
             _jsb.SetWindowPos(10, 20, 700, 500);
-            Assert.Equal(new Rectangle(10, 20, 700, 500), OnUi(() => _launcher.Bounds));
+            Assert.True(Until(() => OnUi(() => _launcher.Bounds) == new Rectangle(10, 20, 700, 500)));
             _jsb.FullScreen();
             Assert.True(_jsb.IsFullScreen());
             _jsb.ExitFullScreen();
