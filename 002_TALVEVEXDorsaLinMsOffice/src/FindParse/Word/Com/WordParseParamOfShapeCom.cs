@@ -275,18 +275,19 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
             {
                 // The wrap type is read before conversion because ConvertToInlineShape discards
                 // it; it is written back onto the re-created shape below.
-                var s1 = doc.Shapes.Range(s).WrapFormat.Type;
-                var rh = doc.Shapes.Range(s).RelativeHorizontalPosition;
-                var rv = doc.Shapes.Range(s).RelativeVerticalPosition;
-                var left = doc.Shapes.Range(s).Left;
-                var top = doc.Shapes.Range(s).Top;
+                var shapeRange = doc.Shapes.Range(s);
+                var s1 = shapeRange.WrapFormat.Type;
+                var rh = shapeRange.RelativeHorizontalPosition;
+                var rv = shapeRange.RelativeVerticalPosition;
+                var left = shapeRange.Left;
+                var top = shapeRange.Top;
                 // The size test runs on the inline form, so floating and inline shapes are
                 // measured through the same Width, Height and Scale properties. Shapes that
                 // cannot be made inline are skipped.
                 InlineShape s2;
                 try
                 {
-                    s2 = doc.Shapes.Range(s).ConvertToInlineShape();
+                    s2 = shapeRange.ConvertToInlineShape();
                 }
                 catch
                 {
