@@ -61,8 +61,12 @@ namespace Tests.Marking
         [Fact]
         public void MixedQuestionMarkedByOpenXml()
         {
-            var result = Mark(Read(MarkFile), AnswerFolder());
+            string dir = AnswerFolder();
+            var result = Mark(Read(MarkFile), dir);
 
+            // The packages of earlier groups are released too: no answer file stays open.
+            foreach (string file in Directory.GetFiles(dir))
+                using (File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
             Assert.Equal(5, result.Score);
             Assert.Equal(ReturnCodeEnum.Succeed, result.RcEnu);
             var points = XElement.Parse(result.MarkDetails).Descendants("Point").Select(p => (string)p.Attribute("Score")).ToArray();

@@ -221,10 +221,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.QuestItem
                 if (wordDocument != null)
                 {
                     wordDocument.Close();
+                    wordDocument = null;
                 }
                 if (excelDocument != null)
                 {
                     excelDocument.Close();
+                    excelDocument = null;
                 }
             }
             catch (Exception ex)
