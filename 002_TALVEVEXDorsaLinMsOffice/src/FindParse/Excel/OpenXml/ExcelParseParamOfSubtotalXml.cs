@@ -66,43 +66,43 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
             Worksheet worksheet = this.sp.Worksheet;
             // The dimension, e.g. "A1:F20", bounds the scan; a single-cell dimension has no colon
             // and is treated as no subtotal set.
-            string text = worksheet.SheetDimension.Reference.ToString().Replace("$", "");
+            string dimension = worksheet.SheetDimension.Reference.ToString().Replace("$", "");
             string startCol = "";
-            string v = "";
+            string endCol = "";
             string address = "";
-            string cellType = "";
+            string subtotalFormula = "";
             string ksAnswerTxt = "";
             string value = "";
-            int num = 0;
-            int num2 = 0;
+            int summaryRow = 0;
+            int subtotalFound = 0;
             Cell cell = null;
-            int num3 = text.IndexOf(":");
-            if (num3 == -1)
+            int dimensionColon = dimension.IndexOf(":");
+            if (dimensionColon == -1)
             {
                 ksAnswerOfString.ErrInfo = "未设置过分类汇总";
                 return ksAnswerOfString;
             }
             // Only one letter is taken for each column, so the parse assumes the used range starts
             // and ends within columns A to Z.
-            startCol = text.Substring(0, 1);
-            v = text.Substring(num3 + 1, 1);
+            startCol = dimension.Substring(0, 1);
+            endCol = dimension.Substring(dimensionColon + 1, 1);
             // Row numbers follow the start letter and the letter after the colon; for "A1:F20"
             // this gives rows 1 and 20.
-            int num4 = Convert.ToInt32(text.Substring(1, num3 - 1));
-            int num5 = Convert.ToInt32(text.Substring(num3 + 2));
+            int startRow = Convert.ToInt32(dimension.Substring(1, dimensionColon - 1));
+            int endRow = Convert.ToInt32(dimension.Substring(dimensionColon + 2));
             int excelRowsMax = ScoringConst.GetExcelRowsMax();
             int excelColsMax = ScoringConst.GetExcelColsMax();
             
             // Clamp the scan to the configured sheet limits so an oversized dimension cannot drive
             // a huge loop.
-            if (num5 > excelRowsMax)
+            if (endRow > excelRowsMax)
             {
-                num5 = excelRowsMax;
+                endRow = excelRowsMax;
             }
-            int num6 = ExcelParseParamOfSubtotalXml.ToIndex(v);
-            if (num6 > excelColsMax)
+            int endColIndex = ExcelParseParamOfSubtotalXml.ToIndex(endCol);
+            if (endColIndex > excelColsMax)
             {
-                num6 = excelColsMax;
+                endColIndex = excelColsMax;
             }
             List<string> list = new List<string>();
             // First collect every cell holding a SUBTOTAL formula, so the row-by-row scan below
@@ -111,12 +111,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
             {
                 if (cellFormula.Parent.GetType() == typeof(Cell))
                 {
-                    Cell cell2 = cellFormula.Parent as Cell;
+                    Cell formulaCell = cellFormula.Parent as Cell;
                     // The prefix check is case-sensitive and requires more than nine characters,
                     // so "SUBTOTAL(" alone is not counted.
                     if (cellFormula.Text.Length > 9 && cellFormula.Text.Substring(0, 9) == "SUBTOTAL(")
                     {
-                        list.Add(cell2.CellReference.ToString().ToUpper());
+                        list.Add(formulaCell.CellReference.ToString().ToUpper());
                     }
                 }
             }
@@ -124,10 +124,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
             {
                 // Scan top to bottom, left to right, and stop at the first SUBTOTAL cell; its row
                 // becomes the summary row used by every property below.
-                for (int i = num4; i <= num5; i++)
+                for (int i = startRow; i <= endRow; i++)
                 {
-                    string text4 = "";
-                    for (int j = ExcelParseParamOfSubtotalXml.ToIndex(startCol); j <= num6; j++)
+                    string formulaText = "";
+                    for (int j = ExcelParseParamOfSubtotalXml.ToIndex(startCol); j <= endColIndex; j++)
                     {
                         address = ExcelParseParamOfSubtotalXml.ToName(j) + i.ToString();
                         if (list.Contains(address.ToUpper()))
@@ -139,24 +139,14 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
                                 if (cellFormula2 != null)
                                 {
                                     CellFormula firstFormula = cell.Descendants<CellFormula>().FirstOrDefault<CellFormula>();
-                                    string text5;
-                                    if (firstFormula == null)
+                                    formulaText = firstFormula == null ? null : firstFormula.Text.ToString();
+                                    if (formulaText.Length > 9)
                                     {
-                                        text5 = null;
-                                    }
-                                    else
-                                    {
-                                        text5 = firstFormula.Text.ToString();
-                                    }
-                                    text4 = text5;
-                                    if (text4.Length > 9)
-                                    {
-                                        string text6 = text4;
-                                        if (text6.Substring(0, 9) == "SUBTOTAL(")
+                                        if (formulaText.Substring(0, 9) == "SUBTOTAL(")
                                         {
-                                            num2 = 1;
-                                            num = i;
-                                            cellType = text4.Replace("$", "");
+                                            subtotalFound = 1;
+                                            summaryRow = i;
+                                            subtotalFormula = formulaText.Replace("$", "");
                                             break;
                                         }
                                     }
@@ -164,56 +154,56 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
                             }
                         }
                     }
-                    if (num2 == 1)
+                    if (subtotalFound == 1)
                     {
                         break;
                     }
                 }
             }
-            if (num2 == 0)
+            if (subtotalFound == 0)
             {
                 ksAnswerOfString.KsAnswerTxt = "未设置过分类汇总";
                 return ksAnswerOfString;
             }
             // Splits the first range argument, e.g. "SUBTOTAL(9,C2:C5)" gives "C2" and "C5"; this
             // assumes a single-letter column and one range with a comma before the colon.
-            int num7 = cellType.IndexOf(",") + 1;
-            int num8 = cellType.IndexOf(":") + 1;
-            string text7 = cellType.Substring(num7, num8 - num7 - 1).Trim();
-            string text8 = cellType.Substring(num8).Replace(")", "").Trim();
-            startCol = text7.Substring(0, 1);
-            v = text8.Substring(0, 1);
-            num4 = Convert.ToInt32(text7.Substring(1));
-            num5 = Convert.ToInt32(text8.Substring(1));
-            bool flag;
-            int toCol;
+            int rangeComma = subtotalFormula.IndexOf(",") + 1;
+            int rangeColon = subtotalFormula.IndexOf(":") + 1;
+            string rangeStart = subtotalFormula.Substring(rangeComma, rangeColon - rangeComma - 1).Trim();
+            string rangeEnd = subtotalFormula.Substring(rangeColon).Replace(")", "").Trim();
+            startCol = rangeStart.Substring(0, 1);
+            endCol = rangeEnd.Substring(0, 1);
+            startRow = Convert.ToInt32(rangeStart.Substring(1));
+            endRow = Convert.ToInt32(rangeEnd.Substring(1));
+            bool totalsBelowData;
+            int belowHeaderRow;
             // When the summary row lies below both ends of its range, the totals sit under the
             // data; the range start row is then kept so that the row above it, the header, can be
             // read.
-            if (num > num4 && num > num5)
+            if (summaryRow > startRow && summaryRow > endRow)
             {
-                flag = true;
-                toCol = num4;
+                totalsBelowData = true;
+                belowHeaderRow = startRow;
             }
             else
             {
-                flag = false;
-                toCol = num;
+                totalsBelowData = false;
+                belowHeaderRow = summaryRow;
             }
             if (excelSubtotalEnu == ExcelSubtotalEnu.SummaryItem)
             {
-                startCol = text.Substring(0, 1);
-                v = text.Substring(num3 + 1, 1);
-                num6 = ExcelParseParamOfSubtotalXml.ToIndex(v);
-                if (num6 > excelColsMax)
+                startCol = dimension.Substring(0, 1);
+                endCol = dimension.Substring(dimensionColon + 1, 1);
+                endColIndex = ExcelParseParamOfSubtotalXml.ToIndex(endCol);
+                if (endColIndex > excelColsMax)
                 {
-                    num6 = excelColsMax;
+                    endColIndex = excelColsMax;
                 }
                 // Formula cells with a value on the summary row are summed columns; the name for
-                // each is read from the row above toCol and the names are joined with "、".
-                for (int k = ExcelParseParamOfSubtotalXml.ToIndex(startCol); k <= num6; k++)
+                // each is read from the row above belowHeaderRow and joined with "、".
+                for (int k = ExcelParseParamOfSubtotalXml.ToIndex(startCol); k <= endColIndex; k++)
                 {
-                    address = ExcelParseParamOfSubtotalXml.ToName(k) + num.ToString();
+                    address = ExcelParseParamOfSubtotalXml.ToName(k) + summaryRow.ToString();
                     value = this.GetCellValue(ref cell, address);
                     if (cell != null)
                     {
@@ -222,7 +212,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
                         {
                             if (!string.IsNullOrEmpty(value))
                             {
-                                address = ExcelParseParamOfSubtotalXml.ToName(k) + (toCol - 1).ToString();
+                                address = ExcelParseParamOfSubtotalXml.ToName(k) + (belowHeaderRow - 1).ToString();
                                 value = this.GetCellValue(ref cell, address);
                                 ksAnswerTxt = (string.IsNullOrEmpty(ksAnswerTxt) ? value : (ksAnswerTxt + "、" + value));
                             }
@@ -235,31 +225,31 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
             {
                 // Everything between "SUBTOTAL(" and the first comma is the function number, e.g.
                 // "9" from "SUBTOTAL(9,C2:C5)".
-                ksAnswerTxt = cellType.Substring(9);
-                num7 = ksAnswerTxt.IndexOf(",");
-                ksAnswerTxt = ksAnswerTxt.Substring(0, num7);
+                ksAnswerTxt = subtotalFormula.Substring(9);
+                rangeComma = ksAnswerTxt.IndexOf(",");
+                ksAnswerTxt = ksAnswerTxt.Substring(0, rangeComma);
                 ksAnswerOfString.KsAnswerTxt = ksAnswerTxt;
             }
             else if (excelSubtotalEnu == ExcelSubtotalEnu.CategoryField)
             {
-                startCol = text.Substring(0, 1);
-                v = text.Substring(num3 + 1, 1);
-                num6 = ExcelParseParamOfSubtotalXml.ToIndex(v);
-                if (num6 > excelColsMax)
+                startCol = dimension.Substring(0, 1);
+                endCol = dimension.Substring(dimensionColon + 1, 1);
+                endColIndex = ExcelParseParamOfSubtotalXml.ToIndex(endCol);
+                if (endColIndex > excelColsMax)
                 {
-                    num6 = excelColsMax;
+                    endColIndex = excelColsMax;
                 }
                 // Non-formula cells with a value on the summary row mark the grouping column,
                 // whose header is read the same way as the summary items.
-                for (int l = ExcelParseParamOfSubtotalXml.ToIndex(startCol); l <= num6; l++)
+                for (int l = ExcelParseParamOfSubtotalXml.ToIndex(startCol); l <= endColIndex; l++)
                 {
-                    address = ExcelParseParamOfSubtotalXml.ToName(l) + num.ToString();
+                    address = ExcelParseParamOfSubtotalXml.ToName(l) + summaryRow.ToString();
                     value = this.GetCellValue(ref cell, address);
                     if (cell != null)
                     {
                         if (cell.Descendants<CellFormula>().FirstOrDefault<CellFormula>() == null && !string.IsNullOrEmpty(value))
                         {
-                            address = ExcelParseParamOfSubtotalXml.ToName(l) + (toCol - 1).ToString();
+                            address = ExcelParseParamOfSubtotalXml.ToName(l) + (belowHeaderRow - 1).ToString();
                             value = this.GetCellValue(ref cell, address);
                             ksAnswerTxt = (string.IsNullOrEmpty(ksAnswerTxt) ? value : (ksAnswerTxt + "、" + value));
                         }
@@ -269,7 +259,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
             }
             else if (excelSubtotalEnu == ExcelSubtotalEnu.SubTotalDataShowPosition)
             {
-                if (flag)
+                if (totalsBelowData)
                 {
                     ksAnswerOfString.KsAnswerTxt = "true";
                 }
