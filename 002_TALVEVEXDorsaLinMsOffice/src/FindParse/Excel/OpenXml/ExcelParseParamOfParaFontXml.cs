@@ -62,36 +62,36 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
                 // The filter range is stored as the built-in name "_xlnm._FilterDatabase"; a
                 // workbook without defined names gives none.
                 int count = this.wbPart.Workbook.DefinedNames == null ? 0 : this.wbPart.Workbook.DefinedNames.Count();
-                string text = "";
+                string filterRange = "";
                 for (int i = 0; i < count; i++)
                 {
                     DefinedName definedName = (DefinedName)this.wbPart.Workbook.DefinedNames.ElementAt(i);
-                    string text2 = (string)definedName.Name;
-                    if (text2 == "_xlnm._FilterDatabase" && (definedName.LocalSheetId == null || definedName.LocalSheetId.Value == sheetIndex))
+                    string name = (string)definedName.Name;
+                    if (name == "_xlnm._FilterDatabase" && (definedName.LocalSheetId == null || definedName.LocalSheetId.Value == sheetIndex))
                     {
-                        text = definedName.Text;
+                        filterRange = definedName.Text;
                         // The loop index is reused as a scratch position, which is harmless only
                         // because the loop is left with break right after.
-                        i = text.IndexOf("!");
+                        i = filterRange.IndexOf("!");
                         if (i != -1)
                         {
                             // Drops the sheet prefix and the dollar signs, e.g.
                             // "Sheet1!$A$1:$F$20" gives "A1:F20"; text without a "!" is returned
                             // as is.
-                            text = text.Substring(i + 1);
-                            i = text.IndexOf("$");
+                            filterRange = filterRange.Substring(i + 1);
+                            i = filterRange.IndexOf("$");
                             if (i != -1)
                             {
-                                i = text.IndexOf(":");
+                                i = filterRange.IndexOf(":");
                                 if (i != -1)
                                 {
                                     // Dollar signs are stripped only when the reference is a
                                     // range; a single absolute cell keeps them.
-                                    text = text.Replace("$", "");
+                                    filterRange = filterRange.Replace("$", "");
                                 }
                             }
                         }
-                        ksAnswerOfString.KsAnswerTxt = text;
+                        ksAnswerOfString.KsAnswerTxt = filterRange;
                         break;
                     }
                 }
@@ -99,36 +99,36 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
             }
             if (excelParaFontEnu == ExcelParaFontEnu.CriteriaRange)
             {
-                int count2 = this.wbPart.Workbook.DefinedNames == null ? 0 : this.wbPart.Workbook.DefinedNames.Count();
-                string text3 = "";
-                for (int j = 0; j < count2; j++)
+                int count = this.wbPart.Workbook.DefinedNames == null ? 0 : this.wbPart.Workbook.DefinedNames.Count();
+                string criteriaRange = "";
+                for (int j = 0; j < count; j++)
                 {
-                    DefinedName definedName2 = (DefinedName)this.wbPart.Workbook.DefinedNames.ElementAt(j);
-                    string text4 = (string)definedName2.Name;
+                    DefinedName definedName = (DefinedName)this.wbPart.Workbook.DefinedNames.ElementAt(j);
+                    string name = (string)definedName.Name;
                     // Advanced-filter criteria are stored as the built-in name "_xlnm.Criteria";
                     // if it is missing the answer is an empty string.
-                    if (text4 == "_xlnm.Criteria" && (definedName2.LocalSheetId == null || definedName2.LocalSheetId.Value == sheetIndex))
+                    if (name == "_xlnm.Criteria" && (definedName.LocalSheetId == null || definedName.LocalSheetId.Value == sheetIndex))
                     {
-                        text3 = definedName2.Text;
-                        j = text3.IndexOf("!");
+                        criteriaRange = definedName.Text;
+                        j = criteriaRange.IndexOf("!");
                         if (j != -1)
                         {
-                            text3 = text3.Substring(j + 1);
-                            j = text3.IndexOf("$");
+                            criteriaRange = criteriaRange.Substring(j + 1);
+                            j = criteriaRange.IndexOf("$");
                             if (j != -1)
                             {
-                                j = text3.IndexOf(":");
+                                j = criteriaRange.IndexOf(":");
                                 if (j != -1)
                                 {
-                                    text3 = text3.Replace("$", "");
+                                    criteriaRange = criteriaRange.Replace("$", "");
                                 }
                             }
                         }
-                        ksAnswerOfString.KsAnswerTxt = text3;
+                        ksAnswerOfString.KsAnswerTxt = criteriaRange;
                         break;
                     }
                 }
-                ksAnswerOfString.KsAnswerTxt = text3;
+                ksAnswerOfString.KsAnswerTxt = criteriaRange;
             }
             return ksAnswerOfString;
         }
