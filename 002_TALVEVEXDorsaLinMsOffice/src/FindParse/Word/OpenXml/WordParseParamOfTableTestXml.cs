@@ -114,8 +114,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 string strTableBorderUp1 = "";
                 string strTableBorderUp2 = "";
                 string strTableBorderUp3 = "";
-                int loopCounter2;//亮度数值
-                int loopCounter5;//淡色数值
+                int shade;//亮度数值
+                int tint;//淡色数值
                 string strtopColor = "";
                 string strrighttColor = "";
                 string strbottomColor = "";
@@ -148,24 +148,24 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                         if (topBorders.ThemeShade != null)
                         {
                             // themeShade is a two-digit hex byte.
-                            loopCounter2 = Convert.ToInt32(topBorders.ThemeShade.Value, 16);
+                            shade = Convert.ToInt32(topBorders.ThemeShade.Value, 16);
                             // The byte is turned into a "darker by" percentage. For example, "BF"
                             // = 191, 191/255*100 = 74.9, which rounds to 75, and 100 - 75 gives
                             // 25, so the text is "深色 25%". Convert.ToInt32 on a double rounds
                             // halves to the even number.
-                            loopCounter2 = 100 - Convert.ToInt32((loopCounter2 / 255.0) * 100);
+                            shade = 100 - Convert.ToInt32((shade / 255.0) * 100);
                             // Shade and tint texts have no separator. If both attributes are
                             // present, the two texts are joined directly.
-                            strTableBorderUp3 = "深色 " + loopCounter2.ToString()+"%";
+                            strTableBorderUp3 = "深色 " + shade.ToString()+"%";
                         }
                         //设置边框主题色淡化
                         if (topBorders.ThemeTint != null)
                         {
                             // themeTint uses the same formula. For example, "99" = 153,
                             // 153/255*100 = 60, and 100 - 60 gives 40, so the text is "淡色 40%".
-                            loopCounter5 = Convert.ToInt32(topBorders.ThemeTint.Value, 16);
-                            loopCounter5 = 100 - Convert.ToInt32((loopCounter5 / 255.0) * 100);
-                            strTableBorderUp = "淡色 "+loopCounter5.ToString() + "%";
+                            tint = Convert.ToInt32(topBorders.ThemeTint.Value, 16);
+                            tint = 100 - Convert.ToInt32((tint / 255.0) * 100);
+                            strTableBorderUp = "淡色 "+tint.ToString() + "%";
                         }
                         // Both strings stay empty only when ThemeColor is absent. This means the
                         // border uses an RGB or automatic colour, which the answer reports as not
@@ -209,16 +209,16 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                         //设置边框主题色加深
                         if (rightBorders.ThemeShade != null)
                         {
-                            loopCounter2 = Convert.ToInt32(rightBorders.ThemeShade.Value, 16);
-                            loopCounter2 = 100 - Convert.ToInt32((loopCounter2 / 255.0) * 100);
-                            strTableBorderUp3 = "深色 " + loopCounter2.ToString() + "%";
+                            shade = Convert.ToInt32(rightBorders.ThemeShade.Value, 16);
+                            shade = 100 - Convert.ToInt32((shade / 255.0) * 100);
+                            strTableBorderUp3 = "深色 " + shade.ToString() + "%";
                         }
                         //设置边框主题色淡化
                         if (rightBorders.ThemeTint != null)
                         {
-                            loopCounter5 = Convert.ToInt32(rightBorders.ThemeTint.Value, 16);
-                            loopCounter5 = 100 - Convert.ToInt32((loopCounter5 / 255.0) * 100);
-                            strTableBorderUp = "淡色 " + loopCounter5.ToString() + "%";
+                            tint = Convert.ToInt32(rightBorders.ThemeTint.Value, 16);
+                            tint = 100 - Convert.ToInt32((tint / 255.0) * 100);
+                            strTableBorderUp = "淡色 " + tint.ToString() + "%";
                         }
                         if (strTableBorderUp1 == "" && strTableBorderUp2 == "")
                         {
@@ -253,16 +253,16 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                         //设置边框主题色加深
                         if (bottomBorders.ThemeShade != null)
                         {
-                            loopCounter2 = Convert.ToInt32(bottomBorders.ThemeShade.Value, 16);
-                            loopCounter2 = 100 - Convert.ToInt32((loopCounter2 / 255.0) * 100);
-                            strTableBorderUp3 = "深色 " + loopCounter2.ToString() + "%";
+                            shade = Convert.ToInt32(bottomBorders.ThemeShade.Value, 16);
+                            shade = 100 - Convert.ToInt32((shade / 255.0) * 100);
+                            strTableBorderUp3 = "深色 " + shade.ToString() + "%";
                         }
                         //设置边框主题色淡化
                         if (bottomBorders.ThemeTint != null)
                         {
-                            loopCounter5 = Convert.ToInt32(bottomBorders.ThemeTint.Value, 16);
-                            loopCounter5 = 100 - Convert.ToInt32((loopCounter5 / 255.0) * 100);
-                            strTableBorderUp = "淡色 " + loopCounter5.ToString() + "%";
+                            tint = Convert.ToInt32(bottomBorders.ThemeTint.Value, 16);
+                            tint = 100 - Convert.ToInt32((tint / 255.0) * 100);
+                            strTableBorderUp = "淡色 " + tint.ToString() + "%";
                         }
                         if (strTableBorderUp1 == "" && strTableBorderUp2 == "")
                         {
@@ -297,16 +297,16 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                         //设置边框主题色加深
                         if (leftBorders.ThemeShade != null)
                         {
-                            loopCounter2 = Convert.ToInt32(leftBorders.ThemeShade.Value, 16);
-                            loopCounter2 = 100 - Convert.ToInt32((loopCounter2 / 255.0) * 100);
-                            strTableBorderUp3 = "深色 " + loopCounter2.ToString() + "%";
+                            shade = Convert.ToInt32(leftBorders.ThemeShade.Value, 16);
+                            shade = 100 - Convert.ToInt32((shade / 255.0) * 100);
+                            strTableBorderUp3 = "深色 " + shade.ToString() + "%";
                         }
                         //设置边框主题色淡化
                         if (leftBorders.ThemeTint != null)
                         {
-                            loopCounter5 = Convert.ToInt32(leftBorders.ThemeTint.Value, 16);
-                            loopCounter5 = 100 - Convert.ToInt32((loopCounter5 / 255.0) * 100);
-                            strTableBorderUp = "淡色 " + loopCounter5.ToString() + "%";
+                            tint = Convert.ToInt32(leftBorders.ThemeTint.Value, 16);
+                            tint = 100 - Convert.ToInt32((tint / 255.0) * 100);
+                            strTableBorderUp = "淡色 " + tint.ToString() + "%";
                         }
                         if (strTableBorderUp1 == "" && strTableBorderUp2 == "")
                         {
@@ -499,8 +499,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 string strTableBorderInside1 = "";
                 string strTableBorderInside2 = "";
                 string strTableBorderInside3 = "";
-                int loopCounter6;//亮度数值
-                int loopCounter7;//淡色数值
+                int shade;//亮度数值
+                int tint;//淡色数值
                 string strInside = "";
                 string strInside1 = "";
 
@@ -525,15 +525,15 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                         }
                         if (insideHBorders.ThemeShade != null)
                         {
-                            loopCounter6 = Convert.ToInt32(insideHBorders.ThemeShade.Value, 16);
-                            loopCounter6 = 100 - Convert.ToInt32((loopCounter6 / 255.0) * 100);
-                            strTableBorderInside3 = "深色 " + loopCounter6.ToString()+"%";
+                            shade = Convert.ToInt32(insideHBorders.ThemeShade.Value, 16);
+                            shade = 100 - Convert.ToInt32((shade / 255.0) * 100);
+                            strTableBorderInside3 = "深色 " + shade.ToString()+"%";
                         }
                         if (insideHBorders.ThemeTint != null)
                         {
-                            loopCounter7 = Convert.ToInt32(insideHBorders.ThemeTint.Value, 16);
-                            loopCounter7 = 100 - Convert.ToInt32((loopCounter7 / 255.0) * 100);
-                            strTableBorderInside = "淡色 " + loopCounter7.ToString() + "%";
+                            tint = Convert.ToInt32(insideHBorders.ThemeTint.Value, 16);
+                            tint = 100 - Convert.ToInt32((tint / 255.0) * 100);
+                            strTableBorderInside = "淡色 " + tint.ToString() + "%";
                         }
                         if (strTableBorderInside1 == "" && strTableBorderInside2 == "")
                         {
@@ -558,15 +558,15 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             }
                             if (cellBottomBorder.ThemeShade != null)
                             {
-                                loopCounter6 = Convert.ToInt32(cellBottomBorder.ThemeShade.Value, 16);
-                                loopCounter6 = 100 - Convert.ToInt32((loopCounter6 / 255.0) * 100);
-                                strTableBorderInside3 = "深色 " + loopCounter6.ToString() + "%";
+                                shade = Convert.ToInt32(cellBottomBorder.ThemeShade.Value, 16);
+                                shade = 100 - Convert.ToInt32((shade / 255.0) * 100);
+                                strTableBorderInside3 = "深色 " + shade.ToString() + "%";
                             }
                             if (cellBottomBorder.ThemeTint != null)
                             {
-                                loopCounter7 = Convert.ToInt32(cellBottomBorder.ThemeTint.Value, 16);
-                                loopCounter7 = 100 - Convert.ToInt32((loopCounter7 / 255.0) * 100);
-                                strTableBorderInside = "淡色 " + loopCounter7.ToString() + "%";
+                                tint = Convert.ToInt32(cellBottomBorder.ThemeTint.Value, 16);
+                                tint = 100 - Convert.ToInt32((tint / 255.0) * 100);
+                                strTableBorderInside = "淡色 " + tint.ToString() + "%";
                             }
                             if (strTableBorderInside1 == "" && strTableBorderInside2 == "")
                             {
@@ -608,15 +608,15 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                         }
                         if (insideVBorders.ThemeShade != null)
                         {
-                            loopCounter6 = Convert.ToInt32(insideVBorders.ThemeShade.Value, 16);
-                            loopCounter6 = 100 - Convert.ToInt32((loopCounter6 / 255.0) * 100);
-                            strTableBorderInside3 = "深色 " + loopCounter6.ToString() + "%";
+                            shade = Convert.ToInt32(insideVBorders.ThemeShade.Value, 16);
+                            shade = 100 - Convert.ToInt32((shade / 255.0) * 100);
+                            strTableBorderInside3 = "深色 " + shade.ToString() + "%";
                         }
                         if (insideVBorders.ThemeTint != null)
                         {
-                            loopCounter7 = Convert.ToInt32(insideVBorders.ThemeTint.Value, 16);
-                            loopCounter7 = 100 - Convert.ToInt32((loopCounter7 / 255.0) * 100);
-                            strTableBorderInside = "淡色 " + loopCounter7.ToString() + "%";
+                            tint = Convert.ToInt32(insideVBorders.ThemeTint.Value, 16);
+                            tint = 100 - Convert.ToInt32((tint / 255.0) * 100);
+                            strTableBorderInside = "淡色 " + tint.ToString() + "%";
                         }
                         if (strTableBorderInside1 == "" && strTableBorderInside2 == "")
                         {
@@ -644,15 +644,15 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             }
                             if (cellRightBorder.ThemeShade != null)
                             {
-                                loopCounter6 = Convert.ToInt32(cellRightBorder.ThemeShade.Value, 16);
-                                loopCounter6 = 100 - Convert.ToInt32((loopCounter6 / 255.0) * 100);
-                                strTableBorderInside3 = "深色 " + loopCounter6.ToString() + "%";
+                                shade = Convert.ToInt32(cellRightBorder.ThemeShade.Value, 16);
+                                shade = 100 - Convert.ToInt32((shade / 255.0) * 100);
+                                strTableBorderInside3 = "深色 " + shade.ToString() + "%";
                             }
                             if (cellRightBorder.ThemeTint != null)
                             {
-                                loopCounter7 = Convert.ToInt32(cellRightBorder.ThemeTint.Value, 16);
-                                loopCounter7 = 100 - Convert.ToInt32((loopCounter7 / 255.0) * 100);
-                                strTableBorderInside = "淡色 " + loopCounter7.ToString() + "%";
+                                tint = Convert.ToInt32(cellRightBorder.ThemeTint.Value, 16);
+                                tint = 100 - Convert.ToInt32((tint / 255.0) * 100);
+                                strTableBorderInside = "淡色 " + tint.ToString() + "%";
                             }
                             if (strTableBorderInside1 == "" && strTableBorderInside2 == "")
                             {
