@@ -1206,84 +1206,84 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                         // "Office 主题", takes the default branch and yields column labels instead
                         // of colour names.
                         case "Office 主题\u200B\u200B":
-                            string retstrTempTemp = "";
+                            string colorName = "";
                             switch (tTestContent)
                             {
                                 case "13":
-                                    retstrTempTemp = "白色";
+                                    colorName = "白色";
                                     break;
                                 case "14":
-                                    retstrTempTemp = "黑色";
+                                    colorName = "黑色";
                                     break;
                                 case "15":
-                                    retstrTempTemp = "茶色";
+                                    colorName = "茶色";
                                     break;
                                 case "16":
-                                    retstrTempTemp = "深蓝";
+                                    colorName = "深蓝";
                                     break;
                                 case "4":
-                                    retstrTempTemp = "蓝色";
+                                    colorName = "蓝色";
                                     break;
                                 case "5":
-                                    retstrTempTemp = "红色";
+                                    colorName = "红色";
                                     break;
                                 case "6":
-                                    retstrTempTemp = "橄榄色";
+                                    colorName = "橄榄色";
                                     break;
                                 case "7":
-                                    retstrTempTemp = "紫色";
+                                    colorName = "紫色";
                                     break;
                                 case "8":
-                                    retstrTempTemp = "水绿色";
+                                    colorName = "水绿色";
                                     break;
                                 case "9":
-                                    retstrTempTemp = "橙色";
+                                    colorName = "橙色";
                                     break;
                                 default:
                                     break;
                             }
-                            retstrTemp = retstrTempTemp;
+                            retstrTemp = colorName;
                             break;
                         // Any theme other than the one named above gets column positions instead
                         // of colour names.
                         default:
-                            string retstrTempTemper = "";
+                            string columnLabel = "";
                             switch (tTestContent)
                             {
                                 case "13":
-                                    retstrTempTemper = "第一列";
+                                    columnLabel = "第一列";
                                     break;
                                 case "14":
-                                    retstrTempTemper = "第二列";
+                                    columnLabel = "第二列";
                                     break;
                                 case "15":
-                                    retstrTempTemper = "第三列";
+                                    columnLabel = "第三列";
                                     break;
                                 case "16":
-                                    retstrTempTemper = "第四列";
+                                    columnLabel = "第四列";
                                     break;
                                 case "4":
-                                    retstrTempTemper = "第五列";
+                                    columnLabel = "第五列";
                                     break;
                                 case "5":
-                                    retstrTempTemper = "第六列";
+                                    columnLabel = "第六列";
                                     break;
                                 case "6":
-                                    retstrTempTemper = "第七列";
+                                    columnLabel = "第七列";
                                     break;
                                 case "7":
-                                    retstrTempTemper = "第八列";
+                                    columnLabel = "第八列";
                                     break;
                                 case "8":
-                                    retstrTempTemper = "第九列";
+                                    columnLabel = "第九列";
                                     break;
                                 case "9":
-                                    retstrTempTemper = "第十列";
+                                    columnLabel = "第十列";
                                     break;
                                 default:
                                     break;
                             }
-                            retstrTemp = retstrTempTemper;
+                            retstrTemp = columnLabel;
                             break;
                     }
                     break;
