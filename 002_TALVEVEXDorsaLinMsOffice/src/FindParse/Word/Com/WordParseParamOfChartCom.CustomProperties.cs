@@ -26,17 +26,17 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                     {
                         // Any start angle above zero counts as set, so an angle of exactly zero
                         // reads as False.
-                        str += string.Format("第一扇区起始角度:{0}|", (string)(chartObj.ChartGroups(SeriesIndex).FirstSliceAngle > 0).ToString());
+                        str += string.Format("第一扇区起始角度:{0}|", (chartObj.ChartGroups(SeriesIndex).FirstSliceAngle > 0).ToString());
                     }
                     if (Define1.Contains("饼图分离程度"))
                     {
                         Word::Series series = (Word::Series)chartObj.SeriesCollection(SeriesIndex);
-                        bool flag1 = series.Explosion > 0;
+                        bool exploded = series.Explosion > 0;
                         // When the series as a whole is not exploded, separation can still count
                         // as set if enough single points are pulled out.
-                        if (flag1 == false)
+                        if (exploded == false)
                         {
-                            int num1 = 0;
+                            int explodedPoints = 0;
                             // Point indexes are 1-based, so the loop runs from 1 through Count
                             // inclusive.
                             for (int i = 1; i <= series.Points().Count; i++)
@@ -44,14 +44,14 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                                 Word::Point point = (Word::Point)series.Points(i);
                                 if (point.Explosion > 0)
                                 {
-                                    num1++;
+                                    explodedPoints++;
                                 }
                             }
                             // With Find_SeriesPoints at zero or below, this is True even when no
                             // point is exploded.
-                            flag1 = (num1 >= this.Find_SeriesPoints);
+                            exploded = (explodedPoints >= this.Find_SeriesPoints);
                         }
-                        str += string.Format("饼图分离程度:{0}|", flag1.ToString());
+                        str += string.Format("饼图分离程度:{0}|", exploded.ToString());
                     }
                 }
                 else

@@ -16,11 +16,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
     /// </summary>
     private bool IsGroupPic(Shape s)
     {
-      bool flag = s.Type == MsoShapeType.msoGroup;
       bool result;
-      if (flag)
+      if (s.Type == MsoShapeType.msoGroup)
       {
-        bool flag2 = true;
+        bool allPictures = true;
         try
         {
           using (IEnumerator<object> enumerator = s.GroupItems.Cast<object>().GetEnumerator())
@@ -30,10 +29,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
               dynamic i = enumerator.Current;
               // GroupItems is read late-bound, so the member's Type is cast back to MsoShapeType;
               // the first non-picture ends the scan.
-              bool flag3 = (MsoShapeType)i.Type != MsoShapeType.msoPicture;
-              if (flag3)
+              if ((MsoShapeType)i.Type != MsoShapeType.msoPicture)
               {
-                flag2 = false;
+                allPictures = false;
                 break;
               }
             }
@@ -42,9 +40,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
         catch
         {
           // Any COM or binding failure while reading members counts as not a picture group.
-          flag2 = false;
+          allPictures = false;
         }
-        result = flag2;
+        result = allPictures;
       }
       else
       {

@@ -1141,12 +1141,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                 // description.
                 ShapeRange shpRang = doc.Tables[TableNo].Cell(Row, Col).Range.ShapeRange;
                 InlineShapes inlShp = doc.Tables[TableNo].Cell(Row, Col).Range.InlineShapes;
-                int iiii = 0;
+                int matchCount = 0;
                 foreach (Shape shp in shpRang)
                 {
                     if (shp.Type.ToString().ToUpper().Contains(this.Find.ToUpper()))
                     {
-                        iiii++;
+                        matchCount++;
                         ksResult.KsAnswerDescription += shp.Type.ToString();
                     }
                 }
@@ -1154,11 +1154,11 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
                 {
                     if (inlShp1.Type.ToString().ToUpper().Contains(this.Find.ToUpper()))
                     {
-                        iiii++;
+                        matchCount++;
                         ksResult.KsAnswerDescription += inlShp1.Type.ToString();
                     }
                 }
-                ksResult.KsAnswerTxt = iiii.ToString();
+                ksResult.KsAnswerTxt = matchCount.ToString();
                 return ksResult;
             }
             else if (wpsEnu == WordTableTestRowColEnum.TableStyleOptions)//表格样式选项
