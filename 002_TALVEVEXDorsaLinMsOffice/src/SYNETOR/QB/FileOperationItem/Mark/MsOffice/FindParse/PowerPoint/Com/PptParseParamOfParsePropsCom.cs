@@ -122,8 +122,8 @@ namespace SYNETOR.QB.FileOperationItem.Mark.MsOffice.FindParse.PowerPoint.Com
                              string findLayoutName)
         {
             KsAnswerOfString ksAnwer = new KsAnswerOfString();
-            int count21 = objPres.Designs.Count;
-            for (int i = 1; i <= count21; i++)
+            int designCount = objPres.Designs.Count;
+            for (int i = 1; i <= designCount; i++)
             {
                 // Spaces are stripped only from the design name, not from findDesignName, and the
                 // test is a case-sensitive Contains. The first design that matches wins; if its
@@ -296,8 +296,8 @@ namespace SYNETOR.QB.FileOperationItem.Mark.MsOffice.FindParse.PowerPoint.Com
         {
             KsAnswerOfString ksAnwer = new KsAnswerOfString();
             
-            int count21 = objPres.Designs.Count;
-            for (int i=1; i <= count21; i++)
+            int designCount = objPres.Designs.Count;
+            for (int i=1; i <= designCount; i++)
             {
                 string designName = objPres.Designs[i].Name.Replace(" ", "");
                 if (designName.Contains(findDesignName))
@@ -440,8 +440,8 @@ namespace SYNETOR.QB.FileOperationItem.Mark.MsOffice.FindParse.PowerPoint.Com
             // taken from the matched design or layout rather than from a slide.
             if (FINDTYPE_MASTER.Equals(this.Find) || FINDTYPE_MASTERLAYOUT.Equals(this.Find))
             {
-                int count21 = objPres.Designs.Count;
-                for (int i = 1; i <= count21; i++)
+                int designCount = objPres.Designs.Count;
+                for (int i = 1; i <= designCount; i++)
                 {
                     string designName = objPres.Designs[i].Name.Replace(" ", "");
                     if (designName.Contains(findDesignName))
@@ -597,8 +597,8 @@ namespace SYNETOR.QB.FileOperationItem.Mark.MsOffice.FindParse.PowerPoint.Com
             string strParams)
         {
             KsAnswerOfString ksAnwer = new KsAnswerOfString();
-            int count21 = objPres.Designs.Count;
-            for (int i=1; i <= count21; i++)
+            int designCount = objPres.Designs.Count;
+            for (int i=1; i <= designCount; i++)
             {
                 string designName = objPres.Designs[i].Name.Replace(" ", "");
                 if (designName.Contains(findDesignName))
