@@ -92,27 +92,27 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.Com
             if (propKey == WordFormatParaGraphEnum.LineUnitBefore)
             {
                 float lineupbefore = doc.Paragraphs[Para].LineUnitBefore;
-                string spaceBefore = lineupbefore.ToString();
+                string lineUnitBeforeText = lineupbefore.ToString();
                 // When no line-unit spacing is set, LineUnitBefore reads 0, so the value is taken
                 // from SpaceBefore in points, divided by 12 and rounded to one decimal: 18 points
                 // gives "1.5".
                 if (IsEqualFloat(lineupbefore, 0))
                 {
-                    spaceBefore = Math.Round(doc.Paragraphs[Para].SpaceBefore / 12, 1).ToString();
+                    lineUnitBeforeText = Math.Round(doc.Paragraphs[Para].SpaceBefore / 12, 1).ToString();
                 }
-                resultAns.KsAnswerTxt = spaceBefore;
+                resultAns.KsAnswerTxt = lineUnitBeforeText;
             }
             else if (propKey == WordFormatParaGraphEnum.LineUnitAfter)
             {
                 float lineUnitAfter = doc.Paragraphs[Para].LineUnitAfter;
-                string spaceAfter = lineUnitAfter.ToString();
+                string lineUnitAfterText = lineUnitAfter.ToString();
                 // Same fallback as spacing before: with LineUnitAfter at 0, SpaceAfter of 6 points
                 // is reported as "0.5".
                 if (IsEqualFloat(lineUnitAfter, 0))
                 {
-                    spaceAfter = Math.Round(doc.Paragraphs[Para].SpaceAfter / 12, 1).ToString();
+                    lineUnitAfterText = Math.Round(doc.Paragraphs[Para].SpaceAfter / 12, 1).ToString();
                 }
-                resultAns.KsAnswerTxt = spaceAfter;
+                resultAns.KsAnswerTxt = lineUnitAfterText;
             }
             else if (propKey == WordFormatParaGraphEnum.ParaStyle)
             {
