@@ -11,6 +11,7 @@ using Ionic.Zip;
 using Newtonsoft.Json.Linq;
 using WELSAVIO.Base.Form;
 using WELSAVIO.Base.JSB;
+using WELSAVIO.Base.Util.FS;
 using Xunit;
 
 namespace Tests.ClientWindows
@@ -96,7 +97,12 @@ namespace Tests.ClientWindows
             File.WriteAllText(Path.Combine(src, "sub", "b.txt"), "b");
             var a = Path.Combine(src, "a.txt");
 
-            Assert.Equal("data:application/stream;base64,YWJj", _jsb.GetFileAsDataURL(a));
+            // Only files under the application or the candidates' folder are read.
+            Assert.Throws<UnauthorizedAccessException>(() => _jsb.GetFileAsDataURL(a));
+            var ks = Directory.CreateDirectory(Path.Combine(FileSynchronizer.KsFileDirectory, Path.GetFileName(_dir))).FullName;
+            File.Copy(a, Path.Combine(ks, "a.txt"));
+            Assert.Equal("data:application/stream;base64,YWJj", _jsb.GetFileAsDataURL(Path.Combine(ks, "a.txt")));
+            Directory.Delete(ks, true);
             var dst = Directory.CreateDirectory(Path.Combine(_dir, "dst")).FullName;
             File.WriteAllText(Path.Combine(dst, "a.txt"), "old");
             _jsb.CopyFilesToDir(dst, new JArray(a, Path.Combine(src, "sub", "b.txt")).ToString());

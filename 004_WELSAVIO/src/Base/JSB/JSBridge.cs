@@ -973,6 +973,11 @@ namespace WELSAVIO.Base.JSB
         /// <returns></returns>
         public string GetFileAsDataURL(string path)
         {
+            // Only files under the application folder or the candidates' folder are read.
+            path = Path.GetFullPath(Path.Combine(Application.StartupPath, path));
+            var folders = new[] { Application.StartupPath, FileSynchronizer.KsFileDirectory };
+            if (!folders.Any(folder => path.StartsWith(Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase)))
+                throw new UnauthorizedAccessException("Path is outside the application and candidates' directories");
             var openFile = new DataURL(Convert.ToBase64String(File.ReadAllBytes(path)), "application/stream");
             return openFile.Content();
         }
