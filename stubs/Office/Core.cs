@@ -206,7 +206,7 @@ namespace Microsoft.Office.Core
     public enum MsoAutoShapeType { }
     public enum MsoBevelType { msoBevelNone = 1 }
     public enum MsoFillType { msoFillMixed = -2, msoFillSolid = 1, msoFillPatterned = 2, msoFillGradient = 3, msoFillTextured = 4, msoFillPicture = 6 }
-    public enum MsoLineDashStyle { msoLineSolid = 1, msoLineSquareDot = 2, msoLineRoundDot = 3, msoLineDash = 4, msoLineDashDot = 5, msoLineDashDotDot = 6, msoLineLongDash = 7, msoLineLongDashDot = 8 }
+    public enum MsoLineDashStyle { msoLineSolid = 1, msoLineSquareDot = 2, msoLineRoundDot = 3, msoLineDash = 4, msoLineDashDot = 5, msoLineDashDotDot = 6, msoLineLongDash = 7, msoLineLongDashDot = 8, msoLineLongDashDotDot = 9 }
     public enum MsoLineStyle { }
     public enum MsoOrientation { msoOrientationHorizontal = 1, msoOrientationVertical = 2 }
     public enum MsoPatternType { }

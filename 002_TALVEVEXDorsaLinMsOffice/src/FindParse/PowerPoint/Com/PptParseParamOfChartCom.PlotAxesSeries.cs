@@ -142,10 +142,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                             resultStr += "实线";
                             break;
                         case (int)Microsoft.Office.Core.MsoLineDashStyle.msoLineSquareDot:
-                            resultStr += "圆点";
+                            resultStr += "方点";
                             break;
                         case (int)Microsoft.Office.Core.MsoLineDashStyle.msoLineRoundDot:
-                            resultStr += "方点";
+                            resultStr += "圆点";
                             break;
                         case (int)Microsoft.Office.Core.MsoLineDashStyle.msoLineDash:
                             resultStr += "短划线";
@@ -154,12 +154,15 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.Com
                             resultStr += "划线-点";
                             break;
                         case (int)Microsoft.Office.Core.MsoLineDashStyle.msoLineDashDotDot:
-                            resultStr += "长线划";
+                            resultStr += "划线-点-点";
                             break;
                         case (int)Microsoft.Office.Core.MsoLineDashStyle.msoLineLongDash:
-                            resultStr += "长线划-点";
+                            resultStr += "长线划";
                             break;
                         case (int)Microsoft.Office.Core.MsoLineDashStyle.msoLineLongDashDot:
+                            resultStr += "长线划-点";
+                            break;
+                        case (int)Microsoft.Office.Core.MsoLineDashStyle.msoLineLongDashDotDot:
                             resultStr += "长划线-点-点";
                             break;
                         default:
