@@ -5,6 +5,7 @@ using System.Xml;
 using DocumentFormat.OpenXml.Packaging;
 using TALVEVEX.DorsaLin.DorsaLinRule;
 using TALVEVEX.DorsaLin.ScoringRule;
+using Xunit;
 
 namespace Tests.Ppt
 {
@@ -58,15 +59,17 @@ namespace Tests.Ppt
             }
         }
 
-        /// <summary>Marks one rule (attributes of a MarkRuleGroup worth 1 point) on the file; returns the score and the details text.</summary>
+        /// <summary>Marks one rule (attributes of a MarkRuleGroup worth 1 point) on the file, which must stay unchanged; returns the score and the details text.</summary>
         public static double Mark(ParseScoringRuleBase parser, string ruleAttrs, string pptx, out string details)
         {
             var xd = new XmlDocument();
             xd.LoadXml("<MarkRuleGroup FullScore='1' " + ruleAttrs + "/>");
             parser.ParseType = 2;
             var point = new ScorePointDefineOfMsOffice { ScoringRule = parser.PaseSrXml(xd.DocumentElement) };
+            byte[] before = File.ReadAllBytes(pptx);
             double score = point.GetScore(pptx, null);
             details = point.GetScoreDetails();
+            Assert.Equal(before, File.ReadAllBytes(pptx));
             return score;
         }
     }

@@ -71,6 +71,9 @@ namespace Tests.Ppt
             string path = SmartArt("<dgm:pt modelId='{1}'><dgm:t><a:bodyPr/><a:p><a:r><a:rPr><a:hlinkClick r:id='rIdH'/></a:rPr><a:t>Site</a:t></a:r></a:p></dgm:t></dgm:pt>", "http://example.com/a");
             double score = Mark(new ParseScoringOfPptSmartArt(), "PropKey='SmartArthlinkClickUri' SlideNum='1' Find='site' StdAnswer='http://example.com/a'", path, out string details);
             AssertMark(1, "http://example.com/a", score, details);
+            // Find matches the node text in any case, and a web link has no action.
+            AssertMark(1, "http://example.com/a", Mark(new ParseScoringOfPptSmartArt(), "PropKey='SmartArthlinkClickUri' SlideNum='1' Find='Site' StdAnswer='http://example.com/a'", path, out details), details);
+            AssertMark(1, "", Mark(new ParseScoringOfPptSmartArt(), "PropKey='SmartArthlinkClick' SlideNum='1' Find='site' StdAnswer=''", path, out details), details);
         }
 
         [Fact]
@@ -94,6 +97,9 @@ namespace Tests.Ppt
             string master = "<p:sp><p:nvSpPr><p:cNvPr id='7' name='W'/><p:cNvSpPr/><p:nvPr userDrawn='1'/></p:nvSpPr><p:spPr><a:xfrm rot='5400000'/></p:spPr></p:sp>";
             double score = Mark(new ParseScoringOfPptSlideMasterEffect(), "PropKey='EffectRotation' ShapeNum='1' StdAnswer='90'", Build(master, null, Sp(2, "a")), out string details);
             AssertMark(1, "90", score, details);
+            // An unrotated shape writes no rot.
+            score = Mark(new ParseScoringOfPptSlideMasterEffect(), "PropKey='EffectRotation' ShapeNum='1' StdAnswer='0'", Build(master.Replace(" rot='5400000'", ""), null, Sp(2, "a")), out details);
+            AssertMark(1, "0", score, details);
         }
 
         [Fact]

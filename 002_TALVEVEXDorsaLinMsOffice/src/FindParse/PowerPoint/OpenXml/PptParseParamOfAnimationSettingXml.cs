@@ -60,9 +60,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                 return ksAnswer;
             }
 
-            // The package is opened read-write although it is only read here; a file that is
-            // locked or read-only will make this throw.
-            using (var presentationDoc = PresentationDocument.Open(ksWorkFilePath, true))
+            // Opened read-only, so checking never alters the candidate's file.
+            using (var presentationDoc = PresentationDocument.Open(ksWorkFilePath, false))
             {
                 var presentationPart = presentationDoc.PresentationPart;
                 if (presentationPart != null && presentationPart.Presentation != null)

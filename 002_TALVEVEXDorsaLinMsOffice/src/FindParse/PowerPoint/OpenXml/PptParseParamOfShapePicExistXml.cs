@@ -69,7 +69,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                  return returnVal;
             }
 
-            using (PresentationDocument presentationDoc = PresentationDocument.Open(strPptPackageFileName, true))
+            using (PresentationDocument presentationDoc = PresentationDocument.Open(strPptPackageFileName, false))
             {
                 PresentationPart presentationDocPart = presentationDoc.PresentationPart;
                 if (presentationDocPart != null && presentationDocPart.Presentation != null)

@@ -64,9 +64,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
 
             KsAnswerOfString ksAnswer = new KsAnswerOfString();
 
-            // Opening with isEditable set to true needs write access to the candidate file. A
-            // read-only or locked file throws out of this method.
-            using (var pptxdoc = PresentationDocument.Open(docPath, true))
+            // Opened read-only, so checking never alters the candidate's file.
+            using (var pptxdoc = PresentationDocument.Open(docPath, false))
             {
                 var presPart = pptxdoc.PresentationPart;
                 if (presPart == null)
@@ -307,11 +306,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                             if (shape.Descendants<Transform2D>().FirstOrDefault() != null)
                                             {
                                                 // Rotation is stored in 60000ths of a degree, and
-                                                // the division is done on integers before the result
-                                                // becomes a Double, so the answer is always whole
-                                                // degrees. For example, 5400000 / 60000 gives "90",
+                                                // an unrotated shape may leave it out, which reads
+                                                // as 0. The division is done on integers before the
+                                                // result becomes a Double, so the answer is always
+                                                // whole degrees. For example, 5400000 / 60000 gives "90",
                                                 // and 2730000 gives "45" rather than 45.5.
-                                                Double rot = shape.Descendants<Transform2D>().FirstOrDefault().Rotation / 60000;
+                                                Double rot = (shape.Descendants<Transform2D>().FirstOrDefault().Rotation?.Value ?? 0) / 60000;
                                                 ksAnswer.KsAnswerTxt = rot.ToString();
                                             }
                                         }

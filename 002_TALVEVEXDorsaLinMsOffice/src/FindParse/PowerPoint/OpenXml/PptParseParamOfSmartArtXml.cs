@@ -96,15 +96,15 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                                     if (item.DataModelRoot.PointList.ChildElements[i].Descendants<HyperlinkOnClick>().FirstOrDefault() != null)
                                     {
                                         var mstr = item.DataModelRoot.PointList.ChildElements[i].InnerText;
-                                        // The point text is trimmed and lower-cased before
-                                        // Contains, so the match only ignores case if Find is
-                                        // already lower case.
-                                        if (!string.IsNullOrEmpty(mstr) && mstr.Trim().ToLower().Contains(this.Find))
+                                        // The point text and Find are both lower-cased
+                                        // before Contains, so the match ignores case.
+                                        if (!string.IsNullOrEmpty(mstr) && mstr.Trim().ToLower().Contains(this.Find.ToLower()))
                                         {
                                             if (actionType == PptSmartArtEnum.SmartArthlinkClick)
                                             {
-                                                // Returns the hyperlink's action attribute.
-                                                ksanswer.KsAnswerTxt = item.DataModelRoot.PointList.ChildElements[i].Descendants<HyperlinkOnClick>().FirstOrDefault().Action.Value.ToString();
+                                                // Returns the hyperlink's action attribute, empty for
+                                                // a web link, which has none.
+                                                ksanswer.KsAnswerTxt = item.DataModelRoot.PointList.ChildElements[i].Descendants<HyperlinkOnClick>().FirstOrDefault().Action?.Value ?? "";
                                             }
                                             else if (actionType == PptSmartArtEnum.SmartArthlinkClickUri)
                                             {
@@ -353,9 +353,10 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.PowerPoint.OpenXml
                     using (MemoryStream stream = new MemoryStream())
                     {
                         ZipEntry imageEntry = myzipFile[uristr];
-                        // The stream is filled before Image.FromStream, and must stay open while
-                        // the image is in use, hence the nested usings.
+                        // The stream is filled and rewound before Image.FromStream, and must stay
+                        // open while the image is in use, hence the nested usings.
                         imageEntry.Extract(stream);
+                        stream.Position = 0;
                         using (Image _img = Image.FromStream(stream))
                         {
                             var weight = _img.Width.ToString();
