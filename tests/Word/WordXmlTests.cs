@@ -28,6 +28,9 @@ namespace Tests.Word
             // A run in the default format has no run properties; a paragraph past the end is not found.
             Check("", 0, Mark(new ParseScoringOfParaFind(), "<R Para='2' Find='基础' PropKey='Points' StdAnswer='14' FullScore='2'/>", doc));
             Check("全文中没有基础信息", 0, Mark(new ParseScoringOfParaFind(), "<R Para='9' Find='基础' PropKey='FillTextEffect' StdAnswer='无' FullScore='2'/>", doc));
+            // A list number in 10.5 points is stored as 21 half-points.
+            Check("10.5", 2, Mark(new ParseScoringOfParaFind(), "<R Para='1' PropKey='ParaNumberStyle_PicFontSize' StdAnswer='10.5' FullScore='2'/>", Open("<w:p/>", m =>
+                m.AddNewPart<NumberingDefinitionsPart>().Numbering = new Numbering("<w:numbering " + NS + "><w:abstractNum w:abstractNumId='0'><w:lvl w:ilvl='0'><w:rPr><w:sz w:val='21'/></w:rPr></w:lvl></w:abstractNum></w:numbering>"))));
         }
 
         const string TextBox = "<w:p><w:r><mc:AlternateContent><mc:Choice Requires='wps'><w:drawing><wp:anchor simplePos='0' relativeHeight='1' behindDoc='0' locked='0' layoutInCell='1' allowOverlap='1'>" +
@@ -64,6 +67,17 @@ namespace Tests.Word
             Check("true", 1, Mark(new ParseScoringOfDocument(), "<R Find='正文' Find_Result='Normal' PropKey='FindStyleName' StdAnswer='true' FullScore='1'/>", doc));
         }
 
+        [Fact]
+        public void DocumentReadsMergeFieldNames()
+        {
+            Check("姓名,", 1, Mark(new ParseScoringOfDocument(), "<R PropKey='InSertMERGEFIELD' StdAnswer='姓名,' FullScore='1'/>",
+                Open("<w:p><w:fldSimple w:instr=' MERGEFIELD 姓名 '><w:r><w:t>«姓名»</w:t></w:r></w:fldSimple></w:p>")));
+            // Two fields in one paragraph, the second with a format switch in a run of its own.
+            Check("Name, Id,", 1, Mark(new ParseScoringOfDocument(), "<R PropKey='InSertMERGEFIELD' StdAnswer='Name, Id,' FullScore='1'/>",
+                Open("<w:p><w:r><w:instrText xml:space='preserve'> MERGEFIELD Name </w:instrText></w:r><w:r><w:t>«Name»</w:t></w:r>" +
+                     "<w:r><w:instrText xml:space='preserve'> MERGEFIELD Id </w:instrText></w:r><w:r><w:instrText xml:space='preserve'> \\* MERGEFORMAT </w:instrText></w:r></w:p>")));
+        }
+
         const string Table = "<w:p/><w:tbl><w:tblPr><w:tblStyle w:val='TableGrid'/><w:tblW w:w='8505' w:type='dxa'/><w:tblBorders><w:top w:val='double' w:sz='12'/><w:left w:val='double' w:sz='12'/>" +
             "<w:bottom w:val='double' w:sz='12'/><w:right w:val='double' w:sz='12'/><w:insideH w:val='dotted' w:sz='4'/><w:insideV w:val='dotted' w:sz='4'/></w:tblBorders><w:tblLayout w:type='fixed'/></w:tblPr>" +
             "<w:tblGrid><w:gridCol w:w='4000'/><w:gridCol w:w='4505'/></w:tblGrid><w:tr><w:tc><w:p><w:r><w:t>姓名</w:t></w:r></w:p></w:tc><w:tc><w:p><w:r><w:t>成绩</w:t></w:r></w:p></w:tc></w:tr></w:tbl>";
@@ -74,6 +88,9 @@ namespace Tests.Word
             var doc = Open(Table);
             Check("double", 1, Mark(new ParseScoringOfTableTest(), "<R TableNo='1' PropKey='OutsideLineStyle' StdAnswer='double' FullScore='1'/>", doc));
             Check("dotted", 1, Mark(new ParseScoringOfTableTest(), "<R PropKey='InsideLineStyle' StdAnswer='dotted' FullScore='1'/>", doc));
+            Check("未找到指定的表格", 0, Mark(new ParseScoringOfTableTest(), "<R TableNo='2' PropKey='OutsideLineStyle' StdAnswer='double' FullScore='1'/>", doc));
+            // The table opens the body, so there is no paragraph before it to look at.
+            Check("false", 1, Mark(new ParseScoringOfDocument(), "<R Find='continuous' PropKey='FindSectionType' StdAnswer='false' FullScore='1'/>", Open(Table.Substring("<w:p/>".Length) + "<w:p/>")));
         }
 
         [Fact]

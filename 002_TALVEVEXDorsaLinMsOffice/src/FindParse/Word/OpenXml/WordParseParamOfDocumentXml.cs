@@ -212,13 +212,13 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                             SimpleField sfRun = sf.ToList()[j];
                             if (sfRun.Instruction != null)
                             {
-                                string sf_temp = sfRun.Instruction.Value.ToString();
+                                string sf_temp = sfRun.Instruction.Value.ToString().Trim();
                                 if (sf_temp.Contains("MERGEFIELD"))
                                 {
                                     isGotInsert = true;
-                                    // The instruction is assumed to start with "MERGEFIELD", so
+                                    // The trimmed instruction starts with "MERGEFIELD", so
                                     // cutting that many characters leaves the field name with its
-                                    // leading space, e.g. "MERGEFIELD 姓名" gives " 姓名". A comma is
+                                    // leading space, e.g. " MERGEFIELD 姓名 " gives " 姓名". A comma is
                                     // added after each name.
                                     strTemp1 = strTemp1 + sf_temp.Substring("MERGEFIELD".Length, sf_temp.Length - "MERGEFIELD".Length) + ",";
                                     break;
@@ -241,11 +241,11 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                                     if (str.Equals("instrText"))
                                     {
                                         strTemp = f.InnerText.Trim();
-                                        // After the first MERGEFIELD is seen, every later
-                                        // instrText in the scan is appended as it stands, before
-                                        // the MERGEFIELD test on the same text. So a later
-                                        // "MERGEFIELD 学号" is added once raw and once as " 学号,".
-                                        if (isGotInsert)
+                                        // After the first MERGEFIELD is seen, a later instrText
+                                        // is appended as it stands unless it is a switch such as
+                                        // "\* MERGEFORMAT" or another MERGEFIELD, whose name is
+                                        // added once below.
+                                        if (isGotInsert && !strTemp.Contains("MERGEFIELD") && !strTemp.StartsWith("\\"))
                                         {
                                             strTemp1 = strTemp1 + strTemp;
                                         }
@@ -493,7 +493,8 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     isReal = 0;
                     // A section break that belongs to the table is looked for in the paragraph
                     // right after it, then right before it, then two after, then two before. The
-                    // first paragraph whose section type equals Find decides the result.
+                    // first paragraph whose section type equals Find decides the result. A place
+                    // before the start or past the end of the body holds nothing and is passed over.
                     if (docPart.Document.Body.ElementAtOrDefault(y + 1).LocalName.Equals("p"))
                     {
                         OpenXmlElement pp = docPart.Document.Body.ElementAtOrDefault(y + 1);
@@ -507,7 +508,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     }
                     if (isReal == 0)
                     {
-                        if (docPart.Document.Body.ElementAtOrDefault(y - 1).LocalName == "p")
+                        if (docPart.Document.Body.ElementAtOrDefault(y - 1)?.LocalName == "p")
                         {
                             OpenXmlElement pp = docPart.Document.Body.ElementAtOrDefault(y - 1);
                             if (pp.Descendants<SectionType>().FirstOrDefault() != null)
@@ -521,7 +522,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                     }
                     if (isReal == 0)
                     {
-                        if (docPart.Document.Body.ElementAtOrDefault(y + 2).LocalName == "p")
+                        if (docPart.Document.Body.ElementAtOrDefault(y + 2)?.LocalName == "p")
                         {
                             OpenXmlElement pp = docPart.Document.Body.ElementAtOrDefault(y + 2);
                             if (pp.Descendants<SectionType>().FirstOrDefault() != null)
@@ -534,7 +535,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                         }
                         if (isReal == 0)
                         {
-                            if (docPart.Document.Body.ElementAtOrDefault(y - 2).LocalName == "p")
+                            if (docPart.Document.Body.ElementAtOrDefault(y - 2)?.LocalName == "p")
                             {
                                 OpenXmlElement pp = docPart.Document.Body.ElementAtOrDefault(y - 2);
                                 if (pp.Descendants<SectionType>().FirstOrDefault() != null)

@@ -422,9 +422,9 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                         try
                         {
                             int tTestColor = Convert.ToInt32(numberingDefinitionsPart.Numbering.Descendants<DocumentFormat.OpenXml.Wordprocessing.FontSize>().FirstOrDefault().Val.Value);
-                            // Integer division here truncates, so a numbering w:sz of 21 gives
-                            // "10". The Points branch would give "10.5" for the same value.
-                            retKsAnswer.KsAnswerTxt = (tTestColor / 2).ToString();
+                            // w:sz is in half-points, so a numbering w:sz of 21 gives "10.5", as
+                            // in the Points branch.
+                            retKsAnswer.KsAnswerTxt = (tTestColor / 2d).ToString();
                         }
                         catch (Exception e)
                         {

@@ -60,6 +60,12 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 return ksAnswer;
             }
             DocumentFormat.OpenXml.Wordprocessing.Document doc = mdPart.Document;
+            // A TableNo past the last table is reported as "table not found" for every key.
+            if (TableNo > doc.Body.Descendants<Table>().Count())
+            {
+                ksAnswer.ErrInfo = "未找到指定的表格";
+                return ksAnswer;
+            }
             if (WordTableTest_wordParseType == WordTableTestEnum.TableStyle)
             {                
                 //表格计数
@@ -122,7 +128,7 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Word.OpenXml
                 string strleftColor = "";
                 // ElementAt is zero-based, so TableNo 1 picks the first table. This branch and the
                 // later branches use TableNo as given, without the clamping done in the TableStyle
-                // branch.
+                // branch; ParseScoringOfTableTest already raises a TableNo below 1 to 1.
                 var tblProp = doc.Body.Descendants<Table>().ElementAt<Table>(this.TableNo-1);
                 // Count() here counts the table's child elements, such as tblPr, tblGrid and rows.
                 // It does not count tables.
