@@ -23,6 +23,19 @@ namespace Tests.Excel
         }
 
         [Fact]
+        public void ParaFindReadsThePrintScaling()
+        {
+            string PrintSetting(bool fitToPage, PageSetup pageSetup) => ExcelBook.Create((wb, ws) =>
+            {
+                ws.Worksheet.InsertAt(new SheetProperties(new PageSetupProperties { FitToPage = fitToPage }), 0);
+                if (pageSetup != null) ws.Worksheet.Append(pageSetup);
+            });
+            AssertFull(ExcelBook.Mark(new ParseScoringOfExcelParaFind(), "<R FullScore='2' PropKey='PrintSetting' SheetName='成绩' StdAnswer='缩放75%'/>", PrintSetting(false, new PageSetup { Scale = 75 })));
+            // Fit to page without a page setup keeps the default of one page.
+            AssertFull(ExcelBook.Mark(new ParseScoringOfExcelParaFind(), "<R FullScore='2' PropKey='PrintSetting' SheetName='成绩' StdAnswer='工作表调为一页'/>", PrintSetting(true, null)));
+        }
+
+        [Fact]
         public void SubtotalReadsFunctionCategoryAndSummaryItem()
         {
             AssertFull(ExcelBook.Mark(new ParseScoringOfExcelSubtotal(), "<R FullScore='2' LogicOper='And'>" +
@@ -66,6 +79,7 @@ namespace Tests.Excel
             AssertFull(ExcelBook.Mark(new ParseScoringOfExcelCharts(), "<R FullScore='2' PropKey='SeriesInteriorSolidThemeColor' SheetName='成绩' FndChartIndex='1' StdAnswer='蓝色 强调文字颜色 1,深色 25%'/>", ChartBook("<a:lumMod val='75000'/>")));
             // A lighter tint is stored as a modulation with an offset, and the offset is the tint.
             AssertFull(ExcelBook.Mark(new ParseScoringOfExcelCharts(), "<R FullScore='2' PropKey='SeriesInteriorSolidThemeColor' SheetName='成绩' FndChartIndex='1' StdAnswer='蓝色 强调文字颜色 1,淡色 40%'/>", ChartBook("<a:lumMod val='60000'/><a:lumOff val='40000'/>")));
+            AssertFull(ExcelBook.Mark(new ParseScoringOfExcelCharts(), "<R FullScore='2' PropKey='SeriesInteriorSolidThemeColor' SheetName='成绩' FndChartIndex='1' Find_SeriesIndex='2' StdAnswer='红色 强调文字颜色 2'/>", ChartBook("")));
         }
 
         static string ChartBook(string shade) => ExcelBook.Create((wb, ws) =>
@@ -75,7 +89,8 @@ namespace Tests.Excel
             drawing.WorksheetDrawing = new DocumentFormat.OpenXml.Drawing.Spreadsheet.WorksheetDrawing();
             ws.Worksheet.Append(new Drawing { Id = ws.GetIdOfPart(drawing) });
             Write(drawing.AddNewPart<ChartPart>(), "<c:chartSpace xmlns:c='http://schemas.openxmlformats.org/drawingml/2006/chart' xmlns:a='http://schemas.openxmlformats.org/drawingml/2006/main'><c:chart><c:plotArea><c:barChart><c:barDir val='col'/>" +
-                "<c:ser><c:idx val='0'/><c:order val='0'/><c:spPr><a:solidFill><a:schemeClr val='accent1'>" + shade + "</a:schemeClr></a:solidFill></c:spPr></c:ser></c:barChart></c:plotArea></c:chart></c:chartSpace>");
+                "<c:ser><c:idx val='0'/><c:order val='0'/><c:spPr><a:solidFill><a:schemeClr val='accent1'>" + shade + "</a:schemeClr></a:solidFill></c:spPr></c:ser>" +
+                "<c:ser><c:idx val='1'/><c:order val='1'/><c:spPr><a:solidFill><a:schemeClr val='accent2'/></a:solidFill></c:spPr></c:ser></c:barChart></c:plotArea></c:chart></c:chartSpace>");
         });
 
         static void Write(OpenXmlPart part, string xml)

@@ -95,17 +95,18 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
                 DF.Drawing.Charts.BarChartSeries tBarSeries = null;
 
                 // A 3D bar chart is checked before a flat one. If a plot area holds both, the 3D
-                // series wins. A 3D chart with no series leaves tBarSeries null, and no error text
+                // series wins. Find_SeriesIndex is 1-based, and 0 (not given) also picks the first
+                // series. A 3D chart without that series leaves tBarSeries null, and no error text
                 // is set.
                 if (tChart.PlotArea.Descendants<DF.Drawing.Charts.Bar3DChart>().FirstOrDefault() != null)
                 {
-                    tBarSeries = tChart.PlotArea.Descendants<DF.Drawing.Charts.Bar3DChart>().FirstOrDefault().Descendants<DF.Drawing.Charts.BarChartSeries>().FirstOrDefault();
+                    tBarSeries = tChart.PlotArea.Descendants<DF.Drawing.Charts.Bar3DChart>().FirstOrDefault().Descendants<DF.Drawing.Charts.BarChartSeries>().ElementAtOrDefault(Math.Max(this.Find_SeriesIndex, 1) - 1);
                 }
                 else if (tChart.PlotArea.Descendants<DF.Drawing.Charts.BarChart>().FirstOrDefault() != null)
                 {
-                    if (tChart.PlotArea.Descendants<DF.Drawing.Charts.BarChart>().FirstOrDefault().Descendants<DF.Drawing.Charts.BarChartSeries>().FirstOrDefault() != null)
+                    if (tChart.PlotArea.Descendants<DF.Drawing.Charts.BarChart>().FirstOrDefault().Descendants<DF.Drawing.Charts.BarChartSeries>().ElementAtOrDefault(Math.Max(this.Find_SeriesIndex, 1) - 1) != null)
                     {
-                        tBarSeries = tChart.PlotArea.Descendants<DF.Drawing.Charts.BarChart>().FirstOrDefault().Descendants<DF.Drawing.Charts.BarChartSeries>().FirstOrDefault();
+                        tBarSeries = tChart.PlotArea.Descendants<DF.Drawing.Charts.BarChart>().FirstOrDefault().Descendants<DF.Drawing.Charts.BarChartSeries>().ElementAtOrDefault(Math.Max(this.Find_SeriesIndex, 1) - 1);
                     }
                     else
                     {

@@ -148,12 +148,11 @@ namespace TALVEVEX.DorsaLin.MsOffice.FindParse.Excel.OpenXml
                 SheetProperties sheetProperties = worksheetPart.Worksheet.SheetProperties;
                 PageSetup pageSetup = worksheetPart.Worksheet.Descendants<PageSetup>().FirstOrDefault();
                 string value = "";
-                // The fit-to-page branch is taken whenever PageSetupProperties exists, and it
-                // reads pageSetup without a null check, so a sheet with that element but no
-                // PageSetup throws here.
-                if ( sheetProperties != null && sheetProperties.PageSetupProperties != null)
+                // The fit-to-page branch is taken when PageSetupProperties has fitToPage set. A
+                // sheet without PageSetup keeps the default of one page wide and one page high.
+                if ( sheetProperties != null && sheetProperties.PageSetupProperties != null && sheetProperties.PageSetupProperties.FitToPage?.Value == true)
                 { 
-                    if(pageSetup.FitToHeight == null && pageSetup.FitToWidth == null)
+                    if(pageSetup?.FitToHeight == null && pageSetup?.FitToWidth == null)
                     {
                         value = "工作表调为一页";
                     }
